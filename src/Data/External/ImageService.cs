@@ -1,0 +1,193 @@
+using System.Drawing;
+using System.Windows.Forms;
+namespace com.mivenia.framework.gui.service
+{
+	public class ImageService: IImageService
+	{
+		/*++++++++++++++++++++++++++++++++++++++++++++++
+		| Data
+		--------------------------------*/
+		private Images _myImages;
+
+		public ImageService(ImageList lstIcons, ImageList lstBitmaps)
+		{
+			_myImages = new Images(lstIcons,lstBitmaps);
+		}
+		public Icon ErrorIcon
+		{
+			get
+			{
+				return _myImages.ErrorIcon;
+			}
+		}
+		public Image ErrorImage
+		{
+			get
+			{
+				return _myImages.ErrorImage;
+			}
+		}
+		public Icon WarningIcon
+		{
+			get
+			{
+				return _myImages.WarningIcon;
+			}
+		}
+		public Image WarningImage
+		{
+			get
+			{
+				return _myImages.WarningImage;
+			}
+		}
+		public Icon InfoIcon
+		{
+			get
+			{
+				return _myImages.InfoIcon;
+			}
+		}
+		public Image InfoImage
+		{
+			get
+			{
+				return _myImages.InfoImage;
+			}
+		}
+		public Icon QuestionIcon
+		{
+			get
+			{
+				return _myImages.QuestionIcon;
+			}
+		}
+		public Image QuestionImage
+		{
+			get
+			{
+				return _myImages.QuestionImage;
+			}
+		}
+
+		public Image GetImage(string fileName)
+		{
+			return _myImages.GetImage(fileName);
+		}
+		public Icon GetIcon(string fileName)
+		{
+			return _myImages.GetIcon(fileName);
+		}
+
+		#region Images
+		private class Images
+		{
+			private ImageList _lstImages_Icons;
+			private ImageList _lstImages_Bitmaps;
+			
+			private Icon _ErrorIcon;
+			private Icon _WarningIcon;
+			private Icon _InfoIcon;
+			private Icon _QuestionIcon;
+
+			private Image _ErrorImage;
+			private Image _WarningImage;
+			private Image _InfoImage;
+			private Image _QuestionImage;
+
+			public Images(ImageList lstIcons, ImageList lstBitmaps)
+			{
+				_lstImages_Icons = lstIcons;
+				_lstImages_Bitmaps = lstBitmaps;
+
+				_ErrorIcon		= LoadIcon(EmbeddedStringDecoder7.Decode(1723170215, 1002229612, 1365426508));
+				_WarningIcon	= LoadIcon(EmbeddedStringDecoder7.Decode(689175038, 1002229658, 1365426504));
+				_InfoIcon		= LoadIcon(EmbeddedStringDecoder7.Decode(36211352, 1002229642, 1365426510));
+				_QuestionIcon	= LoadIcon(EmbeddedStringDecoder7.Decode(371393422, 1002229682, 1365426502));
+
+				_ErrorImage		= LoadBitmap(EmbeddedStringDecoder7.Decode(1662771846, 1002229724, 1365426508));
+				_WarningImage	= LoadBitmap(EmbeddedStringDecoder7.Decode(2032543997, 1002229706, 1365426504));
+				_InfoImage		= LoadBitmap(EmbeddedStringDecoder7.Decode(693477155, 1002229754, 1365426510));
+				_QuestionImage	= LoadBitmap(EmbeddedStringDecoder7.Decode(1424704607, 1002229730, 1365426502));
+			}
+			public Image GetImage(string fileName)
+			{
+				return new Bitmap(_lstImages_Bitmaps.Images[fileName]);
+			}
+			public Icon GetIcon(string fileName)
+			{
+				return ToIcon(new Bitmap(_lstImages_Icons.Images[fileName]));
+			}
+
+			public Icon ErrorIcon
+			{
+				get
+				{
+					return _ErrorIcon;
+				}
+			}
+			public Image ErrorImage
+			{
+				get
+				{
+					return _ErrorImage;
+				}
+			}
+			public Icon WarningIcon
+			{
+				get
+				{
+					return _WarningIcon;
+				}
+			}
+			public Image WarningImage
+			{
+				get
+				{
+					return _WarningImage;
+				}
+			}
+			public Icon InfoIcon
+			{
+				get
+				{
+					return _InfoIcon;
+				}
+			}
+			public Image InfoImage
+			{
+				get
+				{
+					return _InfoImage;
+				}
+			}
+			public Icon QuestionIcon
+			{
+				get
+				{
+					return _QuestionIcon;
+				}
+			}
+			public Image QuestionImage
+			{
+				get
+				{
+					return _QuestionImage;
+				}
+			}
+			private Bitmap LoadBitmap(string fileName)
+			{
+				return new Bitmap(_lstImages_Bitmaps.Images[fileName]);
+			}
+			private Icon LoadIcon(string fileName)
+			{
+				return ToIcon(new Bitmap(_lstImages_Icons.Images[fileName]));
+			}
+			private Icon ToIcon(Bitmap img)
+			{
+				return Icon.FromHandle(img.GetHicon());
+			}
+		}
+		#endregion
+	}
+	}

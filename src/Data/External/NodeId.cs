@@ -1,0 +1,11 @@
+namespace com.mivenia.framework.gui.service
+{
+	public class NodeId
+	{
+		public NodeId()
+		{
+		}
+
+
+    }
+}

@@ -1,0 +1,285 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Reflection;
+
+using com.mivenia.framework.common;
+using com.mivenia.framework.common.logging;
+
+namespace com.mivenia.FastForward
+{
+	public class ApplicationSettings
+	{
+		#region member vars
+		private string _appName;
+		protected AppSettingsReader _appSettingsReader;
+		private Dictionary<string, int> _intSettings;
+		private Dictionary<string, string> _stringSettings;
+		private Dictionary<string, string> _intSettingsCrypted;
+		private Dictionary<string, string> _stringSettingsCrypted;
+		#endregion member vars
+
+		#region logging vars
+		private static readonly ILog _logger = LogManager.GetLogger(typeof(ApplicationSettings));
+		#endregion logging vars
+
+		#region constructor
+		public ApplicationSettings(string Appname)
+		{
+			using( LogManager.GetTracer(_logger))
+			{
+				_appSettingsReader = new AppSettingsReader();
+				_appName = Appname;
+				_intSettings = new Dictionary<string, int>();
+				_stringSettings = new Dictionary<string, string>();
+				_intSettingsCrypted = new Dictionary<string, string>();
+				_stringSettingsCrypted = new Dictionary<string, string>();
+				GetAllItems();
+			}
+		}
+		#endregion constructor
+
+		#region properties
+		private string EncPass
+		{
+			get
+			{
+				using( LogManager.GetTracer(_logger))
+				{
+					return Encrypter.FileEncryptionMarker;
+				}
+			}
+		}
+		#endregion properties
+
+		#region getters
+		public int GetInt(string key)
+		{
+			using( LogManager.GetTracer(_logger))
+			{
+				if (_intSettings.ContainsKey(key))
+				{
+					return _intSettings[key];
+				}
+				int value = (int)_appSettingsReader.GetValue(key, typeof(int));
+				_intSettings[key] = value;
+				return value;
+			}
+		}
+
+		public int GetInt(string key, int defaultVal)
+		{
+			using( LogManager.GetTracer(_logger))
+			{
+				if (_intSettings.ContainsKey(key))
+				{
+					return _intSettings[key];
+				}
+				int value = defaultVal;
+				try
+				{
+					value = (int)_appSettingsReader.GetValue(key, typeof(int));
+				}
+				catch (Exception)
+				{
+				}
+				_intSettings[key] = value;
+				return value;
+			}
+		}
+
+		public int GetIntCrypted(string key)
+		{
+			using( LogManager.GetTracer(_logger))
+			{
+				if (_intSettingsCrypted.ContainsKey(key))
+				{
+					string cached = _intSettingsCrypted[key];
+					return int.Parse(Encrypter.DecryptString(cached, EncPass));
+				}
+				string crypted = (string)_appSettingsReader.GetValue(key, typeof(string));
+				_intSettingsCrypted[key] = crypted;
+				return int.Parse(Encrypter.DecryptString(crypted, EncPass));
+			}
+		}
+
+		public string GetString(string key)
+		{
+			using( LogManager.GetTracer(_logger))
+			{
+				if (_stringSettings.ContainsKey(key))
+				{
+					return _stringSettings[key];
+				}
+				string value = (string)_appSettingsReader.GetValue(key, typeof(string));
+				_stringSettings[key] = value;
+				return value;
+			}
+		}
+
+		public bool GetBool(string key)
+		{
+			using( LogManager.GetTracer(_logger))
+			{
+				if (_stringSettings.ContainsKey(key))
+				{
+					return CvtBool(_stringSettings[key]);
+				}
+				string value = (string)_appSettingsReader.GetValue(key, typeof(string));
+				_stringSettings[key] = value;
+				return CvtBool(value);
+			}
+		}
+
+		public string GetString(string key, string defaultVal)
+		{
+			using( LogManager.GetTracer(_logger))
+			{
+				if (_stringSettings.ContainsKey(key))
+				{
+					return _stringSettings[key];
+				}
+				string value = defaultVal;
+				try
+				{
+					value = (string)_appSettingsReader.GetValue(key, typeof(string));
+				}
+				catch (Exception)
+				{
+				}
+				_stringSettings[key] = value;
+				return value;
+			}
+		}
+
+		public string GetStringCrypted(string key)
+		{
+			using( LogManager.GetTracer(_logger))
+			{
+				if (_stringSettingsCrypted.ContainsKey(key))
+				{
+					string cached = _stringSettingsCrypted[key];
+					return Encrypter.DecryptString(cached, EncPass);
+				}
+				string crypted = (string)_appSettingsReader.GetValue(key, typeof(string));
+				_stringSettingsCrypted[key] = crypted;
+				return Encrypter.DecryptString(crypted, EncPass);
+			}
+		}
+		#endregion getters
+
+		#region setters
+		public void SetInt(string key, int n)
+		{
+			using( LogManager.GetTracer(_logger))
+			{
+				_intSettings[key] = n;
+			}
+		}
+
+		public void SetIntCrypted(string key, int uncrytedInt)
+		{
+			using( LogManager.GetTracer(_logger))
+			{
+				string plain = uncrytedInt.ToString();
+				_intSettingsCrypted[key] = Encrypter.EncryptString(plain, EncPass);
+			}
+		}
+
+		public void SetString(string key, string n)
+		{
+			using( LogManager.GetTracer(_logger))
+			{
+				_stringSettings[key] = n;
+			}
+		}
+
+		public void SetBool(string key, bool b)
+		{
+			using( LogManager.GetTracer(_logger))
+			{
+				_stringSettings[key] = CvtBool(b);
+			}
+		}
+
+		public void SetStringCrypted(string key, string uncryptedString)
+		{
+			using( LogManager.GetTracer(_logger))
+			{
+				_stringSettingsCrypted[key] = Encrypter.EncryptString(uncryptedString, EncPass);
+			}
+		}
+		#endregion setters
+
+		#region helper functions
+		private bool CvtBool(string val)
+		{
+			if (val != null && val.Length > 0)
+			{
+				string lower = val.ToLower();
+				if (lower.Equals(SettingsTextDecoder.LoadSettingsText(654266180, 459609001, 1828146047))
+				    || lower.Equals(SettingsTextDecoder.LoadSettingsText(2118676782, 459609007, 1828146045))
+				    || lower.Equals(SettingsTextDecoder.LoadSettingsText(1941147422, 459608983, 1828146035))
+				    || lower.Equals(SettingsTextDecoder.LoadSettingsText(1297752522, 459608991, 1828146035))
+				    || lower.Equals(SettingsTextDecoder.LoadSettingsText(538816354, 459608961, 1828146041))
+				    || lower.Equals(SettingsTextDecoder.LoadSettingsText(1671692817, 459608975, 1828146037)))
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
+		private string CvtBool(bool val)
+		{
+			if (val)
+			{
+				return SettingsTextDecoder.LoadSettingsText(367907714, 459609021, 1828146047);
+			}
+			return SettingsTextDecoder.LoadSettingsText(369385225, 459608997, 1828146035);
+		}
+
+		/// <summary>
+		/// reads every public property once and logs it; encrypted settings are logged without their value
+		/// </summary>
+		/// <returns>the number of properties read</returns>
+		private int GetAllItems()
+		{
+			using( LogManager.GetTracer(_logger))
+			{
+				int count = 0;
+				Type type = GetType();
+				foreach (PropertyInfo prop in type.GetProperties())
+				{
+					try
+					{
+						MethodInfo infoGet = prop.GetGetMethod();
+						object ovalue = infoGet.Invoke(this, null);
+						if (_stringSettingsCrypted.ContainsKey(prop.Name) || _intSettingsCrypted.ContainsKey(prop.Name))
+						{
+							_logger.Info(SettingsTextDecoder.LoadSettingsText(724328859, 459609939, 1828146029) + prop.Name + SettingsTextDecoder.LoadSettingsText(1277203005, 459609913, 1828146013));
+						}
+						else
+						{
+							_logger.Info(string.Concat(new object[] {
+								SettingsTextDecoder.LoadSettingsText(215887233, 459609903, 1828146029),
+								prop.Name,
+								SettingsTextDecoder.LoadSettingsText(1653721091, 459610099, 1828146015),
+								ovalue,
+								SettingsTextDecoder.LoadSettingsText(1516651455, 459610101, 1828146041)
+							}));
+						}
+						count++;
+					}
+					catch (Exception ex)
+					{
+						string cause = ex.InnerException != null ? ex.InnerException.Message : ex.Message;
+						throw new Exception(SettingsTextDecoder.LoadSettingsText(2042916084, 459608247, 1828145721) + cause);
+					}
+				}
+				return count;
+			}
+		}
+		#endregion helper functions
+	}
+}

@@ -1,0 +1,7 @@
+using System;
+
+namespace com.mivenia.framework.gui {
+	public interface IDialog : IDisposable {
+		DialogInstanceId Id { get; }
+	}
+}

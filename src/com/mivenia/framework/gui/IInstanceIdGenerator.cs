@@ -1,0 +1,5 @@
+namespace com.mivenia.framework.gui {
+	public interface IInstanceIdGenerator {
+		string GetNewUniqueInstanceId();
+	}
+}

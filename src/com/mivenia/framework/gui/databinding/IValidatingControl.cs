@@ -1,0 +1,5 @@
+namespace com.mivenia.framework.gui.databinding.interfaces {
+	public interface IValidatingControl {
+		Annotation Validate();
+	}
+}
