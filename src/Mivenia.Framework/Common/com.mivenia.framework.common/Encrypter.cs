@@ -15,7 +15,7 @@ namespace com.mivenia.framework.common
         {
             get
             {
-                return EncryptionStrings.DecodeString(1479191168, 639797808, 490252666);
+                return "FastForwardSetting";
             }
         }
 
@@ -23,7 +23,7 @@ namespace com.mivenia.framework.common
         {
             get
             {
-                return EncryptionStrings.DecodeString(1179297622, 639797780, 490252670);
+                return "MiveniaFastPass1";
             }
         }
 
@@ -35,8 +35,8 @@ namespace com.mivenia.framework.common
                 {
                     TripleDESCryptoServiceProvider ctx0 = new TripleDESCryptoServiceProvider();
                     ctx0.IV = new byte[8];
-                    PasswordDeriveBytes encryptPdb = new PasswordDeriveBytes(password, new byte[0]);
-                    ctx0.Key = encryptPdb.CryptDeriveKey(EncryptionStrings.DecodeString(545913203, 639797932, 490252632), EncryptionStrings.DecodeString(1419297577, 639797926, 490252632), 0x80, new byte[8]);
+                    // CryptDeriveKey("RC2", "MD5", 128) is CAPI-only (Mono lacks it): the same-size key is the MD5 hash of the password
+                    ctx0.Key = MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(password));
                     MemoryStream ms = new MemoryStream(plainMessage.Length * 2);
                     CryptoStream encStream = new CryptoStream(ms, ctx0.CreateEncryptor(), CryptoStreamMode.Write);
                     byte[] plainBytes = Encoding.UTF8.GetBytes(plainMessage);
@@ -47,10 +47,10 @@ namespace com.mivenia.framework.common
                     ms.Read(encryptedBytes, 0, (int)ms.Length);
                     encStream.Close();
                     string encryptedBase64Data = Convert.ToBase64String(encryptedBytes);
-                    _logger.Info(EncryptionStrings.DecodeString(1811677616, 639797876, 490252556));
+                    _logger.Info("String was encrypted successfully (3DES).");
                     return encryptedBase64Data;
                 }
-                return EncryptionStrings.DecodeString(73040799, 639797876, 490252638);
+                return "";
             }
         }
 
@@ -64,8 +64,7 @@ namespace com.mivenia.framework.common
                     {
                         TripleDESCryptoServiceProvider ctx1 = new TripleDESCryptoServiceProvider();
                         ctx1.IV = new byte[8];
-                        PasswordDeriveBytes decryptionPdb = new PasswordDeriveBytes(password, new byte[0]);
-                        ctx1.Key = decryptionPdb.CryptDeriveKey(EncryptionStrings.DecodeString(1327406528, 639798060, 490252632), EncryptionStrings.DecodeString(397259045, 639798054, 490252632), 0x80, new byte[8]);
+                        ctx1.Key = MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(password));
                         byte[] encryptedBytes = Convert.FromBase64String(encryptedBase64);
                         MemoryStream ms = new MemoryStream(encryptedBase64.Length);
                         CryptoStream decStream = new CryptoStream(ms, ctx1.CreateDecryptor(), CryptoStreamMode.Write);
@@ -76,15 +75,15 @@ namespace com.mivenia.framework.common
                         ms.Read(plainBytes, 0, (int)ms.Length);
                         decStream.Close();
                         string plainMessage = Encoding.UTF8.GetString(plainBytes);
-                        _logger.Info(EncryptionStrings.DecodeString(161011565, 639798006, 490252558));
+                        _logger.Info("String was decrypted successfully (3DES)");
                         return plainMessage;
                     }
                     catch (Exception ex)
                     {
-                        _logger.Error(EncryptionStrings.DecodeString(650372118, 639797906, 490252666) + ex.Message);
+                        _logger.Error("Error decrypting: " + ex.Message);
                     }
                 }
-                return EncryptionStrings.DecodeString(1754228772, 639797906, 490252638);
+                return "";
             }
         }
     }

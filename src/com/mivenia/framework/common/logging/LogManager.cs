@@ -16,7 +16,7 @@ namespace com.mivenia.framework.common.logging
 {
 	public static class LogManager
 	{
-		public class Tracer : IDisposable  {
+		public class Tracer : ILog  {
 			private ILog _logger;
 			
 			public Tracer(ILog log)
@@ -24,7 +24,7 @@ namespace com.mivenia.framework.common.logging
 				lock(log)
 				{
 					_logger = log;
-					_logger.Trace(SecondaryStringDecoder.DecodeSecondaryString(1847492285, 327049310, 415150306));
+					_logger.Trace(">");
 					IncreaseIndendation();
 				}
 			}
@@ -34,16 +34,24 @@ namespace com.mivenia.framework.common.logging
 				lock(_logger)
 				{
 					DecreaseIndendation();
-					_logger.Trace(SecondaryStringDecoder.DecodeSecondaryString(1808551695, 327049308, 415150306));
+					_logger.Trace("<");
 				}
 			}
+
+			public void Trace(string message) { _logger.Trace(message); }
+			public void Debug(string message) { _logger.Debug(message); }
+			public void Info(string message) { _logger.Info(message); }
+			public void Warn(string message) { _logger.Warn(message); }
+			public void Error(string message) { _logger.Error(message); }
 
 		} // end Tracer
 		
 		static private bool _bTraceEnabled = true;
-		static private string _indentString = StringDecoder.DecodeString(1974333827, 168612482, 989325778);
+		static private string _indentString = "";
 		static private int _indentLen = 0;
 		
+		static private readonly string LogFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log");
+
 		static private FileAppender _debugAppender;
 		static private FileAppender _errorAppender;
 		static private FileAppender _warnAppender;
@@ -62,7 +70,7 @@ namespace com.mivenia.framework.common.logging
 			InitErrorAppender();
 			
 			log4net.Repository.Hierarchy.Logger root = ((Hierarchy)log4net.LogManager.GetRepository()).Root;
-			LogManager.ConfigureLogger(StringDecoder.DecodeString(630680993, 168612502, 989325766), Level.Info);
+			LogManager.ConfigureLogger("com.mivenia", Level.Info);
 			IsTraceEnabled = true;
 			root.Repository.Configured = true;
 		}
@@ -101,7 +109,7 @@ namespace com.mivenia.framework.common.logging
 
 		static private void IncreaseIndendation()
 		{
-			_indentString += StringDecoder.DecodeString(2099777870, 168612060, 989325776);
+			_indentString += " ";
 			++_indentLen;
 		}
 		
@@ -170,7 +178,7 @@ namespace com.mivenia.framework.common.logging
 		{	
 			log4net.ILog log = log4net.LogManager.GetLogger(loggerName);
 			log4net.Repository.Hierarchy.Logger logger = (log4net.Repository.Hierarchy.Logger) log.Logger;
-			string level = StringDecoder.DecodeString(438042128, 168612062, 989325778);
+			string level = "";
 			if(null != logger.Level)
 			{
 				level = logger.Level.ToString();
@@ -182,27 +190,27 @@ namespace com.mivenia.framework.common.logging
 		
 		static private void InitDebugAppender()
 		{
-			_debugAppender = AddAppender(StringDecoder.DecodeString(1877227381, 168611910, 989325768), StringDecoder.DecodeString(1321313283, 168612062, 989325642));
+			_debugAppender = AddAppender(Path.Combine(LogFolder, "debug.log"), "%date{dd.MM.yyyy HH:mm:ss,fff} [%thread] %-5level %logger - %message%newline");
 			_debugFile = _debugAppender.File;
 		}
 		
 		static private void InitInfoAppender()
 		{
-			_infoAppender = AddAppender(StringDecoder.DecodeString(979473838, 168611848, 989325770), StringDecoder.DecodeString(2045144838, 168611944, 989325810),
+			_infoAppender = AddAppender(Path.Combine(LogFolder, "info.log"), "%date %message%n",
 				Level.Info, Level.Info);
 			_infoFile = _infoAppender.File;
 		}
 
 		static private void InitWarnAppender()
 		{
-			_warnAppender = AddAppender(StringDecoder.DecodeString(1307033298, 168612304, 989325770), StringDecoder.DecodeString(520888219, 168611888, 989325810),
+			_warnAppender = AddAppender(Path.Combine(LogFolder, "warn.log"), "%date %message%n",
 				Level.Warn, Level.Warn);
 			_warningFile = _warnAppender.File;
 		}
 
 		static private void InitErrorAppender()
 		{
-			_errorAppender = AddAppender(StringDecoder.DecodeString(551763865, 168612258, 989325768), StringDecoder.DecodeString(1062093145, 168612344, 989325704),
+			_errorAppender = AddAppender(Path.Combine(LogFolder, "error.log"), "%date [%thread] %-5level %logger - %message%n",
 				Level.Error, Level.Fatal);
 			_errorFile = _errorAppender.File;
 		}
@@ -242,7 +250,7 @@ namespace com.mivenia.framework.common.logging
 		
 		static public string SaveDebug(string path)
 		{
-			string fullname = path + StringDecoder.DecodeString(986156139, 168612164, 989325822);
+			string fullname = Path.Combine(path, "FastForward_Debug.log");
 			FileInfo fi1 = new FileInfo(_debugFile);
 			fi1.CopyTo(fullname, true);
 
@@ -251,7 +259,7 @@ namespace com.mivenia.framework.common.logging
 
 		static public string SaveInfo(string path)
 		{
-			string fullname = path + StringDecoder.DecodeString(56096773, 168612120, 989325816);
+			string fullname = Path.Combine(path, "FastForward_Info.log");
 			FileInfo fi1 = new FileInfo(_infoFile);
 			fi1.CopyTo(fullname, true);
 
@@ -260,7 +268,7 @@ namespace com.mivenia.framework.common.logging
 
 		static public string SaveWarning(string path)
 		{
-			string fullname = path + StringDecoder.DecodeString(616255999, 168612146, 989325794);
+			string fullname = Path.Combine(path, "FastForward_Warning.log");
 			FileInfo fi1 = new FileInfo(_warningFile);
 			fi1.CopyTo(fullname, true);
 
@@ -269,7 +277,7 @@ namespace com.mivenia.framework.common.logging
 		
 		static public string SaveError(string path)
 		{
-			string fullname = path + StringDecoder.DecodeString(1155992751, 168612546, 989325822);
+			string fullname = Path.Combine(path, "FastForward_Error.log");
 			FileInfo fi1 = new FileInfo(_errorFile);
 			fi1.CopyTo(fullname, true);
 

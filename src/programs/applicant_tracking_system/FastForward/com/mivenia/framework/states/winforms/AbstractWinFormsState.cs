@@ -13,7 +13,7 @@ namespace com.mivenia.framework.states.winforms
         /// <summary>
         /// Constant to store if we are running in the Designer
         /// </summary>
-		protected static readonly bool IsRunningInDesigner = (Application.ExecutablePath.ToLower().IndexOf(KeyedStringDecoder.DecodeString(1330942733, 1623803125, 1954915374)) >= 0);
+		protected static readonly bool IsRunningInDesigner = (Application.ExecutablePath.ToLower().IndexOf("devenv.exe") >= 0);
 
         /// <summary>
         /// Flag to signal passive state silently
@@ -68,7 +68,7 @@ namespace com.mivenia.framework.states.winforms
 		{
 			if (control == null)
 			{
-				throw new ArgumentNullException(KeyedStringDecoder.DecodeString(2022624183, 1623803131, 1954915380));
+				throw new ArgumentNullException("control");
 			}
 
             //passive initialization of silent -> we do not want
@@ -83,7 +83,7 @@ namespace com.mivenia.framework.states.winforms
 			
             if (Name == null)
 			{
-				Name = KeyedStringDecoder.DecodeString(1566051548, 1623803131, 1954915386);
+				Name = "";
 			}
 		}
 

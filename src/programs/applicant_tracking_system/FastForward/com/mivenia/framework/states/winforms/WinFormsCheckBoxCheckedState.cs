@@ -39,7 +39,7 @@ namespace com.mivenia.framework.states.winforms
             IsEnabledInternal = InternalState;
 
             //register checked state down to the box
-            SubsribeToEvent(checkBox, ResourceTextCache.DecodeString(221311060, 291254678, 96229735), new EventHandler(HandleCheckedChanged));
+            SubsribeToEvent(checkBox, "CheckedChanged", new EventHandler(HandleCheckedChanged));
         }
 
         /// <summary>

@@ -58,7 +58,7 @@ namespace com.mivenia.framework.states.winforms
             IsEnabledInternal = InternalState;
 
             //register to the DataSource property changed event
-            SubsribeToEvent(pControl, StringDecoderBeta.DecodeEventName(1286399377, 1162546140, 1762480320), new EventHandler(HandleDataSourceChanged));
+            SubsribeToEvent(pControl, "DataSourceChanged", new EventHandler(HandleDataSourceChanged));
         }
 
         /// <summary>
@@ -93,7 +93,7 @@ namespace com.mivenia.framework.states.winforms
             //there are no simple way to determine how many entries are there "over current row"
             if (pThreshold > 1)
             {
-                throw new ArgumentException(StringDecoderBeta.DecodeEventName(2034007919, 1162546072, 1762480294));
+                throw new ArgumentException("Threshold above 1 is not supported");
             }
 
             _gridControl = pControl;
@@ -103,7 +103,7 @@ namespace com.mivenia.framework.states.winforms
             IsEnabledInternal = InternalState;
 
             //register to the DataSource property changed event
-            SubsribeToEvent(pControl, StringDecoderBeta.DecodeEventName(821235024, 1162546174, 1762480320), new EventHandler(HandleDataSourceChangedDG));
+            SubsribeToEvent(pControl, "DataSourceChanged", new EventHandler(HandleDataSourceChangedDG));
 
             UpdateBindingManager();
         }

@@ -34,7 +34,7 @@ namespace com.mivenia.framework.states.winforms
         {
             if (content == System.DateTime.MinValue)
             {
-                throw new ArgumentNullException(StringDecoderGamma.DecodeDateTimeString(1467482040, 1864133065, 1558755903));
+                throw new ArgumentNullException("content");
             }
             _control = control;
             _content = content;
@@ -43,7 +43,7 @@ namespace com.mivenia.framework.states.winforms
             IsEnabledInternal = InternalState;
 
             // register change event in control
-            SubsribeToEvent(control, StringDecoderGamma.DecodeDateTimeString(845200693, 1864133027, 1558755879), new System.EventHandler(HandleTextChange));
+            SubsribeToEvent(control, "ValueChanged", new System.EventHandler(HandleTextChange));
         }
 
         /// <summary>
@@ -57,7 +57,7 @@ namespace com.mivenia.framework.states.winforms
             {
                 if (value == System.DateTime.MinValue)
                 {
-                    throw new ArgumentNullException(StringDecoderGamma.DecodeDateTimeString(1979043938, 1864132877, 1558755845));
+                    throw new ArgumentNullException("value must not be MinValue");
                 }
                 _content = value;
                 CheckStateChange();
@@ -122,7 +122,7 @@ namespace com.mivenia.framework.states.winforms
                 DateTimePicker dtp = ((DateTimePicker)_control);
                 return dtp.Value;
             }
-            throw new Exception(StringDecoderGamma.DecodeDateTimeString(1854793548, 1864132921, 1558755915));
+            throw new Exception("WinFormsDateTimePickerState requires a DateTimePicker control");
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Drawing;
 using System.Windows.Forms;
 using com.mivenia.framework.common.logging;
 
@@ -64,7 +65,7 @@ namespace com.mivenia.framework.states.winforms
                         //remove the cancelling handler from the selected page
                         TabControl tabControl = (TabControl)control;
                         TabPage tabPage = tabControl.SelectedTab;
-                        TypeDescriptor.GetEvents(tabPage)[StringBlobDecoder.DecodeString(1555273039, 1889307475, 655242128)].RemoveEventHandler(tabPage, new System.ComponentModel.CancelEventHandler(CancelEvent));
+                        TypeDescriptor.GetEvents(tabPage)["Validating"].RemoveEventHandler(tabPage, new System.ComponentModel.CancelEventHandler(CancelEvent));
                     }
                     else
                     {
@@ -74,7 +75,7 @@ namespace com.mivenia.framework.states.winforms
 
                         TabControl tabControl = (TabControl)control;
                         TabPage tabPage = tabControl.SelectedTab;
-                        TypeDescriptor.GetEvents(tabPage)[StringBlobDecoder.DecodeString(383304697, 1889307471, 655242128)].AddEventHandler(tabPage, new System.ComponentModel.CancelEventHandler(CancelEvent));
+                        TypeDescriptor.GetEvents(tabPage)["Validating"].AddEventHandler(tabPage, new System.ComponentModel.CancelEventHandler(CancelEvent));
                     }
                 }
                 // handle Control objects
@@ -93,7 +94,7 @@ namespace com.mivenia.framework.states.winforms
                 }
                 else
 				{
-					throw new ArgumentException(StringBlobDecoder.DecodeString(1193641429, 1889307397, 655242174) + target, StringBlobDecoder.DecodeString(1367950673, 1889307401, 655242120));
+					throw new ArgumentException("Target is no Control, but a: " + target, "target");
 				}
 			}
 		}

@@ -26,7 +26,7 @@ namespace com.mivenia.framework.states.winforms
 			IsEnabledInternal = InternalState;
 
             //register EnabledChanged in control
-            SubsribeToEvent(_control, ResourceStringTable.DecodeString(297414773, 122925598, 754342405), new System.EventHandler(HandleEnabledChanged));
+            SubsribeToEvent(_control, "EnabledChanged", new System.EventHandler(HandleEnabledChanged));
         }
 
         /// <summary>

@@ -19,7 +19,7 @@ namespace com.mivenia.framework.states.winforms
 		/// Constructor initialized with no state and a default error text. The
 		/// blink style is never blinking.
 		/// </summary>
-		public WinFormsErrorProviderAdapter() : this(null, StringDecoderEpsilon.DecodeErrorProviderString(973986, 1680908324, 1842006420))
+		public WinFormsErrorProviderAdapter() : this(null, "")
 		{
 		}
 
@@ -43,7 +43,7 @@ namespace com.mivenia.framework.states.winforms
 		{
 			if (errorProvider == null)
 			{
-				throw new ArgumentNullException(StringDecoderEpsilon.DecodeErrorProviderString(1589316423, 1680908324, 1842006414));
+				throw new ArgumentNullException("errorProvider");
 			}
 			_errorProvider = errorProvider;
 			ErrorText = errorText;
@@ -64,7 +64,7 @@ namespace com.mivenia.framework.states.winforms
             {
                 if (value == null)
                 {
-                    throw new ArgumentNullException(StringDecoderEpsilon.DecodeErrorProviderString(910554763, 1680908412, 1842006406));
+                    throw new ArgumentNullException("ErrorText");
                 }
                 _errorText = value;
 
@@ -100,12 +100,12 @@ namespace com.mivenia.framework.states.winforms
 				}
 				else
 				{
-					_errorProvider.SetError(control, StringDecoderEpsilon.DecodeErrorProviderString(2096869107, 1680908324, 1842006420));
+					_errorProvider.SetError(control, "");
 				}
 			}
 			else
 			{
-				throw new ArgumentException(((StringDecoderEpsilon.DecodeErrorProviderString(884095307, 1680908386, 1842006446) + target)), StringDecoderEpsilon.DecodeErrorProviderString(1689185042, 1680908398, 1842006424));
+				throw new ArgumentException((("Target is no Control, but a: " + target)), "target");
 			}
 		}
 	}
