@@ -12,7 +12,7 @@ namespace com.mivenia.framework.common
         {
             if (argument == null)
             {
-                string exceptionMessage = string.Format(ManifestStringLoader.DecodeManifestString(39182751, 8233213, 1298084816), argumentName);
+                string exceptionMessage = string.Format("Argument '{0}' must not be null", argumentName);
                 throw new ArgumentNullException(argumentName, exceptionMessage);
             }
         }
@@ -21,7 +21,7 @@ namespace com.mivenia.framework.common
         {
             if (argument.Length == 0)
             {
-                string exceptionMessage = string.Format(ManifestStringLoader.DecodeManifestString(521219606, 8233155, 1298084768), argumentName);
+                string exceptionMessage = string.Format("Argument '{0}' must not be empty string", argumentName);
                 throw new ArgumentException(exceptionMessage, argumentName);
             }
         }
@@ -30,7 +30,7 @@ namespace com.mivenia.framework.common
         {
             if (string.IsNullOrEmpty(argument))
             {
-                string exceptionMessage = string.Format(ManifestStringLoader.DecodeManifestString(1343593095, 8233073, 1298084750), argumentName);
+                string exceptionMessage = string.Format("Argument '{0}' must not be null or an empty text", argumentName);
                 throw new ArgumentException(exceptionMessage, argumentName);
             }
         }
@@ -40,7 +40,7 @@ namespace com.mivenia.framework.common
         {
             if ((argument < lower) || (argument > upper))
             {
-                string exceptionMessage = string.Format(ManifestStringLoader.DecodeManifestString(350839614, 8232977, 1298084824), lower, upper);
+                string exceptionMessage = string.Format("Value must be in [{0}..{1}]", lower, upper);
                 throw new ArgumentOutOfRangeException(argumentName, (int)argument, exceptionMessage);
             }
         }
@@ -49,7 +49,7 @@ namespace com.mivenia.framework.common
         {
             if ((argument < lower) || (argument > upper))
             {
-                string exceptionMessage = string.Format(ManifestStringLoader.DecodeManifestString(2039340360, 8233439, 1298084824), lower, upper);
+                string exceptionMessage = string.Format("Value must be in [{0}..{1}]", lower, upper);
                 throw new ArgumentOutOfRangeException(argumentName, (double)argument, exceptionMessage);
             }
         }
@@ -67,7 +67,7 @@ namespace com.mivenia.framework.common
         {
             if (! System.IO.File.Exists( fileName))
             {
-                string exceptionMessage = ManifestStringLoader.DecodeManifestString(658536574, 8233381, 1298084792);
+                string exceptionMessage = "The file '{0}' does not exist or is no file";
                 throw new ArgumentException( string.Format( exceptionMessage, fileName));
             }
         }
@@ -76,7 +76,7 @@ namespace com.mivenia.framework.common
         {
             if (!expression)
             {
-                string exceptionMessage = ManifestStringLoader.DecodeManifestString(590227709, 8233299, 1298084746);
+                string exceptionMessage = "Assertion failed: the expression '{0}' is not true";
                 throw new System.InvalidOperationException( string.Format( exceptionMessage, expressionAsString));
             }
         }
@@ -85,7 +85,7 @@ namespace com.mivenia.framework.common
         {
             if (expression)
             {
-                string exceptionMessage = ManifestStringLoader.DecodeManifestString(752421243, 8233711, 1298084746);
+                string exceptionMessage = "Assertion failed: the expression '{0}' is not false";
                 throw new System.InvalidOperationException( string.Format( exceptionMessage, expressionAsString));
             }
         }

@@ -19,7 +19,7 @@ namespace com.mivenia.framework.states.winforms
         /// Constructor passing System.DateTime.MinValue as the content to compare to.
         /// </summary>
         /// <param name="control">actual control tied to the state. Expeceted to be System.Windows.Forms.DateTimePicker</param>
-        public WinFormsDateTimePickerState(Control control) : this(control, DateTime.MinValue)
+        public WinFormsDateTimePickerState(Control control) : this(control, DateTimePicker.MinimumDateTime)
         {
         }
 
