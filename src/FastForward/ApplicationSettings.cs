@@ -209,6 +209,41 @@ namespace com.mivenia.FastForward
 				_stringSettingsCrypted[key] = Encrypter.EncryptString(uncryptedString, EncPass);
 			}
 		}
+		/// <summary>
+		/// Writes every setting read or changed so far back into the appSettings of the program's config file.
+		/// </summary>
+		/// <param name="nItems">number of settings written</param>
+		public void SaveToDisk(out int nItems)
+		{
+			using( LogManager.GetTracer(_logger))
+			{
+				ExeConfigurationFileMap map = new ExeConfigurationFileMap();
+				map.ExeConfigFilename = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
+				Configuration config = ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None);
+				KeyValueConfigurationCollection settings = config.AppSettings.Settings;
+				Dictionary<string, string> values = new Dictionary<string, string>(_stringSettings);
+				foreach (KeyValuePair<string, int> entry in _intSettings)
+				{
+					values[entry.Key] = entry.Value.ToString();
+				}
+				foreach (Dictionary<string, string> crypted in new Dictionary<string, string>[] { _intSettingsCrypted, _stringSettingsCrypted })
+				{
+					foreach (KeyValuePair<string, string> entry in crypted)
+					{
+						values[entry.Key] = entry.Value;
+					}
+				}
+				foreach (KeyValuePair<string, string> entry in values)
+				{
+					settings.Remove(entry.Key);
+					settings.Add(entry.Key, entry.Value);
+				}
+				config.Save(ConfigurationSaveMode.Modified);
+				ConfigurationManager.RefreshSection("appSettings");
+				nItems = values.Count;
+				_logger.Info(nItems + " Einstellungen in " + config.FilePath + " gespeichert");
+			}
+		}
 		#endregion setters
 
 		#region helper functions
@@ -217,12 +252,12 @@ namespace com.mivenia.FastForward
 			if (val != null && val.Length > 0)
 			{
 				string lower = val.ToLower();
-				if (lower.Equals(SettingsTextDecoder.LoadSettingsText(654266180, 459609001, 1828146047))
-				    || lower.Equals(SettingsTextDecoder.LoadSettingsText(2118676782, 459609007, 1828146045))
-				    || lower.Equals(SettingsTextDecoder.LoadSettingsText(1941147422, 459608983, 1828146035))
-				    || lower.Equals(SettingsTextDecoder.LoadSettingsText(1297752522, 459608991, 1828146035))
-				    || lower.Equals(SettingsTextDecoder.LoadSettingsText(538816354, 459608961, 1828146041))
-				    || lower.Equals(SettingsTextDecoder.LoadSettingsText(1671692817, 459608975, 1828146037)))
+				if (lower.Equals("ja")
+				    || lower.Equals("yes")
+				    || lower.Equals("true")
+				    || lower.Equals("wahr")
+				    || lower.Equals("1")
+				    || lower.Equals("checked"))
 				{
 					return true;
 				}
@@ -234,9 +269,9 @@ namespace com.mivenia.FastForward
 		{
 			if (val)
 			{
-				return SettingsTextDecoder.LoadSettingsText(367907714, 459609021, 1828146047);
+				return "ja";
 			}
-			return SettingsTextDecoder.LoadSettingsText(369385225, 459608997, 1828146035);
+			return "nein";
 		}
 
 		/// <summary>
@@ -257,16 +292,16 @@ namespace com.mivenia.FastForward
 						object ovalue = infoGet.Invoke(this, null);
 						if (_stringSettingsCrypted.ContainsKey(prop.Name) || _intSettingsCrypted.ContainsKey(prop.Name))
 						{
-							_logger.Info(SettingsTextDecoder.LoadSettingsText(724328859, 459609939, 1828146029) + prop.Name + SettingsTextDecoder.LoadSettingsText(1277203005, 459609913, 1828146013));
+							_logger.Info("Einstellung" + prop.Name + " = <verschluesselt>");
 						}
 						else
 						{
 							_logger.Info(string.Concat(new object[] {
-								SettingsTextDecoder.LoadSettingsText(215887233, 459609903, 1828146029),
+								"Einstellung",
 								prop.Name,
-								SettingsTextDecoder.LoadSettingsText(1653721091, 459610099, 1828146015),
+								" hat den Wert: [",
 								ovalue,
-								SettingsTextDecoder.LoadSettingsText(1516651455, 459610101, 1828146041)
+								"]"
 							}));
 						}
 						count++;
@@ -274,7 +309,7 @@ namespace com.mivenia.FastForward
 					catch (Exception ex)
 					{
 						string cause = ex.InnerException != null ? ex.InnerException.Message : ex.Message;
-						throw new Exception(SettingsTextDecoder.LoadSettingsText(2042916084, 459608247, 1828145721) + cause);
+						throw new Exception("Die Einstellungen der Anwendung konnten nicht gelesen werden. Bitte pruefen Sie die Konfigurationsdatei der Anwendung, ob jede Einstellung vorhanden und gueltig ist: " + cause);
 					}
 				}
 				return count;
