@@ -408,6 +408,18 @@ namespace EASendMail
 		}
 
 		/// <summary>
+		/// Close the named pipe
+		/// </summary>
+		public void Close()
+		{
+			if( PipeHandle != IntPtr.Zero && PipeHandle != InvalidHandle )
+			{
+				CloseHandle(PipeHandle);
+				PipeHandle = IntPtr.Zero;
+			}
+		}
+
+		/// <summary>
 		/// status carried in the pipe header
 		/// </summary>
 		public enum PipeStatus : int
@@ -418,7 +430,8 @@ namespace EASendMail
 			Timeout = 3,
 			Cancelled = 4,
 			Denied = 5,
-			Unknown = 6
+			Unknown = 6,
+			Commit = 7
 		}
 
 		/// <summary>

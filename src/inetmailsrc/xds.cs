@@ -563,6 +563,21 @@ namespace EASendMail
 		}
 
 		/// <summary>
+		/// User defined information; SmtpClient puts the error of a refused recipient here.
+		/// </summary>
+		public object Tag
+		{
+			get
+			{
+				return m_innerTag;
+			}
+			set
+			{
+				m_innerTag = value;
+			}
+		}
+
+		/// <summary>
 		/// Constructor
 		/// </summary>
 		/// <param name="address">Sender's email address, and it may contains display name, such as 

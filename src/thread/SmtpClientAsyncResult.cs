@@ -118,11 +118,6 @@ namespace EASendMail
 
 				m_completed = true;
 				m_waitHandle.Set();
-			
-				if( m_callback != null )
-				{
-					m_callback(this);
-				}
 			}
 			catch( Exception ep )
 			{
@@ -130,6 +125,11 @@ namespace EASendMail
 				m_smtp.Close();
 				m_completed = true;
 				m_waitHandle.Set();
+			}
+
+			if( m_callback != null )
+			{
+				m_callback(this);
 			}
 		}
 

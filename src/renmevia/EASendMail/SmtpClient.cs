@@ -1065,7 +1065,7 @@ namespace EASendMail
                     ep.Server = m_server.Copy();
                     ep.PreviousCommand = m_previousCommand;
                     addressError.Tag = ep;
-                    this.m_recipientsFailed.Add(address);
+                    this.m_recipientsFailed.Add(addressError);
                     if (OnRcptToError != null)
                     {
                         bool cancel = false;
@@ -1132,7 +1132,7 @@ namespace EASendMail
             m_smtpConversation.Append(m_previousCommand);
             WriteLog(m_previousCommand);
 
-            Send(mail);
+            Send(StuffDots(mail));
 
             m_bIsSendingDataStream = false;
 
@@ -1657,7 +1657,7 @@ namespace EASendMail
             if (resend)
             {
                 pos = headers.SearchKey("Content-Length");
-                if (pos > 0)
+                if (pos >= 0)
                 {
                     int iContentLength = 0;
                     try
@@ -2038,7 +2038,7 @@ namespace EASendMail
             }
             else if (byBuffer[3] == 0x04)
             {
-                iPacketLen = 7;
+                iPacketLen = 17;
             }
             else
             {
@@ -2415,7 +2415,7 @@ namespace EASendMail
             }
 
             head = queue.ReceiveResponse();
-            head.Header.Command = PipeClient.PipeStatus.Commit;
+            head.Header.Status = PipeClient.PipeStatus.Commit;
                         
             queue.SendResponse(head);
             queue.Close();
@@ -2455,7 +2455,7 @@ namespace EASendMail
             queue.WriteBytes(bytes, 0, bytes.Length);
 
             head = queue.ReceiveResponse();
-            head.Header.Command = PipeClient.PipeStatus.Commit;
+            head.Header.Status = PipeClient.PipeStatus.Commit;
 
             queue.SendResponse(head);
             queue.Close();
