@@ -10,19 +10,9 @@ using System.ComponentModel;
 using com.mivenia.framework.gui.service;
 using com.mivenia.framework.gui.ressource.interfaces;
 using com.mivenia.framework.gui.ressource;
-using com.mivenia.framework.gui.exception;
 using com.mivenia.framework.gui.dialog;
-using com.mivenia.framework.gui.exception.dialog;
 using com.mivenia.framework.gui.databinding;
-using com.mivenia.framework.gui.databinding.extraction;
-using com.mivenia.framework.gui.databinding.validating.result;
-using com.mivenia.framework.gui.databinding.messages;
-using com.mivenia.framework.gui.databinding.converter;
-using com.mivenia.framework.gui.databinding.validating;
-using com.mivenia.framework.gui.databinding.injection;
 using com.mivenia.framework.gui.databinding.interfaces;
-using com.mivenia.framework.gui.databinding.validating.cascade.support;
-using com.mivenia.framework.gui.databinding.validating.cascade.collector;
 
 
 namespace com.mivenia.framework.gui
@@ -206,11 +196,6 @@ namespace com.mivenia.framework.gui
 					IDialogServiceManager serviceManager = DialogManagerBase.Instanz.ServiceManager;
 					IDialogCommandManager commandManager = DialogManagerBase.Instanz.CommandManager;
 
-					if (_messageService == null)
-					{
-						_messageService = GetService<IMessageService>();
-					}
-					
 					Init(diid, serviceManager, commandManager);
 				}
 			}
@@ -273,18 +258,9 @@ namespace com.mivenia.framework.gui
 				using (ILog log = LogManager.GetTracer(_logger))
 				{
 					Control result = Parent;
-					while (result != null)
+					while (result != null && !(result is DialogBase))
 					{
-		
-						if (result.Parent is DialogBase)
-						{
-							result = result.Parent;
-							break;
-						}
-						else
-						{
-							result = result.Parent;
-						}
+						result = result.Parent;
 					}
 
 					if (result != null)
@@ -355,6 +331,11 @@ namespace com.mivenia.framework.gui
 			using (ILog log = LogManager.GetTracer(_logger))
 			{
 				CollectCommands(this);
+
+				if (_messageService == null)
+				{
+					_messageService = GetService<IMessageService>();
+				}
 
 				if (_dlgWechselService == null)
 				{
@@ -475,9 +456,9 @@ namespace com.mivenia.framework.gui
 		{
 			using (ILog log = LogManager.GetTracer(_logger))
 			{
-				if (ParentDialog != null)
+				if (ParentDialog != null && !DialogManagerBase.Instanz.IsKnownNode(_diid))
 				{
-					AddToHierarchy(ParentDialog);
+					ParentDialog.AddToHierarchy(ParentDialog);
 					if (DialogManagerBase.Instanz.IsKnownNode(ParentDialog.Id))
 					{
 						DialogManagerBase.Instanz.AddChild(ParentDialog.Id, _diid);

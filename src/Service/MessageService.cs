@@ -434,6 +434,7 @@ namespace com.mivenia.framework.gui.service
 																			bool ressourceId, bool allowCancel)
 		{
 			_progressBox = new dlgProgressMessage(progressTopic, progressMessage, ressourceId,allowCancel);
+			_progressBox.ProgressMessageCancelled += new ProgressMessageCancelledEvent(msgBox_ProgressMessageCancelled);
 			CenterForm(_progressBox);
 			_progressBox.Show();
 			_progressBox.Update();

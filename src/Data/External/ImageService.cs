@@ -100,15 +100,15 @@ namespace com.mivenia.framework.gui.service
 				_lstImages_Icons = lstIcons;
 				_lstImages_Bitmaps = lstBitmaps;
 
-				_ErrorIcon		= LoadIcon(EmbeddedStringDecoder7.Decode(1723170215, 1002229612, 1365426508));
-				_WarningIcon	= LoadIcon(EmbeddedStringDecoder7.Decode(689175038, 1002229658, 1365426504));
-				_InfoIcon		= LoadIcon(EmbeddedStringDecoder7.Decode(36211352, 1002229642, 1365426510));
-				_QuestionIcon	= LoadIcon(EmbeddedStringDecoder7.Decode(371393422, 1002229682, 1365426502));
+				_ErrorIcon		= LoadIcon("Error.ico");
+				_WarningIcon	= LoadIcon("Warning.ico");
+				_InfoIcon		= LoadIcon("Info.ico");
+				_QuestionIcon	= LoadIcon("Question.ico");
 
-				_ErrorImage		= LoadBitmap(EmbeddedStringDecoder7.Decode(1662771846, 1002229724, 1365426508));
-				_WarningImage	= LoadBitmap(EmbeddedStringDecoder7.Decode(2032543997, 1002229706, 1365426504));
-				_InfoImage		= LoadBitmap(EmbeddedStringDecoder7.Decode(693477155, 1002229754, 1365426510));
-				_QuestionImage	= LoadBitmap(EmbeddedStringDecoder7.Decode(1424704607, 1002229730, 1365426502));
+				_ErrorImage		= LoadBitmap("Error.png");
+				_WarningImage	= LoadBitmap("Warning.png");
+				_InfoImage		= LoadBitmap("Info.png");
+				_QuestionImage	= LoadBitmap("Question.png");
 			}
 			public Image GetImage(string fileName)
 			{

@@ -2,7 +2,6 @@ using System;
 using com.mivenia.framework.gui.ressource.interfaces;
 using com.mivenia.framework.gui.service;
 using com.mivenia.framework.common.logging;
-using com.mivenia.framework.gui.windows;
 
 namespace com.mivenia.framework.gui.validation
 {

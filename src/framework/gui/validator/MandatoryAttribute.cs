@@ -12,7 +12,7 @@ namespace com.mivenia.framework.gui.validation
 
         private static new string CreateErrorText()
         {
-            return "!TEXTKEY_no" + ValidationAttribute._resMgr.GetLabel("!TEXTKEY_valueDefinedForProperty");
+            return ValidationAttribute._resMgr.GetLabel("!TEXTKEY_no") + ValidationAttribute._resMgr.GetLabel("!TEXTKEY_valueDefinedForProperty");
         }
 
         public override ValidationRule CreateValidationRule(object instance, System.Reflection.PropertyInfo propertyInfo)

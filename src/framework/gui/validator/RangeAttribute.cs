@@ -24,22 +24,22 @@ namespace com.mivenia.framework.gui.validation
         private static string CreateErrorText(object rangeBegin, object rangeEnd, bool allowBoundaries, Severity severity)
         {
             string errorText = _resMgr.GetLabel("!TEXTKEY_value") +
-                               "!TEXTKEY_mustBe";
+                               _resMgr.GetLabel("!TEXTKEY_mustBe");
             if (severity == Severity.Error)
             {
-                errorText += _resMgr.GetLabel("!TEXTKEY_inside") + "!TEXTKEY_the";
+                errorText += _resMgr.GetLabel("!TEXTKEY_inside") + _resMgr.GetLabel("!TEXTKEY_the");
             }
             else
             {
-                errorText += _resMgr.GetLabel("!TEXTKEY_near") + "!TEXTKEY_the";
+                errorText += _resMgr.GetLabel("!TEXTKEY_near") + _resMgr.GetLabel("!TEXTKEY_the");
             }
             if (allowBoundaries)
             {
-                errorText += "!TEXTKEY_closed" + _resMgr.GetLabel("!TEXTKEY_interval") + "!TEXTKEY_]";
+                errorText += _resMgr.GetLabel("!TEXTKEY_closed") + _resMgr.GetLabel("!TEXTKEY_interval") + _resMgr.GetLabel("!TEXTKEY_]");
             }
             else
             {
-                errorText += "!TEXTKEY_opened" + _resMgr.GetLabel("!TEXTKEY_interval") + "!TEXTKEY_[";
+                errorText += _resMgr.GetLabel("!TEXTKEY_opened") + _resMgr.GetLabel("!TEXTKEY_interval") + _resMgr.GetLabel("!TEXTKEY_[");
             }
             return errorText;
         }

@@ -16,7 +16,7 @@ namespace com.mivenia.framework.gui.validation
         private static new string CreateErrorText()
         {
             return _resMgr.GetLabel("!TEXTKEY_length") + " " +
-                   _resMgr.GetLabel("!TEXTKEY_mustBeNotLongerAs") + " {0} " +
+                   _resMgr.GetLabel("!TEXTKEY_mustBeNotLongerAs") + " {1} " +
                    _resMgr.GetLabel("!TEXTKEY_signs") + ".";
         }
 

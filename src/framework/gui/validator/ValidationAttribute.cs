@@ -6,14 +6,6 @@ using com.mivenia.framework.gui.service;
 
 namespace com.mivenia.framework.gui.validation
 {
-    [TypeConverter(typeof(SeverityTypeConverter))]
-    public enum Severity {
-        None,
-        Information,
-        Warning,
-        Error
-    };
-
     public abstract class ValidationAttribute : Attribute
     {
         public abstract ValidationRule CreateValidationRule(object instance, PropertyInfo propertyInfo);

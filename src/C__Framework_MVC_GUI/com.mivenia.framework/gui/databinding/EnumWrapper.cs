@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Collections.Generic;
-using com.mivenia.framework.dao;
-using com.mivenia.framework.i18n.ressource;
 using com.mivenia.framework.gui.ressource.interfaces;
 using com.mivenia.framework.gui.ressource;
 using com.mivenia.framework.gui.service;

@@ -710,6 +710,8 @@ namespace com.mivenia.framework.gui.databinding
                     OnBindingAdded(add);
                     add.Format += HandleFormat;
                     add.Parse += HandleParse;
+                    // Mono raises BindingComplete only on the binding, never on the binding source.
+                    add.BindingComplete += (s, args) => OnBindingComplete(args);
                     if (add.Control != null)
                     {
                         add.Control.EnabledChanged += HandleEnabledChanged;

@@ -21,7 +21,7 @@ namespace com.mivenia.framework.gui.service
 		/// <summary>
 		/// IsRunningInDesigner
 		/// </summary>
-		protected static readonly bool IsRunningInDesigner = System.Windows.Forms.Application.ExecutablePath.ToLower().IndexOf(ResourceTextDecoder2.GetDecodedString(1056696594, 521343251, 111881744)) >= 0;
+		protected static readonly bool IsRunningInDesigner = System.Windows.Forms.Application.ExecutablePath.ToLower().IndexOf("devenv.exe") >= 0;
 
 		/// <summary>
 		/// ressource manager
@@ -32,14 +32,14 @@ namespace com.mivenia.framework.gui.service
 		private int _nWarnings = 0;
 		private int _nInfos = 0;
 
-		private List<com.mivenia.framework.gui.dialog.DialogBase> _lstErrorDialogs = new List<com.mivenia.framework.gui.dialog.DialogBase>();
-		private Dictionary<com.mivenia.framework.gui.dialog.DialogBase, int> _mapDialog2CountErrors = new Dictionary<com.mivenia.framework.gui.dialog.DialogBase, int>();
+		private List<DialogBase> _lstErrorDialogs = new List<DialogBase>();
+		private Dictionary<DialogBase, int> _mapDialog2CountErrors = new Dictionary<DialogBase, int>();
 
-		private List<com.mivenia.framework.gui.dialog.DialogBase> _lstWarningDialogs = new List<com.mivenia.framework.gui.dialog.DialogBase>();
-		private Dictionary<com.mivenia.framework.gui.dialog.DialogBase, int> _mapDialog2CountWarnings = new Dictionary<com.mivenia.framework.gui.dialog.DialogBase, int>();
+		private List<DialogBase> _lstWarningDialogs = new List<DialogBase>();
+		private Dictionary<DialogBase, int> _mapDialog2CountWarnings = new Dictionary<DialogBase, int>();
 
-		private List<com.mivenia.framework.gui.dialog.DialogBase> _lstInfoDialogs = new List<com.mivenia.framework.gui.dialog.DialogBase>();
-		private Dictionary<com.mivenia.framework.gui.dialog.DialogBase, int> _mapDialog2CountInfos = new Dictionary<com.mivenia.framework.gui.dialog.DialogBase, int>();
+		private List<DialogBase> _lstInfoDialogs = new List<DialogBase>();
+		private Dictionary<DialogBase, int> _mapDialog2CountInfos = new Dictionary<DialogBase, int>();
 
 		/*---- Implementation -----------------------------------*/
 
@@ -51,7 +51,7 @@ namespace com.mivenia.framework.gui.service
 		{
 			if (!IsRunningInDesigner)
 			{
-				_resMgr = com.mivenia.framework.gui.dialog.DialogManagerBase.Instanz.GetRootService<com.mivenia.framework.gui.ressource.interfaces.IResourceManager>();
+				_resMgr = DialogManagerBase.Instanz.GetRootService<com.mivenia.framework.gui.ressource.interfaces.IResourceManager>();
 			}
 		}
 
@@ -76,7 +76,7 @@ namespace com.mivenia.framework.gui.service
 		/// </summary>
 		/// <param name="dialogSource"></param>
 		/// <param name="nErrors"></param>
-		public void OnCountErrorsChanged(com.mivenia.framework.gui.dialog.DialogBase dialogSource, int nErrors)
+		public void OnCountErrorsChanged(DialogBase dialogSource, int nErrors)
 		{
 			using (LogManager.GetTracer(_logger))
 			{
@@ -90,7 +90,7 @@ namespace com.mivenia.framework.gui.service
 		/// </summary>
 		/// <param name="dialogSource"></param>
 		/// <param name="nWarnings"></param>
-		public void OnCountWarningsChanged(com.mivenia.framework.gui.dialog.DialogBase dialogSource, int nWarnings)
+		public void OnCountWarningsChanged(DialogBase dialogSource, int nWarnings)
 		{
 			using (LogManager.GetTracer(_logger))
 			{
@@ -104,7 +104,7 @@ namespace com.mivenia.framework.gui.service
 		/// </summary>
 		/// <param name="dialogSource"></param>
 		/// <param name="nInfos"></param>
-		public void OnCountInfosChanged(com.mivenia.framework.gui.dialog.DialogBase dialogSource, int nInfos)
+		public void OnCountInfosChanged(DialogBase dialogSource, int nInfos)
 		{
 			using (LogManager.GetTracer(_logger))
 			{
@@ -143,6 +143,36 @@ namespace com.mivenia.framework.gui.service
 			}
 		}
 
+		/// <summary>
+		/// ErrorToolTip
+		/// </summary>
+		public string ErrorToolTip
+		{
+			get{
+				return _nErrors + " " + _resMgr.GetLabel("Fehler");
+			}
+		}
+
+		/// <summary>
+		/// InfoToolTip
+		/// </summary>
+		public string InfoToolTip
+		{
+			get{
+				return _nInfos + " " + _resMgr.GetLabel("Hinweise");
+			}
+		}
+
+		/// <summary>
+		/// WarningToolTip
+		/// </summary>
+		public string WarningToolTip
+		{
+			get{
+				return _nWarnings + " " + _resMgr.GetLabel("Warnungen");
+			}
+		}
+
 	
 		/// <summary>
 		/// NoticeAdviceStatus
@@ -150,14 +180,14 @@ namespace com.mivenia.framework.gui.service
 		/// <param name="dlgInput"></param>
 		/// <param name="severity"></param>
 		/// <param name="count"></param>
-		public void NoticeAdviceStatus(com.mivenia.framework.gui.dialog.DialogBase dlgInput, com.mivenia.framework.gui.validation.Severity severity, int count)
+		public void NoticeAdviceStatus(DialogBase dlgInput, com.mivenia.framework.gui.validation.Severity severity, int count)
 		{
 			using (LogManager.GetTracer(_logger))
 			{
-				com.mivenia.framework.gui.dialog.DialogBase dlg;
+				DialogBase dlg;
 				if (dlgInput is com.mivenia.framework.gui.dialog.WizardDialog || dlgInput is com.mivenia.framework.gui.dialog.InfoPanelDialog)
 				{
-					dlg = (com.mivenia.framework.gui.dialog.DialogBase) dlgInput;
+					dlg = (DialogBase) dlgInput;
 				}
 				else
 				{
@@ -248,7 +278,7 @@ namespace com.mivenia.framework.gui.service
 
 						break;
 					default:
-						_logger.Error(ResourceTextDecoder2.GetDecodedString(1650883599, 521343481, 111881838) + severity);
+						_logger.Error("ApplicationStatusFacilityService: unknown severity: " + severity);
 						break;
 				}			
 			}
@@ -260,7 +290,7 @@ namespace com.mivenia.framework.gui.service
 		/// <param name="lstItems"></param>
 		/// <param name="dlg"></param>
 		/// <returns></returns>
-		private com.mivenia.framework.gui.dialog.DialogBase NextItem(List<com.mivenia.framework.gui.dialog.DialogBase> lstItems, com.mivenia.framework.gui.dialog.DialogBase dlg)
+		private DialogBase NextItem(List<DialogBase> lstItems, DialogBase dlg)
 		{
 			using (LogManager.GetTracer(_logger))
 			{
@@ -275,7 +305,7 @@ namespace com.mivenia.framework.gui.service
 				}
 
 				bool found = false;
-				foreach (com.mivenia.framework.gui.dialog.DialogBase itemOfList in lstItems)
+				foreach (DialogBase itemOfList in lstItems)
 				{
 					if(found)
 					{
@@ -297,7 +327,7 @@ namespace com.mivenia.framework.gui.service
 		/// </summary>
 		/// <param name="dlg"></param>
 		/// <returns></returns>
-		public com.mivenia.framework.gui.dialog.DialogBase NextErrorDialog(com.mivenia.framework.gui.dialog.DialogBase dlg)
+		public DialogBase NextErrorDialog(DialogBase dlg)
 		{
 			using (LogManager.GetTracer(_logger))
 			{
@@ -310,7 +340,7 @@ namespace com.mivenia.framework.gui.service
 		/// </summary>
 		/// <param name="dlg"></param>
 		/// <returns></returns>
-		public com.mivenia.framework.gui.dialog.DialogBase NextWarningDialog(com.mivenia.framework.gui.dialog.DialogBase dlg)
+		public DialogBase NextWarningDialog(DialogBase dlg)
 		{
 			using (LogManager.GetTracer(_logger))
 			{
@@ -323,7 +353,7 @@ namespace com.mivenia.framework.gui.service
 		/// </summary>
 		/// <param name="dlg"></param>
 		/// <returns></returns>
-		public com.mivenia.framework.gui.dialog.DialogBase NextInfoDialog(com.mivenia.framework.gui.dialog.DialogBase dlg)
+		public DialogBase NextInfoDialog(DialogBase dlg)
 		{
 			using (LogManager.GetTracer(_logger))
 			{
@@ -336,7 +366,7 @@ namespace com.mivenia.framework.gui.service
 		/// </summary>
 		/// <param name="dlg"></param>
 		/// <returns></returns>
-		public com.mivenia.framework.gui.validation.Severity GetMaximalSeverity(com.mivenia.framework.gui.dialog.DialogBase dlg)
+		public com.mivenia.framework.gui.validation.Severity GetMaximalSeverity(DialogBase dlg)
 		{
 			using (LogManager.GetTracer(_logger))
 			{

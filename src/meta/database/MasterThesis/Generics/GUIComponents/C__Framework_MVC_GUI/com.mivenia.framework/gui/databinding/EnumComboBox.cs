@@ -74,6 +74,8 @@ namespace com.mivenia.framework.gui.databinding
 			{
 				if (IsRunningInDesigner)
 					return DefaultEnumType.DefaultEnum.EnumA.ToString();
+				if (!_isInitialized)
+					return base.Text;
 
 				IEnumWrapper w = (IEnumWrapper)Activator.CreateInstance(_enumWrapperType);
 
