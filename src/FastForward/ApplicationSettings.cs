@@ -292,12 +292,12 @@ namespace com.mivenia.FastForward
 						object ovalue = infoGet.Invoke(this, null);
 						if (_stringSettingsCrypted.ContainsKey(prop.Name) || _intSettingsCrypted.ContainsKey(prop.Name))
 						{
-							_logger.Info("Einstellung" + prop.Name + " = <verschluesselt>");
+							_logger.Info("Parameter: " + prop.Name + " = <verschluesselt>");
 						}
 						else
 						{
 							_logger.Info(string.Concat(new object[] {
-								"Einstellung",
+								"Parameter: ",
 								prop.Name,
 								" hat den Wert: [",
 								ovalue,

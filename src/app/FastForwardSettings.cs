@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Forms;
 using com.mivenia.framework.common.logging;
-using com.mivenia.framework.processcontrol;
 using com.mivenia.FastForward.Dialogs.Management;
 using com.mivenia.FastForward.Interfaces;
 using com.mivenia.framework.gui.ressource.interfaces;
