@@ -30,6 +30,9 @@ namespace com.mivenia.framework.gui.dialog
 			buttonBar.FlowDirection = FlowDirection.RightToLeft;
 			buttonBar.Height = 34;
 			buttonBar.Controls.AddRange(new Control[] { _btnFinish, _btnNext, _btnBack });
+			_btnBack.Name = "_btnBack";
+			_btnNext.Name = "_btnNext";
+			_btnFinish.Name = "_btnFinish";
 			_btnBack.Click += new EventHandler(_btnBack_Click);
 			_btnNext.Click += new EventHandler(_btnNext_Click);
 			_btnFinish.Click += new EventHandler(_btnFinish_Click);

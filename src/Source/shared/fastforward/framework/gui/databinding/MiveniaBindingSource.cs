@@ -25,6 +25,7 @@ namespace com.mivenia.framework.gui.databinding
         #region Fields
 
         private object _lastParsedValue;
+        private bool _updatingControl;
         private Type _boundType;
         private IMiveniaErrorProvider _errorProvider;
         private bool _ignoreMandatoryErrors;
@@ -710,8 +711,10 @@ namespace com.mivenia.framework.gui.databinding
                     OnBindingAdded(add);
                     add.Format += HandleFormat;
                     add.Parse += HandleParse;
-                    // Mono raises BindingComplete only on the binding, never on the binding source.
-                    add.BindingComplete += (s, args) => OnBindingComplete(args);
+                    // Mono drops the formattingEnabled of the Binding constructors (all bindings here
+                    // pass true) and raises BindingComplete only on the binding, not on the binding source.
+                    add.FormattingEnabled = true;
+                    add.BindingComplete += HandleBindingComplete;
                     if (add.Control != null)
                     {
                         add.Control.EnabledChanged += HandleEnabledChanged;
@@ -720,6 +723,16 @@ namespace com.mivenia.framework.gui.databinding
                     DeferredValidateAll();
                 }
             }
+        }
+
+        // Mono writes each value it shows in a control straight back to the data source:
+        // such an update between Format and the end of the control update is no user input.
+        private void HandleBindingComplete(object sender, BindingCompleteEventArgs e)
+        {
+            if (e.BindingCompleteContext == BindingCompleteContext.ControlUpdate)
+                _updatingControl = false;
+            else if (!_updatingControl)
+                OnBindingComplete(e);
         }
 
         private void HandleEnabledChanged(object sender, EventArgs e)
@@ -800,6 +813,7 @@ namespace com.mivenia.framework.gui.databinding
         // that has a syntax error instead of the data source value.
         private void HandleFormat(object sender, ConvertEventArgs args)
         {
+            _updatingControl = true;
             Binding b = (Binding)sender;
             BindingMemberInfo info = b.BindingMemberInfo;
             string boundMember = info.BindingMember;
