@@ -28,6 +28,7 @@ namespace FastForward.Tests.Framework
 
 			public EditPage()
 			{
+				NameBox.Name = "_txtName";
 				Controls.Add(NameBox);
 				Controls.Add(AnzahlBox);
 				Source.DataSource = typeof(Auftrag);
@@ -51,6 +52,7 @@ namespace FastForward.Tests.Framework
 				Assert.Equal("Kein Wert für 'Name' angegeben.", page.Errors.GetError(page.NameBox));
 				Assert.Equal(1, page.CountErrorControls);
 				Assert.False(page.IsDirty);
+				Assert.True(page.FocusControl("_txtName"));
 
 				page.NameBox.Text = "Meier";
 				Assert.Equal("Meier", page.Data.Name);

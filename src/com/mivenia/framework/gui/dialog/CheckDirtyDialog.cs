@@ -29,6 +29,7 @@ namespace com.mivenia.framework.gui.dialog
 
 		private void CheckDirtyDialog_Load(object sender, EventArgs e)
 		{
+			CollectControls(Controls);
 			if (BindingSource != null)
 			{
 				BindingSource.StateChanged += new EventHandler(BindingSource_StateChanged);
@@ -36,6 +37,26 @@ namespace com.mivenia.framework.gui.dialog
 				{
 					ErrorProvider.MarkControlDelegate = new MarkControlDelegate(MarkControl);
 				}
+			}
+		}
+
+		/// <summary>
+		/// Fills the bound controls (found by <see cref="DialogBase.FocusControl"/>) and the tab controls
+		/// (whose pages are all opened before binding).
+		/// </summary>
+		private void CollectControls(Control.ControlCollection controls)
+		{
+			foreach (Control c in controls)
+			{
+				if (c is TabControl)
+				{
+					_lstTabControls.Add((TabControl)c);
+				}
+				else if (c.DataBindings.Count > 0)
+				{
+					_lstWatchedControls.Add(c);
+				}
+				CollectControls(c.Controls);
 			}
 		}
 
