@@ -1,17 +1,11 @@
 using System;
 using com.mivenia.FastForward.Interfaces;
-using com.mivenia.framework.common.definitions.types;
 using com.mivenia.framework.common.logging;
-using com.mivenia.framework.dto;
 using com.mivenia.framework.gui.service;
 using com.mivenia.framework.gui.validation;
-using com.mivenia.framework.common.structures;
 using com.mivenia.FastForward.Enumerations;
 using com.mivenia.FastForward.Dialogs.Management;
-using com.mivenia.FastForward.Interfaces.DialogProperties;
-using com.mivenia.FastForward.Interfaces.FrameworkProperties;
 using com.mivenia.FastForward.Dialogs.Constants;
-using com.mivenia.FastForward.Models.Interfaces;
 using com.mivenia.framework.common;
 
 namespace com.mivenia.FastForward.DTO

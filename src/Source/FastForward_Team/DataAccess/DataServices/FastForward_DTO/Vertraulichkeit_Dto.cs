@@ -1,5 +1,4 @@
 using com.mivenia.framework.gui.validation;
-using com.mivenia.framework.common.serialization;
 using com.mivenia.framework.common;
 using com.mivenia.framework.common.logging;
 
