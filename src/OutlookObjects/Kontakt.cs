@@ -157,7 +157,7 @@ namespace com.mivenia.FastForward.OutlookObjects
                                 };
             try
             {
-                System.IO.File.WriteAllLines(targetFilename, lines, Encoding.ASCII);
+                System.IO.File.WriteAllLines(targetFilename, lines, Encoding.UTF8);
             }
             catch (System.Exception)
             {

@@ -273,7 +273,7 @@ namespace com.mivenia.FastForward.OutlookObjects.DTO
     {
         public string ToString()
         {
-            return TaskTextDecoder.DecodeTaskText(1615140013, 1862076962, 741607418) + Thema + TaskTextDecoder.DecodeTaskText(1939981825, 1862076960, 741607404);
+            return "Aufgabe: \"" + Thema + "\"";
         }
 
         public DateTime LetzteAenderung;
@@ -299,7 +299,7 @@ namespace com.mivenia.FastForward.OutlookObjects.DTO
     {
         public string ToString()
         {
-            return EmailTextDecoder.DecodeEmailText(141789645, 618478159, 974668565) + Thema + EmailTextDecoder.DecodeEmailText(705786541, 618478157, 974668551);
+            return "Email: \"" + Thema + "\"";
         }
 
         public DateTime LetzteAenderung;
@@ -327,7 +327,7 @@ namespace com.mivenia.FastForward.OutlookObjects.DTO
     {
         public string ToString()
         {
-            return ContactTextDecoder.DecodeContactText(270180739, 1899941176, 1406345067) + Vorname + ContactTextDecoder.DecodeContactText(1737863203, 1899941182, 1406345085) + Name + ContactTextDecoder.DecodeContactText(1312505893, 1899941180, 1406345085);
+            return "Kontakt: \"" + Vorname + " " + Name + "\"";
         }
 
         public DateTime LetzteAenderung;
@@ -365,7 +365,7 @@ namespace com.mivenia.FastForward.OutlookObjects.DTO
     {
         public string ToString()
         {
-            return NoteTextDecoder.DecodeNoteText(434284840, 1779388439, 1920226449) + Thema + NoteTextDecoder.DecodeNoteText(1962258011, 1779388437, 1920226435);
+            return "Notiz: \"" + Thema + "\"";
         }
 
         public DateTime LetzteAenderung;
@@ -387,7 +387,7 @@ namespace com.mivenia.FastForward.OutlookObjects.DTO
     {
         public string ToString()
         {
-            return RecurringAppointmentTextDecoder.DecodeRecurringAppointmentText(1545176916, 500529389, 625262745) + Thema + RecurringAppointmentTextDecoder.DecodeRecurringAppointmentText(1951978977, 500529391, 625262725);
+            return "Serientermin: \"" + Thema + "\"";
         }
 
         public DateTime LetzteAenderung;
@@ -425,7 +425,7 @@ namespace com.mivenia.FastForward.OutlookObjects.DTO
     {
         public string ToString()
         {
-            return AppointmentTextDecoder.DecodeAppointmentText(586419905, 1436040364, 1589672182) + Thema + AppointmentTextDecoder.DecodeAppointmentText(1287875464, 1436040366, 1589672166);
+            return "Termin: " + Thema;
         }
 
         public DateTime LetzteAenderung;

@@ -12,6 +12,7 @@ using com.mivenia.framework.gui.service;
 using com.mivenia.FastForward.Dialogs.Constants;
 using com.mivenia.FastForward.Enumerations;
 using com.mivenia.FastForward.Interfaces;
+using com.mivenia.FastForward.Adapters;
 using com.mivenia.FastForward.Dialogs.Management;
 
 

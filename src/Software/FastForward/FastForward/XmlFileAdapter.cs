@@ -24,7 +24,7 @@ namespace com.mivenia.FastForward
 
         public string DestinationFileName(string SetName)
         {
-            return DestinationPath + "\\" + SetName + ".xml";
+            return Path.Combine(DestinationPath, SetName + ".xml");
         }
 
         public DataTable CreateDataTable(string SetName, string ElementName, string[] Columns)
@@ -84,7 +84,7 @@ namespace com.mivenia.FastForward
         {
             int cnt = 0;
             cnt = MergeObjects(dt, lstObjects);
-            if (cnt > 0)
+            if (lstObjects.Count > 0)
             {
                 dt.WriteXml(DestinationFileName(NamePlural));
             }
@@ -98,7 +98,7 @@ namespace com.mivenia.FastForward
             if (lstObjects.Count == 0)
                 return 0;
             IOutlookObject o0 = lstObjects[0];
-            string path = DestinationPath + "\\" + o0.Plural + ".xml";
+            string path = Path.Combine(DestinationPath, o0.Plural + ".xml");
             if (System.IO.File.Exists(path))
             {
                 List<IOutlookObject> lstReadObjects = ReadFromXml(o0, path);
@@ -111,7 +111,7 @@ namespace com.mivenia.FastForward
                     bUse = true;
                     foreach (IOutlookObject o in lstObjects)
                     {
-                        if (o1 == o)
+                        if (o1.Equals(o))
                             bUse = false;
                     }
                     if (bUse)

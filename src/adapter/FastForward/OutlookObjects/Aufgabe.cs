@@ -7,7 +7,6 @@ using Microsoft.Office.Interop.Outlook;
 using Outlook = Microsoft.Office.Interop.Outlook;
 
 using com.mivenia.framework.common.logging;
-using com.mivenia.framework.common.exceptions;
 
 using com.mivenia.FastForward.OutlookObjects.Interfaces;
 using com.mivenia.FastForward.OutlookObjects.DTO;
@@ -53,14 +52,14 @@ namespace com.mivenia.FastForward.OutlookObjects
 
         public string WriteTXT(string pathDestination)
         {
-            string filename = com.mivenia.framework.common.Io.UniqueFilename(pathDestination, this._Thema, ManifestStringReader.ReadManifestString(1228054563, 660937712, 1438172039));
+            string filename = com.mivenia.framework.common.Io.UniqueFilename(pathDestination, this._Thema, ".txt");
             string[] lines = {
                 _resMgr.GetLabel("ADPTR_SPALTE_ZUL_ADENDERT") + ": " + this._LetzteAenderung,
                 _resMgr.GetLabel("ADPTR_SPALTE_THEMA") + ": " + this._Thema,
                 _resMgr.GetLabel("ADPTR_SPALTE_START") + ": " + this._Beginn,
                 _resMgr.GetLabel("ADPTR_SPALTE_FAELLIG") + ": " + this._Zieltermin,
                 _resMgr.GetLabel("ADPTR_SPALTE_STATUS") + ": " + this._Status,
-                ManifestStringReader.ReadManifestString(1338623779, 660937568, 1438172041),
+                "---",
                 _resMgr.GetLabel("ADPTR_SPALTE_INHALT") + ": " + this._Inhalt
             };
 
@@ -309,8 +308,8 @@ namespace com.mivenia.FastForward.OutlookObjects
         {
             _LetzteAenderung = Convert.ToDateTime(itemArray[0]);
             _Thema = Convert.ToString(itemArray[1]);
-            _Beginn = Convert.ToDateTime(itemArray[2]);
-            _Zieltermin = Convert.ToDateTime(itemArray[3]);
+            _Beginn = Convert.ToString(itemArray[2]) == "Keins|keins" ? DateTime.Parse("01.01.4501") : Convert.ToDateTime(itemArray[2]);
+            _Zieltermin = Convert.ToString(itemArray[3]) == "Keins|keins" ? DateTime.Parse("01.01.4501") : Convert.ToDateTime(itemArray[3]);
             _Status = Converter.ConvertAufgabenstatus(Convert.ToString(itemArray[4]));
             _Vertraulichkeit = Converter.ConvertVertraulichkeit(Convert.ToString(itemArray[5]));
             _Inhalt = Convert.ToString(itemArray[6]);
@@ -651,7 +650,7 @@ namespace com.mivenia.FastForward.OutlookObjects
             }
 
             tsm.IstTerminiert = !rp.NoEndDate;
-            tsm.EndDatum = rp.EndTime;
+            tsm.EndDatum = rp.PatternEndDate;
             tsm.Intervall = rp.Interval;
             tsm.AnzahlTermine = rp.Occurrences;
 

@@ -9,7 +9,6 @@ using com.mivenia.framework.gui.ressource.interfaces;
 using com.mivenia.framework.gui.validation;
 using System.Xml.Schema;
 using com.mivenia.framework.gui.command;
-using com.mivenia.FastForward.DTO;
 
 namespace com.mivenia.FastForward.Interfaces
 {
