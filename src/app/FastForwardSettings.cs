@@ -45,6 +45,7 @@ namespace com.mivenia.FastForward
         private const string Lizenznehmer_EmailKey = @"Lizenznehmer_Email";
         private const string Lizenznehmer_KeyKey = @"Lizenznehmer_Key";
         private const string Lizenznehmer_EmailverificationCode_key = @"Lizenznehmer_EmailverificationCode";
+        private const string SupportMailAddressKey = @"SupportMailAddress";
 
         public FastForwardSettings(string AppName)
             : base(AppName)
@@ -667,6 +668,17 @@ namespace com.mivenia.FastForward
                 using (LogManager.GetTracer(_logger))
                 {
                     SetString(Lizenznehmer_EmailverificationCode_key, value);
+                }
+            }
+        }
+
+        public string SupportMailAddress
+        {
+            get
+            {
+                using (LogManager.GetTracer(_logger))
+                {
+                    return GetString(SupportMailAddressKey);
                 }
             }
         }

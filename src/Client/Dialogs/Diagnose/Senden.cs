@@ -50,9 +50,9 @@ namespace com.mivenia.FastForward.Dialogs.Diagnose
         {
             _dto.Absender = _einstellungenService.TO_Einstellungen.MailFromAddress;
             _dto.Mailserver = _einstellungenService.TO_Einstellungen.Mailserver;
-            if (_dto.Nachricht.Equals(ResourceStringDecoder.GetDecodedString(650322721, 1111560537, 723307112)))
+            if (_dto.Nachricht.Equals("..."))
             {
-                _dto.Nachricht = ResourceStringDecoder.GetDecodedString(2099744645, 1111560537, 723307118);
+                _dto.Nachricht = "";
                 miveniaBindingSource.Refresh();
             }
             setEmail();
@@ -62,13 +62,13 @@ namespace com.mivenia.FastForward.Dialogs.Diagnose
         {
             using (LogManager.GetTracer(_logger))
             {
-                _dto.Nachricht = ResourceStringDecoder.GetDecodedString(1066416840, 1111561027, 723307112);
+                _dto.Nachricht = "...";
                 miveniaBindingSource.Refresh();
-                _txtNachricht.Tag = new ControlInfo(ResourceStringDecoder.GetDecodedString(1765683096, 1111560437, 723307008));
-                _txtDebugInfos.Tag = new ControlInfo(ResourceStringDecoder.GetDecodedString(1976065131, 1111560283, 723307204));
-                _chkVorschau.Tag = new ControlInfo(ResourceStringDecoder.GetDecodedString(1435589614, 1111560491, 723307262));
+                _txtNachricht.Tag = new ControlInfo("Beschreiben Sie hier das Problem und wie es dazu kommt.");
+                _txtDebugInfos.Tag = new ControlInfo("Diese Logdateien werden an den Support gesendet oder in der Vorschau unten angezeigt.");
+                _chkVorschau.Tag = new ControlInfo("Angehakt wird nur angezeigt, was gesendet würde; sonst wird es gesendet.");
                 _einstellungenService = DialogManagerBase.Instanz.GetRootService<IEinstellungenDTOService>();
-                _txtDebugInfos.Text = _resMgr.GetLabel(ResourceStringDecoder.GetDecodedString(2052057032, 1111560543, 723307010)) +
+                _txtDebugInfos.Text = _resMgr.GetLabel("Folgende Logdateien werden an den Support übermittelt:") +
                                             Environment.NewLine + LogManager.DebugFile + Environment.NewLine + LogManager.ErrorFile +
                                                 Environment.NewLine + LogManager.InfoFile + Environment.NewLine + LogManager.WarningFile + Environment.NewLine;
                 this.setEmail();
@@ -111,13 +111,13 @@ namespace com.mivenia.FastForward.Dialogs.Diagnose
             {
                 if (this._dto == null)
                 {
-                    this._lblEmail_Setting_Sender.Text = ResourceStringDecoder.GetDecodedString(450901643, 1111561067, 723307112);
-                    this._lbl_Email_Setting_Mailserver.Text = ResourceStringDecoder.GetDecodedString(1873150348, 1111561077, 723307112);
+                    this._lblEmail_Setting_Sender.Text = "...";
+                    this._lbl_Email_Setting_Mailserver.Text = "...";
                     return;
                 }
-                if (this._dto.Absender.Length == 0) { this._lblEmail_Setting_Sender.Text = ResourceStringDecoder.GetDecodedString(909462323, 1111561087, 723307112); }
+                if (this._dto.Absender.Length == 0) { this._lblEmail_Setting_Sender.Text = "..."; }
                 else { this._lblEmail_Setting_Sender.Text = this._dto.Absender; }
-                if (this._dto.Mailserver.Length == 0) { this._lbl_Email_Setting_Mailserver.Text = ResourceStringDecoder.GetDecodedString(1288415822, 1111561081, 723307112); }
+                if (this._dto.Mailserver.Length == 0) { this._lbl_Email_Setting_Mailserver.Text = "..."; }
                 else { this._lbl_Email_Setting_Mailserver.Text = this._dto.Mailserver; }
             }
         }
@@ -126,7 +126,7 @@ namespace com.mivenia.FastForward.Dialogs.Diagnose
         {
             using (LogManager.GetTracer(_logger))
             {
-                string s = ResourceStringDecoder.GetDecodedString(1501196441, 1111561057, 723307118);
+                string s = "";
                 if (File.Exists(fileName))
                 {
                     FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
@@ -145,13 +145,13 @@ namespace com.mivenia.FastForward.Dialogs.Diagnose
                 {
                     _txtPreview.Visible = true;
                     _txtPreview.Text = _dto.Nachricht +
-                         Environment.NewLine + Environment.NewLine + ResourceStringDecoder.GetDecodedString(1103426077, 1111561121, 723307108) + Environment.NewLine + ResourceStringDecoder.GetDecodedString(332999364, 1111561143, 723307108) +
+                         Environment.NewLine + Environment.NewLine + "INFO:" + Environment.NewLine + "=====" +
                                                             Environment.NewLine + ReadDebugFile(LogManager.InfoFile) + Environment.NewLine + Environment.NewLine +
-                        ResourceStringDecoder.GetDecodedString(1676463146, 1111561095, 723307134) + Environment.NewLine + ResourceStringDecoder.GetDecodedString(1350954350, 1111561111, 723307134) + 
+                        "WARNUNG:" + Environment.NewLine + "========" + 
                                                             Environment.NewLine + ReadDebugFile(LogManager.WarningFile) + Environment.NewLine + Environment.NewLine +
-                        ResourceStringDecoder.GetDecodedString(2054912976, 1111561115, 723307106) + Environment.NewLine + ResourceStringDecoder.GetDecodedString(122087319, 1111561199, 723307106) +
+                        "ERROR:" + Environment.NewLine + "======" +
                                                             Environment.NewLine + ReadDebugFile(LogManager.ErrorFile) + Environment.NewLine + Environment.NewLine +
-                        ResourceStringDecoder.GetDecodedString(303059262, 1111561203, 723307106) + Environment.NewLine + ResourceStringDecoder.GetDecodedString(801830616, 1111561159, 723307106) +
+                        "DEBUG:" + Environment.NewLine + "======" +
                                                             Environment.NewLine + ReadDebugFile(LogManager.DebugFile) + Environment.NewLine + Environment.NewLine;
                 }
                 else
@@ -162,16 +162,16 @@ namespace com.mivenia.FastForward.Dialogs.Diagnose
                     string errorFile = LogManager.SaveError(tmpPath);
                     string warningFile = LogManager.SaveWarning(tmpPath);
                     Mailer.SendEmail(this._einstellungenService.TO_Einstellungen.MailFromAddress,
-                                ResourceStringDecoder.GetDecodedString(661901512, 1111561177, 723307120),
-                                ResourceStringDecoder.GetDecodedString(135723914, 1111560961, 723307078),
-                                this._dto.Nachricht, logFile + ResourceStringDecoder.GetDecodedString(2037136675, 1111560975, 723307116) +
-                                infoFile + ResourceStringDecoder.GetDecodedString(2062365712, 1111560973, 723307116) + errorFile +
-                                ResourceStringDecoder.GetDecodedString(479525102, 1111560971, 723307116) + warningFile);
+                                DialogManager.Instanz.GetRootService<ISettings>().SupportMailAddress,
+                                "FastForward Logdaten",
+                                this._dto.Nachricht, logFile + ";" +
+                                infoFile + ";" + errorFile +
+                                ";" + warningFile);
                     File.Delete(logFile);
                     File.Delete(infoFile);
                     File.Delete(errorFile);
                     File.Delete(warningFile);
-                    _messageService.StatusbarMessage(ResourceStringDecoder.GetDecodedString(477961497, 1111561057, 723307124));
+                    _messageService.StatusbarMessage("Mail gesendet");
                     this.Dialogwechsel(DialogManager.Dialoge.Diagnose.ToString());
                 }
             }
@@ -189,7 +189,7 @@ namespace com.mivenia.FastForward.Dialogs.Diagnose
         {
             using (LogManager.GetTracer(_logger))
             {
-                this.Dialogwechsel(DialogManager.Dialoge.Einstellungen.ToString(), ResourceStringDecoder.GetDecodedString(2123241939, 1111560795, 723307120));
+                this.Dialogwechsel(DialogManager.Dialoge.Einstellungen.ToString(), "_txtEmailSender");
             }
         }
 
@@ -197,7 +197,7 @@ namespace com.mivenia.FastForward.Dialogs.Diagnose
         {
             using (LogManager.GetTracer(_logger))
             {
-                this.Dialogwechsel(DialogManager.Dialoge.Einstellungen.ToString(), ResourceStringDecoder.GetDecodedString(208881833, 1111560825, 723307122));
+                this.Dialogwechsel(DialogManager.Dialoge.Einstellungen.ToString(), "_txtMailserver");
             }
         }
 
@@ -215,11 +215,11 @@ namespace com.mivenia.FastForward.Dialogs.Diagnose
             {
                 if (_chkVorschau.Checked)
                 {
-                    _btnSendToSupport.Text = _resMgr.GetLabel(ResourceStringDecoder.GetDecodedString(77596025, 1111560767, 723307134));
+                    _btnSendToSupport.Text = _resMgr.GetLabel("Vorschau");
                 }
                 else
                 {
-                    _btnSendToSupport.Text = _resMgr.GetLabel(ResourceStringDecoder.GetDecodedString(1560199558, 1111560805, 723307076));
+                    _btnSendToSupport.Text = _resMgr.GetLabel("An Support übertragen");
                 }
                 this._txtPreview.Visible = false;
             }
@@ -260,20 +260,20 @@ namespace com.mivenia.FastForward.Dialogs.Diagnose
             // 
             this._btnSendToSupport.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
             this._btnSendToSupport.Location = new System.Drawing.Point(346, 346);
-            this._btnSendToSupport.Name = ResourceStringDecoder.GetDecodedString(166377935, 1111562121, 723307084);
+            this._btnSendToSupport.Name = "_btnSendToSupport";
             this._btnSendToSupport.Size = new System.Drawing.Size(118, 23);
             this._btnSendToSupport.TabIndex = 4;
-            this._btnSendToSupport.Text = ResourceStringDecoder.GetDecodedString(283500053, 1111562213, 723307130);
+            this._btnSendToSupport.Text = "An Support";
             this._btnSendToSupport.UseVisualStyleBackColor = true;
             this._btnSendToSupport.Click += new System.EventHandler(this._btnSendToSupport_Click);
             // 
             // _txtNachricht
             // 
             this._txtNachricht.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-            this._txtNachricht.DataBindings.Add(new System.Windows.Forms.Binding(ResourceStringDecoder.GetDecodedString(230265278, 1111562221, 723307110), this.miveniaBindingSource, ResourceStringDecoder.GetDecodedString(1476557178, 1111562235, 723307132), true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this._txtNachricht.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource, "Nachricht", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this._txtNachricht.Location = new System.Drawing.Point(12, 232);
             this._txtNachricht.Multiline = true;
-            this._txtNachricht.Name = ResourceStringDecoder.GetDecodedString(1880417101, 1111562193, 723307124);
+            this._txtNachricht.Name = "_txtNachricht";
             this._txtNachricht.Size = new System.Drawing.Size(448, 108);
             this._txtNachricht.TabIndex = 1;
             // 
@@ -291,20 +291,20 @@ namespace com.mivenia.FastForward.Dialogs.Diagnose
             // 
             this.label1.AutoSize = true;
             this.label1.Location = new System.Drawing.Point(13, 216);
-            this.label1.Name = ResourceStringDecoder.GetDecodedString(1878199906, 1111562021, 723307106);
+            this.label1.Name = "label1";
             this.label1.Size = new System.Drawing.Size(303, 13);
             this.label1.TabIndex = 0;
-            this.label1.Text = ResourceStringDecoder.GetDecodedString(427187205, 1111562073, 723307026);
+            this.label1.Text = "Bitte beschreiben Sie den Fehler und wie es dazu gekommen ist:";
             // 
             // _btnCancel
             // 
             this._btnCancel.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
             this._btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this._btnCancel.Location = new System.Drawing.Point(222, 346);
-            this._btnCancel.Name = ResourceStringDecoder.GetDecodedString(742772122, 1111561397, 723307130);
+            this._btnCancel.Name = "_btnCancel";
             this._btnCancel.Size = new System.Drawing.Size(118, 23);
             this._btnCancel.TabIndex = 3;
-            this._btnCancel.Text = ResourceStringDecoder.GetDecodedString(732732776, 1111561347, 723307132);
+            this._btnCancel.Text = "Abbrechen";
             this._btnCancel.UseVisualStyleBackColor = true;
             this._btnCancel.Click += new System.EventHandler(this.button1_Click);
             // 
@@ -312,10 +312,10 @@ namespace com.mivenia.FastForward.Dialogs.Diagnose
             // 
             this._lbl_Infos.AutoSize = true;
             this._lbl_Infos.Location = new System.Drawing.Point(9, 108);
-            this._lbl_Infos.Name = ResourceStringDecoder.GetDecodedString(2055422359, 1111561375, 723307130);
+            this._lbl_Infos.Name = "_lbl_Infos";
             this._lbl_Infos.Size = new System.Drawing.Size(211, 13);
             this._lbl_Infos.TabIndex = 0;
-            this._lbl_Infos.Text = ResourceStringDecoder.GetDecodedString(705390028, 1111561261, 723307068);
+            this._lbl_Infos.Text = "Folgende Logdateien werden mit versendet:";
             // 
             // _txtDebugInfos
             // 
@@ -324,7 +324,7 @@ namespace com.mivenia.FastForward.Dialogs.Diagnose
             this._txtDebugInfos.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this._txtDebugInfos.Location = new System.Drawing.Point(12, 124);
             this._txtDebugInfos.Multiline = true;
-            this._txtDebugInfos.Name = ResourceStringDecoder.GetDecodedString(1178232318, 1111561217, 723307122);
+            this._txtDebugInfos.Name = "_txtDebugInfos";
             this._txtDebugInfos.ReadOnly = true;
             this._txtDebugInfos.Size = new System.Drawing.Size(448, 82);
             this._txtDebugInfos.TabIndex = 1;
@@ -337,66 +337,66 @@ namespace com.mivenia.FastForward.Dialogs.Diagnose
             this.groupBox1.Controls.Add(this._lblEmailSender);
             this.groupBox1.Controls.Add(this._lblEmail_Setting_Sender);
             this.groupBox1.Location = new System.Drawing.Point(12, 12);
-            this.groupBox1.Name = ResourceStringDecoder.GetDecodedString(1754231565, 1111561247, 723307132);
+            this.groupBox1.Name = "groupBox1";
             this.groupBox1.Size = new System.Drawing.Size(448, 81);
             this.groupBox1.TabIndex = 12;
             this.groupBox1.TabStop = false;
-            this.groupBox1.Text = ResourceStringDecoder.GetDecodedString(1240768353, 1111561337, 723307080);
+            this.groupBox1.Text = "Email Einstellungen";
             // 
             // _lblMailServer
             // 
             this._lblMailServer.AutoSize = true;
             this._lblMailServer.Location = new System.Drawing.Point(6, 47);
-            this._lblMailServer.Name = ResourceStringDecoder.GetDecodedString(1388097467, 1111561309, 723307122);
+            this._lblMailServer.Name = "_lblMailServer";
             this._lblMailServer.Size = new System.Drawing.Size(63, 13);
             this._lblMailServer.TabIndex = 76;
-            this._lblMailServer.Text = ResourceStringDecoder.GetDecodedString(1805477466, 1111561653, 723307126);
+            this._lblMailServer.Text = "Mail-Server:";
             this._lblMailServer.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // _lbl_Email_Setting_Mailserver
             // 
             this._lbl_Email_Setting_Mailserver.AutoSize = true;
-            this._lbl_Email_Setting_Mailserver.DataBindings.Add(new System.Windows.Forms.Binding(ResourceStringDecoder.GetDecodedString(2091293548, 1111561661, 723307110), this.miveniaBindingSource, ResourceStringDecoder.GetDecodedString(395936078, 1111561609, 723307130), true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this._lbl_Email_Setting_Mailserver.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource, "Mailserver", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this._lbl_Email_Setting_Mailserver.Location = new System.Drawing.Point(89, 47);
-            this._lbl_Email_Setting_Mailserver.Name = ResourceStringDecoder.GetDecodedString(1496730388, 1111561679, 723307092);
+            this._lbl_Email_Setting_Mailserver.Name = "_lbl_Email_Setting_Mailserver";
             this._lbl_Email_Setting_Mailserver.Size = new System.Drawing.Size(25, 13);
             this._lbl_Email_Setting_Mailserver.TabIndex = 0;
             this._lbl_Email_Setting_Mailserver.TabStop = true;
-            this._lbl_Email_Setting_Mailserver.Text = ResourceStringDecoder.GetDecodedString(120663104, 1111561687, 723307110);
+            this._lbl_Email_Setting_Mailserver.Text = "....";
             this._lbl_Email_Setting_Mailserver.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this._lbl_Email_Setting_Mailserver_LinkClicked);
             // 
             // _lblEmailSender
             // 
             this._lblEmailSender.AutoSize = true;
             this._lblEmailSender.Location = new System.Drawing.Point(6, 23);
-            this._lblEmailSender.Name = ResourceStringDecoder.GetDecodedString(763348629, 1111561513, 723307120);
+            this._lblEmailSender.Name = "_lblEmailSender";
             this._lblEmailSender.Size = new System.Drawing.Size(77, 13);
             this._lblEmailSender.TabIndex = 74;
-            this._lblEmailSender.Text = ResourceStringDecoder.GetDecodedString(1569727578, 1111561485, 723307122);
+            this._lblEmailSender.Text = "Absender-Mail:";
             this._lblEmailSender.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // _lblEmail_Setting_Sender
             // 
             this._lblEmail_Setting_Sender.AutoSize = true;
-            this._lblEmail_Setting_Sender.DataBindings.Add(new System.Windows.Forms.Binding(ResourceStringDecoder.GetDecodedString(297881783, 1111561493, 723307110), this.miveniaBindingSource, ResourceStringDecoder.GetDecodedString(1277169366, 1111561573, 723307134), true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this._lblEmail_Setting_Sender.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource, "Absender", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this._lblEmail_Setting_Sender.Location = new System.Drawing.Point(89, 23);
-            this._lblEmail_Setting_Sender.Name = ResourceStringDecoder.GetDecodedString(1175353046, 1111561557, 723307102);
+            this._lblEmail_Setting_Sender.Name = "_lblEmail_Setting_Sender";
             this._lblEmail_Setting_Sender.Size = new System.Drawing.Size(25, 13);
             this._lblEmail_Setting_Sender.TabIndex = 0;
             this._lblEmail_Setting_Sender.TabStop = true;
-            this._lblEmail_Setting_Sender.Text = ResourceStringDecoder.GetDecodedString(1732959689, 1111561565, 723307110);
+            this._lblEmail_Setting_Sender.Text = "....";
             this._lblEmail_Setting_Sender.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this._lblEmail_Setting_Sender_LinkClicked);
             // 
             // _chkVorschau
             // 
             this._chkVorschau.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
             this._chkVorschau.AutoSize = true;
-            this._chkVorschau.DataBindings.Add(new System.Windows.Forms.Binding(ResourceStringDecoder.GetDecodedString(315768816, 1111560873, 723307130), this.miveniaBindingSource, ResourceStringDecoder.GetDecodedString(1532418700, 1111560889, 723307134), true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this._chkVorschau.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.miveniaBindingSource, "Vorschau", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this._chkVorschau.Location = new System.Drawing.Point(12, 350);
-            this._chkVorschau.Name = ResourceStringDecoder.GetDecodedString(129208430, 1111560849, 723307126);
+            this._chkVorschau.Name = "_chkVorschau";
             this._chkVorschau.Size = new System.Drawing.Size(133, 17);
             this._chkVorschau.TabIndex = 2;
-            this._chkVorschau.Text = ResourceStringDecoder.GetDecodedString(2000329646, 1111560953, 723307078);
+            this._chkVorschau.Text = "Vorschau der Dateien";
             this._chkVorschau.UseVisualStyleBackColor = true;
             this._chkVorschau.CheckedChanged += new System.EventHandler(this._chkVorschau_CheckedChanged);
             // 
@@ -405,7 +405,7 @@ namespace com.mivenia.FastForward.Dialogs.Diagnose
             this._txtPreview.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
             this._txtPreview.Location = new System.Drawing.Point(12, 124);
             this._txtPreview.Multiline = true;
-            this._txtPreview.Name = ResourceStringDecoder.GetDecodedString(1317374086, 1111560915, 723307128);
+            this._txtPreview.Name = "_txtPreview";
             this._txtPreview.ScrollBars = System.Windows.Forms.ScrollBars.Both;
             this._txtPreview.Size = new System.Drawing.Size(448, 216);
             this._txtPreview.TabIndex = 13;
@@ -432,7 +432,7 @@ namespace com.mivenia.FastForward.Dialogs.Diagnose
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = ResourceStringDecoder.GetDecodedString(524622809, 1111560751, 723307130);
+            this.Name = "dlgSendlog";
             this.Padding = new System.Windows.Forms.Padding(0, 0, 6, 0);
             ((System.ComponentModel.ISupportInitialize)(this.miveniaBindingSource)).EndInit();
             this.groupBox1.ResumeLayout(false);

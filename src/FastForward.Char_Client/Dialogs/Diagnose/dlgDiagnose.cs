@@ -5,9 +5,7 @@ using System.Drawing.Imaging;
 using System.ComponentModel;
 
 using com.mivenia.framework.common.logging;
-using com.mivenia.framework.common.exception;
 using com.mivenia.framework.gui.databinding;
-using com.mivenia.framework.gui.editors;
 using com.mivenia.framework.gui.dialog;
 using com.mivenia.framework.gui.service;
 using com.mivenia.FastForward.Interfaces;
@@ -15,7 +13,6 @@ using com.mivenia.FastForward.Interfaces;
 using com.mivenia.framework.gui;
 
 using System.Collections.Generic;
-using com.mivenia.framework.common.util;
 using System.IO;
 using com.mivenia.FastForward;
 
@@ -1090,9 +1087,9 @@ namespace com.mivenia.FastForward.Dialogs.Diagnose
         {
             using (LogManager.GetTracer(_logger))
             {
-                if (_folderBrowserDialog.ShowDialog() == DialogResult.OK)
+                if (File.Exists(_serviceEinstellungen.TO_Einstellungen.SmtpLogFileName) && _folderBrowserDialog.ShowDialog() == DialogResult.OK)
                 {
-                    String newFileName = _folderBrowserDialog.SelectedPath + "\\" + "SMTP.log";
+                    String newFileName = Path.Combine(_folderBrowserDialog.SelectedPath, "SMTP.log");
                     FileInfo fileToBeBackup = new FileInfo(_serviceEinstellungen.TO_Einstellungen.SmtpLogFileName);
                     fileToBeBackup.CopyTo(newFileName, true);
                     _logger.Info("SMTP Datei wurde gespeichert: " + _folderBrowserDialog.SelectedPath);

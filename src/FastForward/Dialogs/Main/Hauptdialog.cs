@@ -9,6 +9,9 @@ using com.mivenia.framework.gui.command;
 using com.mivenia.framework.gui.dialog;
 using com.mivenia.framework.gui.service;
 using com.mivenia.FastForward.Constants;
+using com.mivenia.FastForward.DTO;
+using com.mivenia.FastForward.Dialogs.Diagnose;
+using com.mivenia.FastForward.Dialogs.Einstellungen;
 using com.mivenia.FastForward.Dialogs.Management;
 using com.mivenia.FastForward.Dialogs.Service;
 using com.mivenia.FastForward.Interfaces;
@@ -53,6 +56,13 @@ namespace com.mivenia.FastForward.Dialogs.Main
 				DialogManager.Instanz.RegisterRootService<IEinstellungenDTOService>(einstellungen);
 				einstellungen.ConfigureMailer();
 				DialogManager.Instanz.RegisterRootService<INetworkConnectionAvailability>(new NetworkConnectionAvailability());
+
+				SupportMailDtoService supportMail = new SupportMailDtoService(new SupportMail_Dto());
+				RegisterService<ISupportMailDTOService>(supportMail);
+
+				AddPage(DialogManager.Dialoge.Diagnose, () => new dlgDiagnose(), true);
+				AddPage(DialogManager.Dialoge.SendLog, () => { dlgSendlog d = new dlgSendlog(); d.DataSource = supportMail.SupportMail_Dto; return d; }, false);
+				AddPage(DialogManager.Dialoge.Registrieren, () => new dlgRegister(), true);
 
 				FormClosed += delegate { _messageService.StoreSuppressedMessages(SuppressedMessagesFile); };
 			}
@@ -124,7 +134,8 @@ namespace com.mivenia.FastForward.Dialogs.Main
 				}
 
 				DialogBase page;
-				if (!_pages.TryGetValue(dialogName, out page) || page.IsDisposed)
+				bool created = !_pages.TryGetValue(dialogName, out page) || page.IsDisposed;
+				if (created)
 				{
 					page = create();
 					page.TopLevel = false;
@@ -137,6 +148,11 @@ namespace com.mivenia.FastForward.Dialogs.Main
 				DialogManager.Instanz.CurrentDialog = page;
 				DialogManager.Instanz.ActiveDialog = page;
 				page.Show();
+				if (created)
+				{
+					// the labels of a page are only set by its language reaction
+					page.LanguageChangedEvent_Reaction();
+				}
 				page.BringToFront();
 				foreach (KeyValuePair<string, ToolStripButton> entry in _navigation)
 				{

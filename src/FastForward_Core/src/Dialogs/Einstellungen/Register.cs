@@ -8,7 +8,6 @@ using com.mivenia.framework.common.web;
 using com.mivenia.FastForward.Interfaces;
 using com.mivenia.FastForward.DTO;
 using com.mivenia.FastForward.Dialogs.Management;
-using com.mivenia.FastForward.Dialogs.Management.LocalDataStore;
 using com.mivenia.framework.gui.service;
 using com.mivenia.framework.common.logging;
 
@@ -231,7 +230,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             // 
             this._txtEmailVerificationCode.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));
-            this._txtEmailVerificationCode.DataBindings.Add(new System.Windows.Forms.Binding("Tag", this.miveniaBindingSource1, "Lizenznehmer_EmailVerificationCode", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this._txtEmailVerificationCode.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "EmailVerificationCode", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this.miveniaErrorProvider1.SetLabel(this._txtEmailVerificationCode, this._lblEmailVerificationCode);
             this._txtEmailVerificationCode.Location = new System.Drawing.Point(147, 104);
             this._txtEmailVerificationCode.Name = "_txtEmailVerificationCode";
@@ -254,7 +253,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             // 
             this._txtVorname.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));
-            this._txtVorname.DataBindings.Add(new System.Windows.Forms.Binding("Tag", this.miveniaBindingSource1, "Lizenznehmer_Vorname", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this._txtVorname.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "Vorname", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this.miveniaErrorProvider1.SetLabel(this._txtVorname, this._lblVorname);
             this._txtVorname.Location = new System.Drawing.Point(147, 26);
             this._txtVorname.Name = "_txtVorname";
@@ -275,7 +274,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             // 
             this._txtName.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));
-            this._txtName.DataBindings.Add(new System.Windows.Forms.Binding("Tag", this.miveniaBindingSource1, "Lizenznehmer_Name", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this._txtName.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "Name", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this.miveniaErrorProvider1.SetLabel(this._txtName, this._lblName);
             this._txtName.Location = new System.Drawing.Point(147, 52);
             this._txtName.Name = "_txtName";
@@ -296,7 +295,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             // 
             this._txtLicenseKey.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));
-            this._txtLicenseKey.DataBindings.Add(new System.Windows.Forms.Binding("Tag", this.miveniaBindingSource1, "Licensekey", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this._txtLicenseKey.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "Licensekey", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this.miveniaErrorProvider1.SetLabel(this._txtLicenseKey, this._lblSchluessel);
             this._txtLicenseKey.Location = new System.Drawing.Point(147, 31);
             this._txtLicenseKey.Name = "_txtLicenseKey";
@@ -600,6 +599,24 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
                 _lblWebserviceUpdate.Text = webservice;
             }
 
+        }
+
+        /// <summary>
+        /// Zeigt den freigeschalteten Zustand: Hinweis sichtbar, Lizenzdaten und Anfragen gesperrt
+        /// </summary>
+        private void ShowFreigeschaltet()
+        {
+            using (LogManager.GetTracer(_logger))
+            {
+                _lblFreischaltInfo.Visible = true;
+                _btnFreischalten.Visible = false;
+                _btnGetEmailVerificationCode.Enabled = false;
+                _btnGetLicenseCode.Enabled = false;
+                _txtVorname.Enabled = false;
+                _txtName.Enabled = false;
+                _txtEmailVerificationCode.Enabled = false;
+                _txtLicenseKey.Enabled = false;
+            }
         }
 
         private void _txtEmailVerificationCode_TextChanged(object sender, EventArgs e)

@@ -56,5 +56,8 @@ namespace com.mivenia.FastForward.Interfaces
 		string WebservicePasswort { set; get; }
 		string WebserviceProfil { set; get; }
 		string WebserviceUrl { set; get; }
+
+		/// <summary>Adresse des Supports, an die die Logdateien gesendet werden</summary>
+		string SupportMailAddress { get; }
 	}
 }
