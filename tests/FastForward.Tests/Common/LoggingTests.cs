@@ -4,6 +4,7 @@ using Xunit;
 
 namespace FastForward.Tests.Common
 {
+	[Collection("WinForms")] // the Diagnose page clears these log files
 	public class LoggingTests
 	{
 		private static string Read(string file)
