@@ -266,10 +266,12 @@ anbei das Angebot.</Body></MailItem>
 		[Fact]
 		public void SendEmail_ThroughSmtpAndThroughOutlook_AtMostMaxElementePerMail()
 		{
-			using (SmtpListener listener = new SmtpListener())
+			using (SmtpListener listener = new SmtpListener("ff", "geheim"))
 			{
 				Mailer.Server = "127.0.0.1";
 				Mailer.Port = listener.Port;
+				Mailer.User = "ff";
+				Mailer.Password = "geheim";
 				_adapter.ExportFiles = _adapter.SendEmail = true;
 				Export(a => a.ExportKontakte());
 
