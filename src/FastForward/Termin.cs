@@ -777,7 +777,7 @@ namespace com.mivenia.FastForward.OutlookObjects
                     
                     if (TagImMonat > 0)
                     {
-                        ausgabe.Append("BYMONTH=" + TagImMonat.ToString());
+                        ausgabe.Append("BYMONTH=" + MonatImJahr.ToString() + ";BYMONTHDAY=" + TagImMonat.ToString());
                         ausgabe.Append(";");
                     }
                     else

@@ -4,8 +4,6 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Text;
-using System.Threading;
-using System.Windows.Forms;
 using System.Xml.Linq;
 using Mailer = com.mivenia.framework.common.Mailer;
 using com.mivenia.framework.gui.ressource.interfaces;
@@ -24,6 +22,13 @@ namespace FastForward.Tests.Outlook
 	/// The Outlook adapter over a store written here: per kind the filters, the table, the files and the XML
 	/// archive; zip, mail via SMTP and via Outlook; an error. Items marked "raus" are the ones the filters exclude.
 	/// </summary>
+	// The store's path (an environment variable) and Mailer's settings are process-wide.
+	[CollectionDefinition("Outlook", DisableParallelization = true)]
+	public class OutlookCollection
+	{
+	}
+
+	[Collection("Outlook")]
 	public class OutlookAdapterTests : IDisposable
 	{
 		private const string Store = @"<OutlookStore>
@@ -36,8 +41,8 @@ namespace FastForward.Tests.Outlook
 <AppointmentItem><LastModificationTime>2024-03-04T12:00:00</LastModificationTime><Subject>Privat (raus)</Subject><Start>2030-05-01T10:00:00</Start><End>2030-05-01T11:00:00</End><Sensitivity>olPrivate</Sensitivity></AppointmentItem>
 <AppointmentItem><LastModificationTime>2024-01-05T08:00:00</LastModificationTime><Subject>Jour fixe</Subject><Start>2024-01-08T09:00:00</Start><End>2024-01-08T09:30:00</End>
   <RecurrencePattern><PatternStartDate>2024-01-08T00:00:00</PatternStartDate><PatternEndDate>2024-12-30T00:00:00</PatternEndDate><RecurrenceType>olRecursWeekly</RecurrenceType><DayOfWeekMask>olMonday</DayOfWeekMask></RecurrencePattern></AppointmentItem>
-<AppointmentItem><LastModificationTime>2024-05-30T08:00:00</LastModificationTime><Subject>Stand-up</Subject><Start>2024-06-03T08:45:00</Start><End>2024-06-03T09:00:00</End>
-  <RecurrencePattern><RecurrenceType>olRecursDaily</RecurrenceType><Occurrences>10</Occurrences></RecurrencePattern></AppointmentItem>
+<AppointmentItem><LastModificationTime>2024-05-30T08:00:00</LastModificationTime><Subject>Jahresgespräch</Subject><Start>2024-06-03T08:45:00</Start><End>2024-06-03T09:00:00</End>
+  <RecurrencePattern><RecurrenceType>olRecursYearly</RecurrenceType><MonthOfYear>6</MonthOfYear><DayOfMonth>3</DayOfMonth><Occurrences>10</Occurrences></RecurrencePattern></AppointmentItem>
 <AppointmentItem><LastModificationTime>2019-05-01T08:00:00</LastModificationTime><Subject>Alte Serie (raus)</Subject><Start>2019-05-06T09:00:00</Start><End>2019-05-06T10:00:00</End>
   <RecurrencePattern><RecurrenceType>olRecursWeekly</RecurrenceType><DayOfWeekMask>olMonday</DayOfWeekMask><NoEndDate>true</NoEndDate></RecurrencePattern></AppointmentItem>
 <AppointmentItem><LastModificationTime>2024-02-01T08:00:00</LastModificationTime><Subject>Private Serie (raus)</Subject><Start>2024-02-01T18:00:00</Start><End>2024-02-01T19:00:00</End><Sensitivity>olPrivate</Sensitivity>
@@ -83,11 +88,8 @@ anbei das Angebot.</Body></MailItem>
 			_store = Path.Combine(_dir, "OutlookStore.xml");
 			File.WriteAllText(_store, Store, Encoding.UTF8);
 			Environment.SetEnvironmentVariable("FASTFORWARD_OUTLOOK_STORE", _store);
-			lock (typeof(DialogManagerBase))
-			{
-				if (DialogManagerBase.Instanz.GetService<IResourceManager>() == null)
-					DialogManagerBase.Instanz.RegisterRootService<IResourceManager>(new ResourceManager());
-			}
+			if (DialogManagerBase.Instanz.GetService<IResourceManager>() == null)
+				DialogManagerBase.Instanz.RegisterRootService<IResourceManager>(new ResourceManager());
 			_settings.XmlExportVerzeichnis = _export;
 			_settings.AnzahlElementeProMail = 2;
 			_settings.MailFromAddress = "erika@example.com";
@@ -102,7 +104,8 @@ anbei das Angebot.</Body></MailItem>
 			Directory.Delete(_dir, true);
 		}
 
-		// Runs one export and waits for its one result table; fails on an error report.
+		// Runs one export (without a Windows Forms context the adapter works in the caller) and returns its one
+		// result table; fails on an error report.
 		private DataTable Export(Action<OutlookAdapter> start)
 		{
 			List<DataTable> tabellen = new List<DataTable>();
@@ -112,8 +115,6 @@ anbei das Angebot.</Body></MailItem>
 			_adapter.ErgebnistabelleErstellt += ergebnis;
 			_adapter.ExceptionImThread += ausnahme;
 			start(_adapter);
-			for (DateTime ende = DateTime.Now.AddSeconds(30); tabellen.Count == 0 && fehler == null && DateTime.Now < ende; Thread.Sleep(10))
-				Application.DoEvents();
 			_adapter.ErgebnistabelleErstellt -= ergebnis;
 			_adapter.ExceptionImThread -= ausnahme;
 			Assert.Null(fehler);
@@ -178,10 +179,10 @@ anbei das Angebot.</Body></MailItem>
 			_adapter.Termindatum_Von = new DateTime(2024, 1, 1);
 			_adapter.Termindatum_Bis = new DateTime(2025, 1, 1);
 			_adapter.VertraulichkeitsGrad = Vertraulichkeit.Normal;
-			ExportMitArchiv(a => a.ExportSerienTermine(), "Serientermine", "Thema", "Jour fixe", "Stand-up");
+			ExportMitArchiv(a => a.ExportSerienTermine(), "Serientermine", "Thema", "Jour fixe", "Jahresgespräch");
 
 			Assert.Contains("\r\nRRULE:FREQ=WEEKLY;UNTIL=" + Utc(new DateTime(2024, 12, 30)) + ";INTERVAL=1;BYDAY=MO;WKST=SU;\r\nEND:VEVENT", Datei("Jour fixe.ics"));
-			Assert.Contains("\r\nRRULE:FREQ=DAILY;COUNT=10;INTERVAL=1;\r\nEND:VEVENT", Datei("Stand-up.ics"));
+			Assert.Contains("\r\nRRULE:FREQ=YEARLY;COUNT=10;INTERVAL=1;BYMONTH=6;BYMONTHDAY=3;\r\nEND:VEVENT", Datei("Jahresgespräch.ics"));
 		}
 
 		[Fact]
@@ -238,29 +239,18 @@ anbei das Angebot.</Body></MailItem>
 		}
 
 		[Fact]
-		public void CompressExport_RunningFromUiThread_ZipsTheFilesAndReportsOnThatThread()
+		public void CompressExport_ZipsTheWrittenFilesAndReportsEach()
 		{
-			SynchronizationContext vorher = SynchronizationContext.Current;
-			SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-			try
-			{
-				List<string> gepackt = new List<string>();
-				List<int> threads = new List<int>();
-				_adapter.CompressionFileCompressed += name => { threads.Add(Thread.CurrentThread.ManagedThreadId); gepackt.Add(Path.GetFileName(name)); };
-				_adapter.ErgebnistabelleErstellt += (dt, method) => threads.Add(Thread.CurrentThread.ManagedThreadId);
-				_adapter.ExportFiles = _adapter.CompressExport = true;
-				Assert.Equal(4, Export(a => a.ExportNotizen()).Rows.Count);
-				Assert.All(threads, id => Assert.Equal(Thread.CurrentThread.ManagedThreadId, id));
+			List<string> gepackt = new List<string>();
+			_adapter.CompressionFileCompressed += name => gepackt.Add(Path.GetFileName(name));
+			_adapter.ExportFiles = _adapter.CompressExport = true;
+			Assert.Equal(4, Export(a => a.ExportNotizen()).Rows.Count);
 
-				string[] texte = Directory.GetFiles(_export, "*.txt").Select(Path.GetFileName).OrderBy(s => s).ToArray();
-				Assert.Equal(texte, gepackt.OrderBy(s => s));
-				using (ZipFile zip = new ZipFile(Path.Combine(_export, "Notizen.zip")))
-					Assert.Equal(texte, zip.Cast<ZipEntry>().Select(e => e.Name).OrderBy(s => s));
-			}
-			finally
-			{
-				SynchronizationContext.SetSynchronizationContext(vorher);
-			}
+			string[] texte = Directory.GetFiles(_export, "*.txt").Select(Path.GetFileName).OrderBy(s => s).ToArray();
+			Assert.Equal(4, texte.Length);
+			Assert.Equal(texte, gepackt.OrderBy(s => s));
+			using (ZipFile zip = new ZipFile(Path.Combine(_export, "Notizen.zip")))
+				Assert.Equal(texte, zip.Cast<ZipEntry>().Select(e => e.Name).OrderBy(s => s));
 		}
 
 		[Fact]

@@ -239,10 +239,10 @@ namespace com.mivenia.FastForward.Adapters
                             _logger.Info(method + " wurde abgebrochen.");
                             return false;
                         }
-                        IOutlookObject o = Objekt(method, item);
-                        if (o != null)
+                        try
                         {
-                            try
+                            IOutlookObject o = Objekt(method, item);
+                            if (o != null)
                             {
                                 if (ExportFiles)
                                 {
@@ -252,11 +252,11 @@ namespace com.mivenia.FastForward.Adapters
                                 objekte.Add(o);
                                 anzahl++;
                             }
-                            catch (System.Exception ex)
-                            {
-                                _logger.Error(method + ": " + ex.Message);
-                                fehler++;
-                            }
+                        }
+                        catch (System.Exception ex)
+                        {
+                            _logger.Error(method + ": " + ex.Message);
+                            fehler++;
                         }
                         int prozent = 100 * ++n / gesamt;
                         Melde(delegate { if (ItemProcessed != null) ItemProcessed(prozent); });
