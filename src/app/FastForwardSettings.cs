@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Forms;
 using com.mivenia.framework.common.logging;
-using com.mivenia.framework.processcontrol;
 using com.mivenia.FastForward.Dialogs.Management;
 using com.mivenia.FastForward.Interfaces;
 using com.mivenia.framework.gui.ressource.interfaces;
@@ -46,6 +45,7 @@ namespace com.mivenia.FastForward
         private const string Lizenznehmer_EmailKey = @"Lizenznehmer_Email";
         private const string Lizenznehmer_KeyKey = @"Lizenznehmer_Key";
         private const string Lizenznehmer_EmailverificationCode_key = @"Lizenznehmer_EmailverificationCode";
+        private const string SupportMailAddressKey = @"SupportMailAddress";
 
         public FastForwardSettings(string AppName)
             : base(AppName)
@@ -668,6 +668,17 @@ namespace com.mivenia.FastForward
                 using (LogManager.GetTracer(_logger))
                 {
                     SetString(Lizenznehmer_EmailverificationCode_key, value);
+                }
+            }
+        }
+
+        public string SupportMailAddress
+        {
+            get
+            {
+                using (LogManager.GetTracer(_logger))
+                {
+                    return GetString(SupportMailAddressKey);
                 }
             }
         }

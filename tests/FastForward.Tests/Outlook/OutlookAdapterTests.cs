@@ -339,6 +339,7 @@ anbei das Angebot.</Body></MailItem>
 			public string WebservicePasswort { get; set; }
 			public string WebserviceProfil { get; set; }
 			public string WebserviceUrl { get; set; }
+			public string SupportMailAddress { get; set; }
 		}
 	}
 }

@@ -55,5 +55,8 @@ namespace com.mivenia.FastForward.Interfaces
 		string WebservicePasswort { set; get; }
 		string WebserviceProfil { set; get; }
 		string WebserviceUrl { set; get; }
+
+		/// <summary>Adresse des Supports, an die die Logdateien gesendet werden</summary>
+		string SupportMailAddress { get; }
 	}
 }
