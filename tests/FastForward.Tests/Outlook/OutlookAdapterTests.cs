@@ -22,13 +22,6 @@ namespace FastForward.Tests.Outlook
 	/// The Outlook adapter over a store written here: per kind the filters, the table, the files and the XML
 	/// archive; zip, mail via SMTP and via Outlook; an error. Items marked "raus" are the ones the filters exclude.
 	/// </summary>
-	// The store's path (an environment variable) and Mailer's settings are process-wide.
-	[CollectionDefinition("Outlook", DisableParallelization = true)]
-	public class OutlookCollection
-	{
-	}
-
-	[Collection("Outlook")]
 	public class OutlookAdapterTests : IDisposable
 	{
 		private const string Store = @"<OutlookStore>
