@@ -249,10 +249,15 @@ anbei das Angebot.</Body></MailItem>
 		[Fact]
 		public void SendEmail_ThroughSmtpAndThroughOutlook_AtMostMaxElementePerMail()
 		{
-			using (SmtpListener listener = new SmtpListener())
+			using (SmtpListener listener = new SmtpListener("erika", "geheim"))
 			{
 				Mailer.Server = "127.0.0.1";
 				Mailer.Port = listener.Port;
+				Mailer.User = "erika";
+				Mailer.Password = "geheim";
+				Mailer.AuthType = SmtpAuthType.AuthLogin;
+				Mailer.ConnectType = SmtpConnectType.ConnectNormal;
+				Mailer.ProxyServer = null;
 				_adapter.ExportFiles = _adapter.SendEmail = true;
 				Export(a => a.ExportKontakte());
 
