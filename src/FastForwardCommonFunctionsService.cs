@@ -12,24 +12,15 @@ namespace com.mivenia.FastForward.Services
     using com.mivenia.framework.common;
     using com.mivenia.framework.common.logging;
     using com.mivenia.framework.gui;
-    using com.mivenia.framework.gui.datareporting.plugin;
     using com.mivenia.framework.gui.ressource.interfaces;
-    using com.mivenia.framework.statemachine;
-    using com.mivenia.framework.gui.component;
     using com.mivenia.framework.gui.ressource;
-    using com.mivenia.framework.gui.dto;
-    using com.mivenia.framework.gui.plugin;
     using com.mivenia.framework.gui.service;
     
-    using com.mivenia.framework.db.datatable;
 
 using com.mivenia.FastForward.OutlookAdapterTypes;
 using com.mivenia.FastForward.Enumerations;
 using com.mivenia.FastForward.DTO;
-using com.mivenia.framework.gui.category.viewer.customergroup.datareporting.service;
 
-using com.mivenia.framework.common.Enumerations;
-using com.mivenia.framework.gui.interfaces;
 using com.mivenia.framework.gui.command;
 
     public class FastForwardCommonFunctionsService : IFastForwardCommonFunctionsService

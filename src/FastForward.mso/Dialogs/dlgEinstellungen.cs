@@ -6,7 +6,6 @@ using com.mivenia.framework.common.logging;
 using com.mivenia.framework.gui.command;
 using com.mivenia.framework.gui.databinding;
 using com.mivenia.framework.gui.dialog;
-using com.mivenia.framework.gui.exceptions;
 using com.mivenia.framework.gui.service;
 using com.mivenia.FastForward.Dialogs.Management;
 using com.mivenia.FastForward.Interfaces;
@@ -30,7 +29,6 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
 
 		#region Controls
 
-		private System.ComponentModel.IContainer components;
 		private TabControl _tabSettings;
 		private TabPage _tabAblage;
 		private GroupBox _frameDateisystem;

@@ -239,7 +239,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             // 
             // _txtWebservicePassword_WDH
             // 
-            this._txtWebservicePassword_WDH.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "WebservicePassword_WDH", true));
+            this._txtWebservicePassword_WDH.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "WebservicePasswortWDH", true));
             this._fastForwardErrorProvider.SetLabel(this._txtWebservicePassword_WDH, this._lblWebservice_Passwort_Wiederholung);
             this._txtWebservicePassword_WDH.Location = new System.Drawing.Point(177, 132);
             this._txtWebservicePassword_WDH.Name = "_txtWebservicePassword_WDH";
@@ -259,8 +259,8 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             // 
             // _txtXMLExportVerzeichnis
             // 
-            this._txtXMLExportVerzeichnis.Anchor = System.Windows.Forms.AnchorStyles.Left;
-            this._txtXMLExportVerzeichnis.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "XMLErgebnisVerzeichnis", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this._txtXMLExportVerzeichnis.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left))); // Mono: no vertical anchor puts it above its frame
+            this._txtXMLExportVerzeichnis.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "XmlExportVerzeichnis", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this._fastForwardErrorProvider.SetLabel(this._txtXMLExportVerzeichnis, this._lblXMLExportVerzeichnis);
             this._txtXMLExportVerzeichnis.Location = new System.Drawing.Point(178, 28);
             this._txtXMLExportVerzeichnis.Name = "_txtXMLExportVerzeichnis";
@@ -279,7 +279,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             // 
             // _txtWebservicePassword
             // 
-            this._txtWebservicePassword.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "WebservicePassword", true));
+            this._txtWebservicePassword.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "WebservicePasswort", true));
             this._fastForwardErrorProvider.SetLabel(this._txtWebservicePassword, this._lblWebservice_Passwort);
             this._txtWebservicePassword.Location = new System.Drawing.Point(177, 104);
             this._txtWebservicePassword.Name = "_txtWebservicePassword";
@@ -299,7 +299,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             // 
             // _txtWebserviceKennung
             // 
-            this._txtWebserviceKennung.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "WebserviceUser", true));
+            this._txtWebserviceKennung.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "WebserviceKennung", true));
             this._fastForwardErrorProvider.SetLabel(this._txtWebserviceKennung, this._lblWebservice_Kennung);
             this._txtWebserviceKennung.Location = new System.Drawing.Point(177, 76);
             this._txtWebserviceKennung.Name = "_txtWebserviceKennung";
@@ -362,7 +362,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             // 
             this._txtEmpfaengerAdresse.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this._txtEmpfaengerAdresse.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "EmailReceiver", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this._txtEmpfaengerAdresse.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "MailReceipientAddress", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this._fastForwardErrorProvider.SetLabel(this._txtEmpfaengerAdresse, this._lblMailserver_Empfaenger);
             this._txtEmpfaengerAdresse.Location = new System.Drawing.Point(177, 24);
             this._txtEmpfaengerAdresse.Name = "_txtEmpfaengerAdresse";
@@ -382,8 +382,8 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             // 
             // _cbAnzalElementeProMail
             // 
-            this._cbAnzalElementeProMail.DataBindings.Add(new System.Windows.Forms.Binding("SelectedItem", this.miveniaBindingSource1, "AnzahlElementeProMail", true));
-            this._cbAnzalElementeProMail.DataBindings.Add(new System.Windows.Forms.Binding("SelectedText", this.miveniaBindingSource1, "AnzahlElementeProMail", true));
+            this._cbAnzalElementeProMail.DataBindings.Add(new System.Windows.Forms.Binding("SelectedItem", this.miveniaBindingSource1, "AnzahlElementeProEmail", true));
+            this._cbAnzalElementeProMail.DataBindings.Add(new System.Windows.Forms.Binding("SelectedText", this.miveniaBindingSource1, "AnzahlElementeProEmail", true));
             this._cbAnzalElementeProMail.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this._cbAnzalElementeProMail.FormattingEnabled = true;
             this._cbAnzalElementeProMail.Items.AddRange(new object[] {
@@ -412,7 +412,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             // 
             // _enumSMTPAuthentication
             // 
-            this._enumSMTPAuthentication.DataBindings.Add(new System.Windows.Forms.Binding("EnumValue", this.miveniaBindingSource1, "SMTPAuthentication", true));
+            this._enumSMTPAuthentication.DataBindings.Add(new System.Windows.Forms.Binding("SelectedEnumWrapperValue", this.miveniaBindingSource1, "SmtpAuthenticationType", true));
             this._enumSMTPAuthentication.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this._enumSMTPAuthentication.FormattingEnabled = true;
             this._enumSMTPAuthentication.Items.AddRange(new object[] {
@@ -437,7 +437,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             // 
             // _txtMailserverUser
             // 
-            this._txtMailserverUser.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "SMTPAuthenticationUserAccount", true));
+            this._txtMailserverUser.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "MailserverUser", true));
             this._fastForwardErrorProvider.SetLabel(this._txtMailserverUser, this._lblMailserver_Kennung);
             this._txtMailserverUser.Location = new System.Drawing.Point(135, 18);
             this._txtMailserverUser.Name = "_txtMailserverUser";
@@ -456,7 +456,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             // 
             // _txtMailserverUserPasswort
             // 
-            this._txtMailserverUserPasswort.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "SMTPAuthenticationPassword", true));
+            this._txtMailserverUserPasswort.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "MailserverPass", true));
             this._fastForwardErrorProvider.SetLabel(this._txtMailserverUserPasswort, this._lblMailserver_Passwort);
             this._txtMailserverUserPasswort.Location = new System.Drawing.Point(135, 46);
             this._txtMailserverUserPasswort.Name = "_txtMailserverUserPasswort";
@@ -476,7 +476,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             // 
             // _txtMailserverUserPasswort_WDH
             // 
-            this._txtMailserverUserPasswort_WDH.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "SMTPAuthenticationPassword_WDH", true));
+            this._txtMailserverUserPasswort_WDH.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "MailserverPassWDH", true));
             this._fastForwardErrorProvider.SetLabel(this._txtMailserverUserPasswort_WDH, this._lblMailserver_Passwort_Wiederholung);
             this._txtMailserverUserPasswort_WDH.Location = new System.Drawing.Point(135, 74);
             this._txtMailserverUserPasswort_WDH.Name = "_txtMailserverUserPasswort_WDH";
@@ -496,7 +496,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             // 
             // _enumSMTPConnect
             // 
-            this._enumSMTPConnect.DataBindings.Add(new System.Windows.Forms.Binding("EnumValue", this.miveniaBindingSource1, "SMTPConnection", true));
+            this._enumSMTPConnect.DataBindings.Add(new System.Windows.Forms.Binding("SelectedEnumWrapperValue", this.miveniaBindingSource1, "SmtpConnectType", true));
             this._enumSMTPConnect.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this._enumSMTPConnect.FormattingEnabled = true;
             this._enumSMTPConnect.Items.AddRange(new object[] {
@@ -522,7 +522,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             // 
             // _txtMailserver
             // 
-            this._txtMailserver.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "SMTPServerName", true));
+            this._txtMailserver.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "Mailserver", true));
             this._fastForwardErrorProvider.SetLabel(this._txtMailserver, this._lblMailserver_Mailservername);
             this._txtMailserver.Location = new System.Drawing.Point(139, 21);
             this._txtMailserver.Name = "_txtMailserver";
@@ -541,7 +541,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             // 
             // _txtSmtpLogfile
             // 
-            this._txtSmtpLogfile.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "SMTPLogFile", true));
+            this._txtSmtpLogfile.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "SmtpLogFileName", true));
             this._fastForwardErrorProvider.SetLabel(this._txtSmtpLogfile, this._lblMailserver_SMTP_Logfile);
             this._txtSmtpLogfile.Location = new System.Drawing.Point(180, 44);
             this._txtSmtpLogfile.Name = "_txtSmtpLogfile";
@@ -561,7 +561,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             // 
             // _txtMailserverPort
             // 
-            this._txtMailserverPort.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "SMTPServerPort", true));
+            this._txtMailserverPort.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "MailserverPort", true));
             this._fastForwardErrorProvider.SetLabel(this._txtMailserverPort, this._lblMailserver_Port);
             this._txtMailserverPort.Location = new System.Drawing.Point(139, 49);
             this._txtMailserverPort.Name = "_txtMailserverPort";
@@ -582,7 +582,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             // 
             this._txtUpdateServiceProxy.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this._txtUpdateServiceProxy.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "WebserviceUpdateProxyServerName", true));
+            this._txtUpdateServiceProxy.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "UpdateServiceProxy", true));
             this._fastForwardErrorProvider.SetLabel(this._txtUpdateServiceProxy, this._lblUpdateServiceProxy);
             this._txtUpdateServiceProxy.Location = new System.Drawing.Point(148, 26);
             this._txtUpdateServiceProxy.Name = "_txtUpdateServiceProxy";
@@ -602,7 +602,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             // 
             // _txtUpdateServiceProxyKennung
             // 
-            this._txtUpdateServiceProxyKennung.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "WebserviceUpdateProxyUser", true));
+            this._txtUpdateServiceProxyKennung.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "UpdateServiceProxyKennung", true));
             this._fastForwardErrorProvider.SetLabel(this._txtUpdateServiceProxyKennung, this._lblUpdateServiceKennung);
             this._txtUpdateServiceProxyKennung.Location = new System.Drawing.Point(148, 52);
             this._txtUpdateServiceProxyKennung.Name = "_txtUpdateServiceProxyKennung";
@@ -622,7 +622,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             // 
             // _txtUpdateServiceProxyPasswort
             // 
-            this._txtUpdateServiceProxyPasswort.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "WebserviceUpdateProxyPassword", true));
+            this._txtUpdateServiceProxyPasswort.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "UpdateServiceProxyPasswort", true));
             this._fastForwardErrorProvider.SetLabel(this._txtUpdateServiceProxyPasswort, this._lblUpdateServicePasswort);
             this._txtUpdateServiceProxyPasswort.Location = new System.Drawing.Point(148, 80);
             this._txtUpdateServiceProxyPasswort.Name = "_txtUpdateServiceProxyPasswort";
@@ -643,7 +643,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             // 
             // _txtUpdateServiceProxyPasswort_WDH
             // 
-            this._txtUpdateServiceProxyPasswort_WDH.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "WebserviceUpdateProxyPassword_WDH", true));
+            this._txtUpdateServiceProxyPasswort_WDH.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "UpdateServiceProxyPasswort_WDH", true));
             this._fastForwardErrorProvider.SetLabel(this._txtUpdateServiceProxyPasswort_WDH, this._lblWebservice_Passwort_Wiederholung);
             this._txtUpdateServiceProxyPasswort_WDH.Location = new System.Drawing.Point(148, 108);
             this._txtUpdateServiceProxyPasswort_WDH.Name = "_txtUpdateServiceProxyPasswort_WDH";
@@ -656,7 +656,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             // 
             this._txtTimeout.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this._txtTimeout.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "WebserviceTimeout", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this._txtTimeout.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "TimeoutWebservice", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this._fastForwardErrorProvider.SetLabel(this._txtTimeout, this._lblTimeout);
             this._txtTimeout.Location = new System.Drawing.Point(148, 53);
             this._txtTimeout.Name = "_txtTimeout";
@@ -677,7 +677,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             // 
             this._txtUpdateService.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this._txtUpdateService.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "WebserviceUpdateURL", true));
+            this._txtUpdateService.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "UpdateService", true));
             this._fastForwardErrorProvider.SetLabel(this._txtUpdateService, this._lblUpdateService);
             this._txtUpdateService.Location = new System.Drawing.Point(148, 25);
             this._txtUpdateService.Name = "_txtUpdateService";
@@ -696,7 +696,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             // 
             // _txtMailserverProxyUser
             // 
-            this._txtMailserverProxyUser.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "SMTPProxyAuthAccount", true));
+            this._txtMailserverProxyUser.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "MailserverProxyUser", true));
             this._fastForwardErrorProvider.SetLabel(this._txtMailserverProxyUser, this._lblProxy_Kennung);
             this._txtMailserverProxyUser.Location = new System.Drawing.Point(135, 19);
             this._txtMailserverProxyUser.Name = "_txtMailserverProxyUser";
@@ -715,7 +715,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             // 
             // _txtMailserverProxyPass
             // 
-            this._txtMailserverProxyPass.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "SMTPProxyAuthPassword", true));
+            this._txtMailserverProxyPass.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "MailserverProxyPass", true));
             this._fastForwardErrorProvider.SetLabel(this._txtMailserverProxyPass, this._lblProxy_Passwort);
             this._txtMailserverProxyPass.Location = new System.Drawing.Point(135, 47);
             this._txtMailserverProxyPass.Name = "_txtMailserverProxyPass";
@@ -735,7 +735,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             // 
             // _txtMailserverProxyPass_WDH
             // 
-            this._txtMailserverProxyPass_WDH.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "SMTPProxyAuthPassword_WDH", true));
+            this._txtMailserverProxyPass_WDH.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "MailserverProxyPassWDH", true));
             this._fastForwardErrorProvider.SetLabel(this._txtMailserverProxyPass_WDH, this._lblWebservice_Passwort_Wiederholung);
             this._txtMailserverProxyPass_WDH.Location = new System.Drawing.Point(135, 75);
             this._txtMailserverProxyPass_WDH.Name = "_txtMailserverProxyPass_WDH";
@@ -745,7 +745,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             // 
             // _enumProxyProtocolType
             // 
-            this._enumProxyProtocolType.DataBindings.Add(new System.Windows.Forms.Binding("EnumValue", this.miveniaBindingSource1, "SMTPProxyProtocol", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this._enumProxyProtocolType.DataBindings.Add(new System.Windows.Forms.Binding("SelectedEnumWrapperValue", this.miveniaBindingSource1, "MailserverProxyProtocolType", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this._enumProxyProtocolType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this._enumProxyProtocolType.FormattingEnabled = true;
             this._enumProxyProtocolType.Items.AddRange(new object[] {
@@ -770,7 +770,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             // 
             // _txtMailserverProxy
             // 
-            this._txtMailserverProxy.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "SMTPProxyServerName", true));
+            this._txtMailserverProxy.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "MailserverProxy", true));
             this._fastForwardErrorProvider.SetLabel(this._txtMailserverProxy, this._lblProxy_Proxyname);
             this._txtMailserverProxy.Location = new System.Drawing.Point(127, 21);
             this._txtMailserverProxy.Name = "_txtMailserverProxy";
@@ -789,7 +789,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             // 
             // _txtMailserverProxyPort
             // 
-            this._txtMailserverProxyPort.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "SMTPProxyServerPort", true));
+            this._txtMailserverProxyPort.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "MailserverProxyPort", true));
             this._fastForwardErrorProvider.SetLabel(this._txtMailserverProxyPort, this._lblProxy_Port);
             this._txtMailserverProxyPort.Location = new System.Drawing.Point(127, 49);
             this._txtMailserverProxyPort.Name = "_txtMailserverProxyPort";
@@ -808,8 +808,8 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             // 
             // _txtEmailSender
             // 
-            this._txtEmailSender.Anchor = System.Windows.Forms.AnchorStyles.None;
-            this._txtEmailSender.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "EmailSender", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this._txtEmailSender.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left))); // Mono: no vertical anchor puts it above its frame
+            this._txtEmailSender.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "MailFromAddress", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this._fastForwardErrorProvider.SetLabel(this._txtEmailSender, this._lblMailserver_Absender);
             this._txtEmailSender.Location = new System.Drawing.Point(180, 16);
             this._txtEmailSender.Name = "_txtEmailSender";
@@ -853,7 +853,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             // 
             // _btnSelectFolder
             // 
-            this._btnSelectFolder.Anchor = System.Windows.Forms.AnchorStyles.None;
+            this._btnSelectFolder.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left))); // Mono: no vertical anchor puts it above its frame
             this._btnSelectFolder.ErrorImage = null;
             this._btnSelectFolder.Image = global::com.mivenia.FastForward.Properties.Resources.openfolderHS;
             this._btnSelectFolder.InitialImage = null;
@@ -892,7 +892,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             // _chkUseOutlookAsMailserver
             // 
             this._chkUseOutlookAsMailserver.AutoSize = true;
-            this._chkUseOutlookAsMailserver.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.miveniaBindingSource1, "SMTPUseOutlook", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this._chkUseOutlookAsMailserver.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.miveniaBindingSource1, "UseOutlookAsMailserver", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this._chkUseOutlookAsMailserver.Location = new System.Drawing.Point(15, 19);
             this._chkUseOutlookAsMailserver.Name = "_chkUseOutlookAsMailserver";
             this._chkUseOutlookAsMailserver.Size = new System.Drawing.Size(249, 17);
@@ -954,7 +954,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             // 
             this._btnGetOutlookSender.AutoSize = true;
             this._btnGetOutlookSender.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
-            this._btnGetOutlookSender.DataBindings.Add(new System.Windows.Forms.Binding("Enabled", this.miveniaBindingSource1, "SMTPUseOutlook", true));
+            this._btnGetOutlookSender.DataBindings.Add(new System.Windows.Forms.Binding("Enabled", this.miveniaBindingSource1, "UseOutlookAsMailserver", true));
             this._btnGetOutlookSender.Enabled = false;
             this._btnGetOutlookSender.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this._btnGetOutlookSender.ForeColor = System.Drawing.SystemColors.ButtonHighlight;
@@ -1066,7 +1066,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             // _chkUseMailserverProxy
             // 
             this._chkUseMailserverProxy.AutoSize = true;
-            this._chkUseMailserverProxy.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.miveniaBindingSource1, "UseProxy", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this._chkUseMailserverProxy.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.miveniaBindingSource1, "UseMailserverProxy", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this._chkUseMailserverProxy.Location = new System.Drawing.Point(9, 107);
             this._chkUseMailserverProxy.Name = "_chkUseMailserverProxy";
             this._chkUseMailserverProxy.Size = new System.Drawing.Size(108, 17);
@@ -1204,7 +1204,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             // _chkUseProxy
             // 
             this._chkUseProxy.AutoSize = true;
-            this._chkUseProxy.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.miveniaBindingSource1, "WebserviceUpdateProxyUseProxy", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this._chkUseProxy.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.miveniaBindingSource1, "UseUpdateServiceProxy", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this._chkUseProxy.Location = new System.Drawing.Point(363, 56);
             this._chkUseProxy.Name = "_chkUseProxy";
             this._chkUseProxy.Size = new System.Drawing.Size(108, 17);
@@ -1397,7 +1397,8 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             // 
             // _lstImagesTree
             // 
-            this._lstImagesTree.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("_lstImagesTree.ImageStream")));
+            // the image list of the lost .resx: six blank placeholders
+            for (int i = 0; i < 6; i++) this._lstImagesTree.Images.Add(new System.Drawing.Bitmap(16, 16));
             this._lstImagesTree.TransparentColor = System.Drawing.Color.Transparent;
             this._lstImagesTree.Images.SetKeyName(0, "TreeNode.png");
             this._lstImagesTree.Images.SetKeyName(1, "TreeNodeNotSavedMandatoryValues.png");

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using com.mivenia.framework.common;
 using com.mivenia.framework.common.logging;
@@ -8,10 +9,13 @@ using com.mivenia.framework.gui;
 using com.mivenia.framework.gui.command;
 using com.mivenia.framework.gui.dialog;
 using com.mivenia.framework.gui.service;
+using com.mivenia.FastForward.Adapters;
 using com.mivenia.FastForward.Constants;
+using com.mivenia.FastForward.Dialogs.Einstellungen;
 using com.mivenia.FastForward.Dialogs.Management;
 using com.mivenia.FastForward.Dialogs.Service;
 using com.mivenia.FastForward.Interfaces;
+using com.mivenia.FastForward.Services;
 
 namespace com.mivenia.FastForward.Dialogs.Main
 {
@@ -48,11 +52,15 @@ namespace com.mivenia.FastForward.Dialogs.Main
 				RegisterService<IMessageService>(_messageService);
 				RegisterService<IProgressbarService>(new ProgressbarService(_progressBar, _lblCancel, this));
 				RegisterService<IDialogWechselService>(this);
+				RegisterService<IFastForwardCommonFunctionsService>(new FastForwardCommonFunctionsService());
+				RegisterService<IOutlookAdapter>(new OutlookAdapter(DialogManager.Instanz.GetRootService<ISettings>()));
 
 				IEinstellungenDTOService einstellungen = new EinstellungenDtoService(DialogManager.Instanz.GetRootService<ISettings>());
 				DialogManager.Instanz.RegisterRootService<IEinstellungenDTOService>(einstellungen);
 				einstellungen.ConfigureMailer();
 				DialogManager.Instanz.RegisterRootService<INetworkConnectionAvailability>(new NetworkConnectionAvailability());
+
+				AddPage(DialogManager.Dialoge.Einstellungen, () => new dlgEinstellungen(), true);
 
 				FormClosed += delegate { _messageService.StoreSuppressedMessages(SuppressedMessagesFile); };
 			}
@@ -138,6 +146,8 @@ namespace com.mivenia.FastForward.Dialogs.Main
 				DialogManager.Instanz.ActiveDialog = page;
 				page.Show();
 				page.BringToFront();
+				// the page is entered when shown (Mono raises no Enter for a form inside a form)
+				typeof(Control).GetMethod("OnEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page, new object[] { EventArgs.Empty });
 				foreach (KeyValuePair<string, ToolStripButton> entry in _navigation)
 				{
 					entry.Value.Checked = entry.Key == dialogName;

@@ -7,7 +7,6 @@ using com.mivenia.framework.gui;
 using com.mivenia.framework.gui.dialog;
 using com.mivenia.framework.gui.databinding;
 using com.mivenia.framework.common.web;
-using office = Microsoft.Office.Core;
 
 
 namespace com.mivenia.FastForward.Dialogs.Einstellungen
@@ -176,15 +175,6 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
 				string emailAdressOutlook = outlookAdapter.MailSenderName;
 				_messageService.ShowWarningBox_Plain("Warnung", "(Derzeitiger Outlook Nutzer: " + emailAdressOutlook + ")");
 			}
-		}
-
-		protected override void Dispose( bool disposing )
-		{
-			if( disposing && (components != null) )
-			{
-				components.Dispose();
-			}
-			base.Dispose( disposing );
 		}
 	}
 }

@@ -7,10 +7,6 @@ using com.mivenia.framework.gui;
 using com.mivenia.framework.gui.dialog;
 using com.mivenia.framework.gui.message;
 using com.mivenia.framework.gui.validation;
-using com.mivenia.FastForward.DTOModel;
-using com.mivenia.FastForward.Service;
-using com.mivenia.FastForward.Configuration;
-using com.mivenia.FastForward.WSReadDataBusiness;
 using com.mivenia.FastForward.Interfaces;
 
 namespace com.mivenia.FastForward.Dialogs.Einstellungen
