@@ -97,7 +97,7 @@ using com.mivenia.framework.gui.command;
             using ( LogManager.GetTracer( _logger ) )
             {
                 timeStamp = DateTime.Now;
-                string fileName = Io.ApplicationPath + @"\timestamp.txt";
+                string fileName = Path.Combine( Io.ApplicationPath, Constants.FastForwardConstants.FileNameExportTimeStamp );
                 if ( File.Exists( fileName ) )
                 {
                     using ( StreamReader reader = new StreamReader( fileName ) )
@@ -118,7 +118,7 @@ using com.mivenia.framework.gui.command;
         /// </summary>
         public void WriteExportTimeStamp( DateTime timeStamp )
         {
-            string fileName = Io.ApplicationPath + @"\timestamp.txt";
+            string fileName = Path.Combine( Io.ApplicationPath, Constants.FastForwardConstants.FileNameExportTimeStamp );
             string timeStampString = timeStamp.ToString();
             using ( StreamWriter sw = new StreamWriter( fileName ) )
             {

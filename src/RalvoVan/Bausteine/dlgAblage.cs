@@ -231,8 +231,8 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
                 if (ComplexParent is IWizardDialog)
                 {
                     IWizardDialog wizDlg = (IWizardDialog)ComplexParent;
-                    wizDlg.EnableWizardStep("ExportZusammenfassung", true);
-                    wizDlg.NavigateToWizardStep("Zusammenfassung");
+                    wizDlg.EnableWizardStep("dlgAusgabe", true);
+                    wizDlg.NavigateToWizardStep("dlgAusgabe");
 
                 }
                 this._progressbarService.Visible = false;

@@ -24,7 +24,7 @@ namespace FastForward.Tests.Outlook
 	/// </summary>
 	public class OutlookAdapterTests : IDisposable
 	{
-		private const string Store = @"<OutlookStore>
+		internal const string Store = @"<OutlookStore>
 <CurrentUser><Name>Erika Mustermann</Name></CurrentUser>
 <Folder Type='olFolderCalendar'>
 <AppointmentItem><LastModificationTime>2024-03-01T12:00:00</LastModificationTime><Subject>Projektbesprechung</Subject><Location>Raum 1</Location><Start>2030-03-12T10:00:00</Start><End>2030-03-12T11:00:00</End><Organizer>Erika Mustermann</Organizer><Importance>olImportanceHigh</Importance><Body>Agenda; Punkt 1</Body>

@@ -11,6 +11,8 @@ using com.mivenia.framework.gui.dialog;
 using com.mivenia.framework.gui.service;
 using com.mivenia.FastForward.Adapters;
 using com.mivenia.FastForward.Constants;
+using com.mivenia.FastForward.Dialogs.Constants;
+using com.mivenia.FastForward.Dialogs.Export;
 using com.mivenia.FastForward.DTO;
 using com.mivenia.FastForward.Dialogs.Diagnose;
 using com.mivenia.FastForward.Dialogs.Einstellungen;
@@ -60,11 +62,18 @@ namespace com.mivenia.FastForward.Dialogs.Main
 				DialogManager.Instanz.RegisterRootService<IEinstellungenDTOService>(einstellungen);
 				einstellungen.ConfigureMailer();
 				DialogManager.Instanz.RegisterRootService<INetworkConnectionAvailability>(new NetworkConnectionAvailability());
+				DialogManager.Instanz.RegisterRootService<ICurrentBOService>(new CurrentBOService());
 				RegisterService<IOutlookAdapter>(new OutlookAdapter(DialogManager.Instanz.GetRootService<ISettings>()));
 
 				SupportMailDtoService supportMail = new SupportMailDtoService(new SupportMail_Dto());
 				RegisterService<ISupportMailDTOService>(supportMail);
 
+				AddPage(DialogManager.Dialoge.Outlook, () => new dlgOutlook(), true);
+				foreach (FastForwardDialogNames.FastForwardDialog bo in dlgOutlook.Exporte)
+				{
+					FastForwardDialogNames.FastForwardDialog kind = bo;
+					AddPage(kind.ToString(), () => new dlgExport(kind), false);
+				}
 				AddPage(DialogManager.Dialoge.Diagnose, () => new dlgDiagnose(), true);
 				AddPage(DialogManager.Dialoge.SendLog, () => { dlgSendlog d = new dlgSendlog(); d.DataSource = supportMail.SupportMail_Dto; return d; }, false);
 				AddPage(DialogManager.Dialoge.Registrieren, () => new dlgRegister(), true);
@@ -72,6 +81,7 @@ namespace com.mivenia.FastForward.Dialogs.Main
 				AddPage(DialogManager.Dialoge.Einstellungen, () => new dlgEinstellungen(), true);
 
 				FormClosed += delegate { _messageService.StoreSuppressedMessages(SuppressedMessagesFile); };
+				Load += delegate { Dialogwechsel(DialogManager.Dialoge.Outlook.ToString()); };
 			}
 		}
 
@@ -85,7 +95,11 @@ namespace com.mivenia.FastForward.Dialogs.Main
 		/// </summary>
 		private void AddPage(DialogManager.Dialoge page, Func<DialogBase> create, bool navigation)
 		{
-			string name = page.ToString();
+			AddPage(page.ToString(), create, navigation);
+		}
+
+		private void AddPage(string name, Func<DialogBase> create, bool navigation)
+		{
 			_pageFactories[name] = create;
 			if (navigation)
 			{

@@ -174,7 +174,7 @@ namespace com.mivenia.FastForward.DTO
                 {
                     return new ValidationMethodResult(true);
                 }
-                return new ValidationMethodResult((_absender.Length > 0 && !_absender.Equals("Benutzer nicht vorhanden")));
+                return new ValidationMethodResult((_absender.Length > 0 && !_absender.Equals("Kein Absender konfiguriert")));
             }
         }
 
@@ -193,7 +193,7 @@ namespace com.mivenia.FastForward.DTO
                 {
                     return new ValidationMethodResult(true);
                 }
-                return new ValidationMethodResult((_empfaenger.Length > 0 && !_empfaenger.Equals("Keine Empfänger zugeordnet")));
+                return new ValidationMethodResult((_empfaenger.Length > 0 && !_empfaenger.Equals("Kein Empfänger konfiguriert")));
             }
         }
 

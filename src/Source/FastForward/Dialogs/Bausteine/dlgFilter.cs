@@ -134,7 +134,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             // _chkAufgaben_StartZeitraum
             // 
             this._chkAufgaben_StartZeitraum.AutoSize = true;
-            this._chkAufgaben_StartZeitraum.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.miveniaBindingSource1, "Aufgaben_StartZeitraum", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this._chkAufgaben_StartZeitraum.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.miveniaBindingSource1, "AufgabenStartZeitraum", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this._chkAufgaben_StartZeitraum.Dock = System.Windows.Forms.DockStyle.Fill;
             this._chkAufgaben_StartZeitraum.Location = new System.Drawing.Point(3, 78);
             this._chkAufgaben_StartZeitraum.Name = "_chkAufgaben_StartZeitraum";
@@ -156,7 +156,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             // 
             // _dtp_AufgabenStart_Bis
             // 
-            this._dtp_AufgabenStart_Bis.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.miveniaBindingSource1, "Aufgaben_StartBis", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this._dtp_AufgabenStart_Bis.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.miveniaBindingSource1, "AufgabenStartZeitrum_Ende", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this._dtp_AufgabenStart_Bis.Enabled = false;
             this._dtp_AufgabenStart_Bis.Format = System.Windows.Forms.DateTimePickerFormat.Short;
             this._dtp_AufgabenStart_Bis.Location = new System.Drawing.Point(342, 78);
@@ -166,7 +166,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             // 
             // _dtp_AufgabenStart_Von
             // 
-            this._dtp_AufgabenStart_Von.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.miveniaBindingSource1, "Aufgaben_StartVon", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this._dtp_AufgabenStart_Von.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.miveniaBindingSource1, "AufgabenStartZeitrum_Start", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this._dtp_AufgabenStart_Von.Dock = System.Windows.Forms.DockStyle.Fill;
             this._dtp_AufgabenStart_Von.Enabled = false;
             this._dtp_AufgabenStart_Von.Format = System.Windows.Forms.DateTimePickerFormat.Short;
@@ -200,7 +200,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             // _chkAufgaben_EndeZeitraum
             // 
             this._chkAufgaben_EndeZeitraum.AutoSize = true;
-            this._chkAufgaben_EndeZeitraum.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.miveniaBindingSource1, "Aufgaben_EndeZeitraum", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this._chkAufgaben_EndeZeitraum.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.miveniaBindingSource1, "AufgabenEndeZeitraum", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this._chkAufgaben_EndeZeitraum.Dock = System.Windows.Forms.DockStyle.Fill;
             this._chkAufgaben_EndeZeitraum.Location = new System.Drawing.Point(3, 104);
             this._chkAufgaben_EndeZeitraum.Name = "_chkAufgaben_EndeZeitraum";
@@ -212,7 +212,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             // 
             // _dtp_AufgabenEnde_Bis
             // 
-            this._dtp_AufgabenEnde_Bis.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.miveniaBindingSource1, "Aufgaben_Ende_bis", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this._dtp_AufgabenEnde_Bis.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.miveniaBindingSource1, "AufgabenEndeZeitrum_Ende", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this._dtp_AufgabenEnde_Bis.Enabled = false;
             this._dtp_AufgabenEnde_Bis.Format = System.Windows.Forms.DateTimePickerFormat.Short;
             this._dtp_AufgabenEnde_Bis.Location = new System.Drawing.Point(342, 104);
@@ -222,7 +222,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             // 
             // _dtp_AufgabenEnde_Von
             // 
-            this._dtp_AufgabenEnde_Von.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.miveniaBindingSource1, "Aufgaben_Ende_Von", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this._dtp_AufgabenEnde_Von.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.miveniaBindingSource1, "AufgabenEndeZeitrum_Start", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this._dtp_AufgabenEnde_Von.Dock = System.Windows.Forms.DockStyle.Fill;
             this._dtp_AufgabenEnde_Von.Enabled = false;
             this._dtp_AufgabenEnde_Von.Format = System.Windows.Forms.DateTimePickerFormat.Short;
@@ -256,7 +256,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             // _chkEmpfangsZeitraum
             // 
             this._chkEmpfangsZeitraum.AutoSize = true;
-            this._chkEmpfangsZeitraum.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.miveniaBindingSource1, "Empfang_Zeitraum", true));
+            this._chkEmpfangsZeitraum.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.miveniaBindingSource1, "EmailEmpfangsZeitraum", true));
             this._chkEmpfangsZeitraum.Dock = System.Windows.Forms.DockStyle.Fill;
             this._chkEmpfangsZeitraum.Location = new System.Drawing.Point(3, 52);
             this._chkEmpfangsZeitraum.Name = "_chkEmpfangsZeitraum";
@@ -268,7 +268,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             // 
             // _dtp_Empfang_Bis
             // 
-            this._dtp_Empfang_Bis.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.miveniaBindingSource1, "Empfang_Bis", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this._dtp_Empfang_Bis.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.miveniaBindingSource1, "EmailEmpfangsZeitrum_Ende", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this._dtp_Empfang_Bis.Enabled = false;
             this._dtp_Empfang_Bis.Format = System.Windows.Forms.DateTimePickerFormat.Short;
             this._dtp_Empfang_Bis.Location = new System.Drawing.Point(342, 52);
@@ -278,7 +278,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             // 
             // _dtp_Empfang_von
             // 
-            this._dtp_Empfang_von.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.miveniaBindingSource1, "Empfang_von", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this._dtp_Empfang_von.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.miveniaBindingSource1, "EmailEmpfangsZeitrum_Start", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this._dtp_Empfang_von.Dock = System.Windows.Forms.DockStyle.Fill;
             this._dtp_Empfang_von.Enabled = false;
             this._dtp_Empfang_von.Format = System.Windows.Forms.DateTimePickerFormat.Short;
@@ -312,7 +312,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             // _chkTerminZeitraum
             // 
             this._chkTerminZeitraum.AutoSize = true;
-            this._chkTerminZeitraum.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.miveniaBindingSource1, "Termine_Zeitraum", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this._chkTerminZeitraum.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.miveniaBindingSource1, "TerminZeitraum", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this._chkTerminZeitraum.Dock = System.Windows.Forms.DockStyle.Fill;
             this._chkTerminZeitraum.Location = new System.Drawing.Point(3, 3);
             this._chkTerminZeitraum.Name = "_chkTerminZeitraum";
@@ -324,7 +324,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             // 
             // _dtp_Aenderung_bis
             // 
-            this._dtp_Aenderung_bis.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.miveniaBindingSource1, "Aenderung_bis", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this._dtp_Aenderung_bis.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.miveniaBindingSource1, "AenderungsZeitrum_Ende", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this._dtp_Aenderung_bis.Enabled = false;
             this._dtp_Aenderung_bis.Format = System.Windows.Forms.DateTimePickerFormat.Short;
             this._dtp_Aenderung_bis.Location = new System.Drawing.Point(342, 153);
@@ -334,7 +334,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             // 
             // _dtp_Aenderung_Von
             // 
-            this._dtp_Aenderung_Von.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.miveniaBindingSource1, "Aenderung_von", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this._dtp_Aenderung_Von.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.miveniaBindingSource1, "AenderungsZeitrum_Start", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this._dtp_Aenderung_Von.Dock = System.Windows.Forms.DockStyle.Fill;
             this._dtp_Aenderung_Von.Enabled = false;
             this._dtp_Aenderung_Von.Format = System.Windows.Forms.DateTimePickerFormat.Short;
@@ -367,7 +367,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             // 
             // _dtp_Termine_Bis
             // 
-            this._dtp_Termine_Bis.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.miveniaBindingSource1, "Termine_Bis", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this._dtp_Termine_Bis.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.miveniaBindingSource1, "TerminZeitrum_Ende", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this._dtp_Termine_Bis.Enabled = false;
             this._dtp_Termine_Bis.Format = System.Windows.Forms.DateTimePickerFormat.Short;
             this._dtp_Termine_Bis.Location = new System.Drawing.Point(342, 3);
@@ -377,7 +377,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             // 
             // _dtp_Termine_Von
             // 
-            this._dtp_Termine_Von.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.miveniaBindingSource1, "Termine_Von", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this._dtp_Termine_Von.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.miveniaBindingSource1, "TerminZeitrum_Start", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this._dtp_Termine_Von.Dock = System.Windows.Forms.DockStyle.Fill;
             this._dtp_Termine_Von.Enabled = false;
             this._dtp_Termine_Von.Format = System.Windows.Forms.DateTimePickerFormat.Short;
@@ -450,7 +450,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             // _chkTermineInDerZukunft
             // 
             this._chkTermineInDerZukunft.AutoSize = true;
-            this._chkTermineInDerZukunft.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.miveniaBindingSource1, "Termine_inDerZukunft", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this._chkTermineInDerZukunft.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.miveniaBindingSource1, "Nur_zukuenftige_Termine", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this._chkTermineInDerZukunft.Dock = System.Windows.Forms.DockStyle.Fill;
             this._chkTermineInDerZukunft.Location = new System.Drawing.Point(3, 29);
             this._chkTermineInDerZukunft.Name = "_chkTermineInDerZukunft";
@@ -463,7 +463,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             // _chkAufgabenInDerZukunft
             // 
             this._chkAufgabenInDerZukunft.AutoSize = true;
-            this._chkAufgabenInDerZukunft.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.miveniaBindingSource1, "Aufgaben_inDerZukunft", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this._chkAufgabenInDerZukunft.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.miveniaBindingSource1, "Nur_zukuenftige_Aufgaben", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this._chkAufgabenInDerZukunft.Dock = System.Windows.Forms.DockStyle.Fill;
             this._chkAufgabenInDerZukunft.Location = new System.Drawing.Point(3, 130);
             this._chkAufgabenInDerZukunft.Name = "_chkAufgabenInDerZukunft";
@@ -476,7 +476,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             // _chkAenderungsZeitraum
             // 
             this._chkAenderungsZeitraum.AutoSize = true;
-            this._chkAenderungsZeitraum.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.miveniaBindingSource1, "Aenderung_Zeitraum", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this._chkAenderungsZeitraum.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.miveniaBindingSource1, "AenderungsZeitraum", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this._chkAenderungsZeitraum.Dock = System.Windows.Forms.DockStyle.Fill;
             this._chkAenderungsZeitraum.Location = new System.Drawing.Point(3, 153);
             this._chkAenderungsZeitraum.Name = "_chkAenderungsZeitraum";

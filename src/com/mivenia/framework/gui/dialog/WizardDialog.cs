@@ -57,6 +57,11 @@ namespace com.mivenia.framework.gui.dialog
 		public override void LanguageChangedEvent_Reaction()
 		{
 			SetButtonTexts();
+			// the steps are the wizard's content: they take the language with it
+			foreach (DialogBase step in _steps)
+			{
+				step.LanguageChangedEvent_Reaction();
+			}
 			base.LanguageChangedEvent_Reaction();
 		}
 

@@ -9,8 +9,6 @@ using com.mivenia.FastForward.DTO;
 using com.mivenia.framework.common.logging;
 using com.mivenia.FastForward.Interfaces;
 using com.mivenia.FastForward.Constants;
-using com.mivenia.FastForward.ConVal;
-using com.mivenia.FastForward.Util;
 
 namespace com.mivenia.FastForward.Dialogs.Bausteine
 {
@@ -153,30 +151,30 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             // 
             this._lblLastExport.AutoSize = true;
             this._lblLastExport.Location = new System.Drawing.Point(172, 125);
-            this._lblLastExport.Name = EncodedTextLoader.ReadEncodedValue(66886963, 55566872, 950261159);
+            this._lblLastExport.Name = "_lblLastExport";
             this._lblLastExport.Size = new System.Drawing.Size(10, 13);
             this._lblLastExport.TabIndex = 12;
-            this._lblLastExport.Text = EncodedTextLoader.ReadEncodedValue(754942230, 55566874, 950261177);
+            this._lblLastExport.Text = "-";
             // 
             // _lblDatumLetzterExport
             // 
             this._lblDatumLetzterExport.AutoSize = true;
             this._lblDatumLetzterExport.Location = new System.Drawing.Point(9, 125);
-            this._lblDatumLetzterExport.Name = EncodedTextLoader.ReadEncodedValue(1168491034, 55566894, 950261143);
+            this._lblDatumLetzterExport.Name = "_lblDatumLetzterExport";
             this._lblDatumLetzterExport.Size = new System.Drawing.Size(105, 13);
             this._lblDatumLetzterExport.TabIndex = 11;
-            this._lblDatumLetzterExport.Text = EncodedTextLoader.ReadEncodedValue(1497292046, 55567344, 950261137);
+            this._lblDatumLetzterExport.Text = "Datum letzter Export:";
             // 
             // _enumRadioAenderungszeitraum
             // 
-            this._enumRadioAenderungszeitraum.DataBindings.Add(new System.Windows.Forms.Binding(EncodedTextLoader.ReadEncodedValue(985902332, 55567232, 950261131), this.miveniaBindingSource1, EncodedTextLoader.ReadEncodedValue(1410115593, 55567276, 950261151), true));
+            this._enumRadioAenderungszeitraum.DataBindings.Add(new System.Windows.Forms.Binding("SelectedEnumWrapperValue", this.miveniaBindingSource1, "AenderungsZeitraum", true));
             this._enumRadioAenderungszeitraum.Location = new System.Drawing.Point(12, 12);
-            this._enumRadioAenderungszeitraum.Name = EncodedTextLoader.ReadEncodedValue(1959102159, 55567204, 950261123);
+            this._enumRadioAenderungszeitraum.Name = "_enumRadioAenderungszeitraum";
             this._enumRadioAenderungszeitraum.SelectedIndex = 0;
             this._enumRadioAenderungszeitraum.Size = new System.Drawing.Size(304, 100);
             this._enumRadioAenderungszeitraum.TabIndex = 13;
             this._enumRadioAenderungszeitraum.TabStop = false;
-            this._enumRadioAenderungszeitraum.Text = EncodedTextLoader.ReadEncodedValue(119350793, 55566530, 950261213);
+            this._enumRadioAenderungszeitraum.Text = "Vorgangsperiode";
             // 
             // miveniaBindingSource1
             // 
@@ -201,7 +199,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = EncodedTextLoader.ReadEncodedValue(543733753, 55566484, 950261137);
+            this.Name = "dlgAenderungszeitraum";
             this.Padding = new System.Windows.Forms.Padding(0, 0, 6, 0);
             ((System.ComponentModel.ISupportInitialize)(this.miveniaBindingSource1)).EndInit();
             this.ResumeLayout(false);

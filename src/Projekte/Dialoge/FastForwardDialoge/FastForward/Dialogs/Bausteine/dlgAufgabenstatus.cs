@@ -9,8 +9,6 @@ using com.mivenia.FastForward.DTO;
 using com.mivenia.framework.common.logging;
 using com.mivenia.FastForward.Interfaces;
 using com.mivenia.FastForward.Constants;
-using com.mivenia.FastForward.ConVal;
-using com.mivenia.FastForward.Util;
 
 namespace com.mivenia.FastForward.Dialogs.Bausteine
 {
@@ -128,13 +126,13 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             // 
             // _enumRadioAufgabenstatus
             // 
-            this._enumRadioAufgabenstatus.DataBindings.Add(new System.Windows.Forms.Binding(CachedStringUnpacker.UnpackCachedEntry(522547310, 210562325, 1733075111), this.miveniaBindingSource1, CachedStringUnpacker.UnpackCachedEntry(1698794517, 210562409, 1733075083), true));
+            this._enumRadioAufgabenstatus.DataBindings.Add(new System.Windows.Forms.Binding("SelectedEnumWrapperValue", this.miveniaBindingSource1, "Aufgabenstatus", true));
             this._enumRadioAufgabenstatus.Location = new System.Drawing.Point(12, 12);
-            this._enumRadioAufgabenstatus.Name = CachedStringUnpacker.UnpackCachedEntry(1293119946, 210562393, 1733075111);
+            this._enumRadioAufgabenstatus.Name = "_enumRadioAufgabenstatus";
             this._enumRadioAufgabenstatus.Size = new System.Drawing.Size(271, 86);
             this._enumRadioAufgabenstatus.TabIndex = 22;
             this._enumRadioAufgabenstatus.TabStop = false;
-            this._enumRadioAufgabenstatus.Text = CachedStringUnpacker.UnpackCachedEntry(367270774, 210562553, 1733075191);
+            this._enumRadioAufgabenstatus.Text = "Aufgabenstatus";
             // 
             // miveniaBindingSource1
             // 
@@ -157,7 +155,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = CachedStringUnpacker.UnpackCachedEntry(521647166, 210562523, 1733075125);
+            this.Name = "dlgAufgabenstatus";
             this.Padding = new System.Windows.Forms.Padding(0, 0, 6, 0);
             ((System.ComponentModel.ISupportInitialize)(this.miveniaBindingSource1)).EndInit();
             this.ResumeLayout(false);

@@ -10,8 +10,6 @@ using com.mivenia.FastForward.DTO;
 using com.mivenia.framework.common.logging;
 using com.mivenia.FastForward.Interfaces;
 using com.mivenia.FastForward.Constants;
-using com.mivenia.FastForward.ConVal;
-using com.mivenia.FastForward.Util;
 
 namespace com.mivenia.FastForward.Dialogs.Bausteine
 {
@@ -39,6 +37,8 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
                 InitializeComponent();
                 Load += new EventHandler(dlgAusgabe_Load);
                 this.GotFocus += new EventHandler(dlgAusgabe_GotFocus);
+                // a step hosted in the wizard gets no GotFocus: refresh when it is shown
+                this.VisibleChanged += delegate { if (Visible) DoRefresh(); };
             }
         }
 
@@ -200,7 +200,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             this._dataGridView.ColumnHeadersBorderStyle = System.Windows.Forms.DataGridViewHeaderBorderStyle.Single;
             dataGridViewCellStyle1.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle1.BackColor = System.Drawing.SystemColors.Control;
-            dataGridViewCellStyle1.Font = new System.Drawing.Font(ProtectedStringReader.ProtectedReadString(774406180, 639412849, 1531118244), 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            dataGridViewCellStyle1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             dataGridViewCellStyle1.ForeColor = System.Drawing.SystemColors.WindowText;
             dataGridViewCellStyle1.SelectionBackColor = System.Drawing.SystemColors.Highlight;
             dataGridViewCellStyle1.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
@@ -209,18 +209,18 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             this._dataGridView.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             dataGridViewCellStyle2.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle2.BackColor = System.Drawing.SystemColors.Window;
-            dataGridViewCellStyle2.Font = new System.Drawing.Font(ProtectedStringReader.ProtectedReadString(1196853011, 639413161, 1531118244), 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            dataGridViewCellStyle2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             dataGridViewCellStyle2.ForeColor = System.Drawing.SystemColors.ControlText;
             dataGridViewCellStyle2.SelectionBackColor = System.Drawing.SystemColors.Highlight;
             dataGridViewCellStyle2.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
             dataGridViewCellStyle2.WrapMode = System.Windows.Forms.DataGridViewTriState.False;
             this._dataGridView.DefaultCellStyle = dataGridViewCellStyle2;
             this._dataGridView.Location = new System.Drawing.Point(12, 12);
-            this._dataGridView.Name = ProtectedStringReader.ProtectedReadString(1186777860, 639413175, 1531118230);
+            this._dataGridView.Name = "_dataGridView";
             this._dataGridView.RowHeadersBorderStyle = System.Windows.Forms.DataGridViewHeaderBorderStyle.Single;
             dataGridViewCellStyle3.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle3.BackColor = System.Drawing.SystemColors.Control;
-            dataGridViewCellStyle3.Font = new System.Drawing.Font(ProtectedStringReader.ProtectedReadString(1316035348, 639413231, 1531118244), 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            dataGridViewCellStyle3.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             dataGridViewCellStyle3.ForeColor = System.Drawing.SystemColors.WindowText;
             dataGridViewCellStyle3.SelectionBackColor = System.Drawing.SystemColors.Highlight;
             dataGridViewCellStyle3.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
@@ -234,10 +234,10 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             // 
             this._btnRemoveResults.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
             this._btnRemoveResults.Location = new System.Drawing.Point(259, 253);
-            this._btnRemoveResults.Name = ProtectedStringReader.ProtectedReadString(18552714, 639413197, 1531118254);
+            this._btnRemoveResults.Name = "_btnRemoveResults";
             this._btnRemoveResults.Size = new System.Drawing.Size(155, 23);
             this._btnRemoveResults.TabIndex = 4;
-            this._btnRemoveResults.Text = ProtectedStringReader.ProtectedReadString(725365944, 639413029, 1531118244);
+            this._btnRemoveResults.Text = "Ergebnisse verwerfen";
             this._btnRemoveResults.UseVisualStyleBackColor = true;
             this._btnRemoveResults.Click += new System.EventHandler(this.btnRemoveResults_Click);
             // 
@@ -246,20 +246,20 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             this._lblCountElements.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
             this._lblCountElements.AutoSize = true;
             this._lblCountElements.Location = new System.Drawing.Point(12, 258);
-            this._lblCountElements.Name = ProtectedStringReader.ProtectedReadString(1745590386, 639413019, 1531118254);
+            this._lblCountElements.Name = "_lblCountElements";
             this._lblCountElements.Size = new System.Drawing.Size(89, 13);
             this._lblCountElements.TabIndex = 5;
-            this._lblCountElements.Text = ProtectedStringReader.ProtectedReadString(65974761, 639413115, 1531118252);
+            this._lblCountElements.Text = "Anzahl Elemente:";
             // 
             // _lblCount
             // 
             this._lblCount.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
             this._lblCount.AutoSize = true;
             this._lblCount.Location = new System.Drawing.Point(107, 258);
-            this._lblCount.Name = ProtectedStringReader.ProtectedReadString(652909128, 639413065, 1531118238);
+            this._lblCount.Name = "_lblCount";
             this._lblCount.Size = new System.Drawing.Size(35, 13);
             this._lblCount.TabIndex = 6;
-            this._lblCount.Text = ProtectedStringReader.ProtectedReadString(1155487490, 639413057, 1531118212);
+            this._lblCount.Text = "0";
             // 
             // dlgAusgabe
             // 
@@ -274,7 +274,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = ProtectedStringReader.ProtectedReadString(1049583403, 639413077, 1531118232);
+            this.Name = "dlgAusgabe";
             this.Padding = new System.Windows.Forms.Padding(0, 0, 6, 0);
             ((System.ComponentModel.ISupportInitialize)(this._dataGridView)).EndInit();
             this.ResumeLayout(false);

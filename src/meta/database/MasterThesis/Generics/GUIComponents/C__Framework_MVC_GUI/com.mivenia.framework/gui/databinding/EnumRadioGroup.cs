@@ -27,6 +27,8 @@ namespace com.mivenia.framework.gui.databinding
 		Binding _dataBinding = null;
 		RadioButton _btnLastAdded = null;
 		String _myValue = Resources.BindingInterfacesResources.DefaultInternalValue;
+		// set while the group shows a value it did not choose (Mono writes it back as a change otherwise)
+		bool _showingValue = false;
 		private void addItems(object o)
 		{
 			clearItems();
@@ -77,7 +79,7 @@ namespace com.mivenia.framework.gui.databinding
 			{
 				_myValue = newRadioButton.Text;
 				//Force update for auto-update bindings
-				if (_dataBinding != null && _dataBinding.ControlUpdateMode == ControlUpdateMode.OnPropertyChanged)
+				if (!_showingValue && _dataBinding != null && _dataBinding.ControlUpdateMode == ControlUpdateMode.OnPropertyChanged)
 				{
 					_dataBinding.WriteValue();
 					_dataBinding.ReadValue();
@@ -185,7 +187,9 @@ namespace com.mivenia.framework.gui.databinding
 				{
 					this.addItem(sEnum);
 				}
+			_showingValue = true;
 			this.SelectedIndex = restoreIndex;
+			_showingValue = false;
 		}
 		}
 
@@ -220,7 +224,9 @@ namespace com.mivenia.framework.gui.databinding
 				IEnumWrapper w = (IEnumWrapper)Activator.CreateInstance(_enumWrapperType);
 				_myValue = value.ToString();
 				w.Text = _myValue;
+				_showingValue = true;
 				setChecked(w);
+				_showingValue = false;
 			}
 		}
 	}

@@ -1,0 +1,246 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using com.mivenia.FastForward.Dialogs.Constants;
+using com.mivenia.FastForward.Dialogs.Main;
+using com.mivenia.FastForward.Dialogs.Management;
+using com.mivenia.FastForward.Interfaces;
+using com.mivenia.FastForward.Services;
+using com.mivenia.framework.common;
+using com.mivenia.framework.gui;
+using com.mivenia.framework.gui.databinding;
+using com.mivenia.framework.gui.dialog;
+using FastForward.Tests.Outlook;
+using Xunit;
+using Assert = Xunit.Assert;
+using Kind = com.mivenia.FastForward.Dialogs.Constants.FastForwardDialogNames.FastForwardDialog;
+
+namespace FastForward.Tests.App
+{
+	/// <summary>
+	/// The export wizards as the user drives them from the start page, on a stand-in Outlook store
+	/// (OutlookAdapterTests.Store: the items marked "raus" are those the filters exclude).
+	/// </summary>
+	[Collection("WinForms")]
+	public class ExportWizardTests : IDisposable
+	{
+		private readonly string _dir = Path.Combine(Path.GetTempPath(), "ff-wizard-" + Guid.NewGuid().ToString("N"));
+		private readonly string _export;
+		private readonly string _timestamp = Path.Combine(Io.ApplicationPath, "ff-timestamp.txt");
+		private readonly ISettings _settings;
+		private readonly string _folder;
+
+		public ExportWizardTests()
+		{
+			AppTestHost.RegisterRootServices();
+			_export = Directory.CreateDirectory(Path.Combine(_dir, "Export")).FullName;
+			string store = Path.Combine(_dir, "OutlookStore.xml");
+			File.WriteAllText(store, OutlookAdapterTests.Store, Encoding.UTF8);
+			Environment.SetEnvironmentVariable("FASTFORWARD_OUTLOOK_STORE", store);
+			_settings = DialogManager.Instanz.GetRootService<ISettings>();
+			_folder = _settings.XmlExportVerzeichnis;
+			_settings.XmlExportVerzeichnis = _export;
+			File.Delete(_timestamp);
+		}
+
+		public void Dispose()
+		{
+			Environment.SetEnvironmentVariable("FASTFORWARD_OUTLOOK_STORE", null);
+			_settings.XmlExportVerzeichnis = _folder;
+			File.Delete(_timestamp);
+			Directory.Delete(_dir, true);
+		}
+
+		private static T Find<T>(Control parent, string name) where T : Control
+		{
+			return DiagnoseTests.Find<T>(parent, name);
+		}
+
+		/// <summary>The kind's wizard, opened from the start page.</summary>
+		private static WizardDialog Open(Hauptdialog main, Kind kind)
+		{
+			Find<Button>(main, "_btn" + kind).PerformClick();
+			return Find<WizardDialog>(main, "dlgExport" + kind);
+		}
+
+		/// <summary>The step shown.</summary>
+		private static Form Step(Control wizard)
+		{
+			foreach (Control c in wizard.Controls)
+			{
+				Form step = c is Form && c.Visible ? (Form)c : Step(c);
+				if (step != null)
+					return step;
+			}
+			return null;
+		}
+
+		/// <summary>Presses a wizard button; the user's input in the step is taken as he leaves its fields.</summary>
+		private static void Click(WizardDialog wizard, string button)
+		{
+			((ContainerControl)Step(wizard)).ValidateChildren();
+			Find<Button>(wizard, button).PerformClick();
+		}
+
+		/// <summary>Next until the named step shows.</summary>
+		private static Form GoTo(WizardDialog wizard, string step)
+		{
+			for (int i = 0; i < 8 && Step(wizard).Name != step; i++)
+			{
+				Click(wizard, "_btnNext");
+			}
+			Assert.Equal(step, Step(wizard).Name);
+			return Step(wizard);
+		}
+
+		private static void Choose(Form step, string label)
+		{
+			step.Controls.OfType<EnumRadioGroup>().Single().RadioButtons.Single(rb => rb.Text == label).Checked = true;
+		}
+
+		/// <summary>Finish on the storage step; waits for the result step.</summary>
+		private static DataGridView Finish(WizardDialog wizard)
+		{
+			Click(wizard, "_btnFinish");
+			for (DateTime end = DateTime.Now.AddSeconds(30); Step(wizard).Name != "dlgAusgabe" && DateTime.Now < end; System.Threading.Thread.Sleep(10))
+			{
+				Application.DoEvents();
+			}
+			Assert.Equal("dlgAusgabe", Step(wizard).Name);
+			return Find<DataGridView>(wizard, "_dataGridView");
+		}
+
+		/// <summary>Checks the grid shows one row per expected item (in order, found in any column) and their count.</summary>
+		private static void AssertRows(DataGridView grid, params string[] items)
+		{
+			Assert.Equal(items.Length.ToString(), Find<Label>(grid.Parent, "_lblCount").Text);
+			Assert.Equal(items.Length, grid.Rows.Count);
+			for (int i = 0; i < items.Length; i++)
+			{
+				Assert.Contains(items[i], grid.Rows[i].Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)));
+			}
+		}
+
+		private string[] Files()
+		{
+			return Directory.GetFiles(_export).Select(Path.GetFileName).OrderBy(s => s, StringComparer.Ordinal).ToArray();
+		}
+
+		[Theory]
+		[InlineData(Kind.Termin, "_chkTermineInDerZukunft", null, null, "dlgEinstufungVertraulichkeit", "Normal", "Projektbesprechung|Messe", "Messe.ics|Projektbesprechung.ics|Termine.xml")]
+		[InlineData(Kind.Serientermin, "_chkTerminZeitraum", "_dtp_Termine_Von=2024-01-01", "_dtp_Termine_Bis=2025-01-01", "dlgEinstufungVertraulichkeit", "Normal", "Jour fixe|Jahresgespräch", "Jahresgespräch.ics|Jour fixe.ics|Serientermine.xml")]
+		[InlineData(Kind.Kontakt, "_chkAenderungsZeitraum", "_dtp_Aenderung_Von=2024-01-01", "_dtp_Aenderung_bis=2031-01-01", "dlgEinstufungVertraulichkeit", "Normal", "Beispiel|Übel", "Jörg_Übel.vcf|Kontakte.xml|Max_Beispiel.vcf")]
+		[InlineData(Kind.Notiz, "_chkAenderungsZeitraum", "_dtp_Aenderung_Von=2024-03-01", "_dtp_Aenderung_bis=2024-04-01", null, null, "Einkaufsliste|Ideen", "Einkaufsliste.txt|Ideen.txt|Notizen.xml")]
+		[InlineData(Kind.Email, "_chkEmpfangsZeitraum", "_dtp_Empfang_von=2024-03-01", "_dtp_Empfang_Bis=2024-04-01", "dlgEinstufungVertraulichkeit", "Normal", "Angebot|Protokoll", "Angebot.txt|Emails.xml|Protokoll.txt")]
+		[InlineData(Kind.Aufgabe, "_chkAufgabenInDerZukunft", null, null, "dlgAufgabenstatus", "In Bearbeitung", "Angebot schreiben|Ablage sortieren", "Ablage sortieren.txt|Angebot schreiben.txt|Aufgaben.xml")]
+		public void WizardExportsTheFilteredItemsToGridAndFolder(Kind kind, string filter, string von, string bis, string step, string choice, string rows, string files)
+		{
+			using (Hauptdialog main = DiagnoseTests.MainWindow(DialogManager.Dialoge.Outlook))
+			{
+				WizardDialog wizard = Open(main, kind);
+				Form dlgFilter = GoTo(wizard, "dlgFilter");
+				Find<CheckBox>(dlgFilter, filter).Checked = true;
+				foreach (string date in new[] { von, bis }.Where(d => d != null))
+				{
+					Find<DateTimePicker>(dlgFilter, date.Split('=')[0]).Value = DateTime.Parse(date.Split('=')[1]);
+				}
+				if (step != null)
+				{
+					Choose(GoTo(wizard, step), choice);
+				}
+				Form ablage = GoTo(wizard, "dlgAblage");
+				Choose(ablage, "In Ordner ablegen");
+				Find<CheckBox>(ablage, "_chckBoxXML").Checked = true;
+
+				AssertRows(Finish(wizard), rows.Split('|'));
+				Assert.Equal(files.Split('|'), Files());
+				Assert.True(File.Exists(_timestamp));
+
+				Find<Button>(wizard, "_btnFinish").PerformClick();
+				Assert.Equal("dlgOutlook", DialogManager.Instanz.CurrentDialog.Name);
+			}
+		}
+
+		[Fact]
+		public void DiscardingOrChangingAStepDropsTheResult()
+		{
+			using (Hauptdialog main = DiagnoseTests.MainWindow(DialogManager.Dialoge.Outlook))
+			{
+				WizardDialog wizard = Open(main, Kind.Notiz);
+				GoTo(wizard, "dlgAblage");
+				Assert.Equal(4, Finish(wizard).Rows.Count);
+
+				Find<Button>(wizard, "_btnRemoveResults").PerformClick();
+				Assert.Equal("dlgAenderungszeitraum", Step(wizard).Name);
+				Assert.Null(wizard.GetService<INotizDTOService>().DataSource);
+				GoTo(wizard, "dlgAblage");
+				Assert.False(Find<Button>(wizard, "_btnNext").Enabled);
+
+				Assert.Equal(4, Finish(wizard).Rows.Count);
+				for (int i = 0; i < 3; i++)
+				{
+					Click(wizard, "_btnBack");
+				}
+				Choose(Step(wizard), "Objekte von heute");
+				Assert.Null(wizard.GetService<INotizDTOService>().DataSource);
+				GoTo(wizard, "dlgAblage");
+				Assert.False(Find<Button>(wizard, "_btnNext").Enabled);
+				Assert.True(Find<Button>(wizard, "_btnFinish").Enabled);
+			}
+		}
+
+		[Fact]
+		public void SinceTheLastExportTakesTheStoredTimestamp()
+		{
+			DateTime last = new DateTime(2024, 3, 11, 8, 30, 0);
+			new FastForwardCommonFunctionsService().WriteExportTimeStamp(last);
+			using (Hauptdialog main = DiagnoseTests.MainWindow(DialogManager.Dialoge.Outlook))
+			{
+				WizardDialog wizard = Open(main, Kind.Notiz);
+				Form zeitraum = Step(wizard);
+				Assert.Equal(last.ToString(), Find<Label>(zeitraum, "_lblLastExport").Text);
+				Choose(zeitraum, "Objekte seit dem letzten Export");
+				GoTo(wizard, "dlgAblage");
+
+				AssertRows(Finish(wizard), "Ideen", "Zu neu (raus)");
+				DateTime written;
+				Assert.True(new FastForwardCommonFunctionsService().ReadExportTimeStamp(out written));
+				Assert.True(written > last);
+			}
+		}
+
+		[Fact]
+		public void ZipStaysBlockedInTheDemoVersion()
+		{
+			using (Hauptdialog main = DiagnoseTests.MainWindow(DialogManager.Dialoge.Outlook))
+			{
+				WizardDialog wizard = Open(main, Kind.Kontakt);
+				Form ablage = GoTo(wizard, "dlgAblage");
+				Choose(ablage, "In Ordner ablegen");
+				string shown = null;
+				Timer close = new Timer { Interval = 50 };
+				close.Tick += delegate
+				{
+					foreach (dlgUserMessage box in Application.OpenForms.OfType<dlgUserMessage>().ToList())
+					{
+						shown = box.Text;
+						box.DialogResult = DialogResult.OK;
+					}
+				};
+				close.Start();
+				CheckBox zip = Find<CheckBox>(ablage, "_chkBoxZipAttachment");
+				zip.Checked = true;
+				close.Stop();
+				Assert.Equal("Demo-Version", shown);
+				Assert.False(zip.Checked);
+
+				Assert.Equal(4, Finish(wizard).Rows.Count);
+				Assert.Empty(Directory.GetFiles(_export, "*.zip"));
+				Assert.Equal(4, Directory.GetFiles(_export, "*.vcf").Length);
+			}
+		}
+	}
+}
