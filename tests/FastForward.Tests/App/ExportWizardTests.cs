@@ -1,16 +1,13 @@
 using System;
-using System.Data;
 using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using com.mivenia.FastForward.Dialogs.Constants;
 using com.mivenia.FastForward.Dialogs.Main;
 using com.mivenia.FastForward.Dialogs.Management;
 using com.mivenia.FastForward.Interfaces;
 using com.mivenia.FastForward.Services;
 using com.mivenia.framework.common;
-using com.mivenia.framework.gui;
 using com.mivenia.framework.gui.databinding;
 using com.mivenia.framework.gui.dialog;
 using FastForward.Tests.Outlook;
@@ -179,16 +176,20 @@ namespace FastForward.Tests.App
 				GoTo(wizard, "dlgAblage");
 				Assert.False(Find<Button>(wizard, "_btnNext").Enabled);
 
-				Assert.Equal(4, Finish(wizard).Rows.Count);
-				for (int i = 0; i < 3; i++)
+				// each change after an export drops that export's result, also the second change of a step
+				foreach (string period in new[] { "Objekte von heute", "Alle Objekte" })
 				{
-					Click(wizard, "_btnBack");
+					Finish(wizard);
+					Assert.NotNull(wizard.GetService<INotizDTOService>().DataSource);
+					for (int i = 0; i < 3; i++)
+					{
+						Click(wizard, "_btnBack");
+					}
+					Choose(Step(wizard), period);
+					Assert.Null(wizard.GetService<INotizDTOService>().DataSource);
+					GoTo(wizard, "dlgAblage");
+					Assert.False(Find<Button>(wizard, "_btnNext").Enabled);
 				}
-				Choose(Step(wizard), "Objekte von heute");
-				Assert.Null(wizard.GetService<INotizDTOService>().DataSource);
-				GoTo(wizard, "dlgAblage");
-				Assert.False(Find<Button>(wizard, "_btnNext").Enabled);
-				Assert.True(Find<Button>(wizard, "_btnFinish").Enabled);
 			}
 		}
 

@@ -180,10 +180,18 @@ namespace com.mivenia.framework.gui.dialog
 		}
 
 		/// <summary>
-		/// True if a step is open.
+		/// Saves the state of the steps: their input counts as unchanged from here on, so that the next
+		/// change is reported (DirtyChanged) again. True if a step is open.
 		/// </summary>
 		public bool SaveState()
 		{
+			foreach (DialogBase step in _steps)
+			{
+				if (step.BindingSource != null)
+				{
+					step.BindingSource.ClearDirtyFlag();
+				}
+			}
 			return _current >= 0;
 		}
 	}

@@ -785,7 +785,7 @@ namespace com.mivenia.framework.gui.databinding
             CheckForStateChange(old);
         }
 
-        private void ClearDirtyFlag()
+        public void ClearDirtyFlag()
         {
             BindingState old = _state;
             _state = _state & ~BindingState.IsDirty;
