@@ -57,6 +57,11 @@ namespace com.mivenia.framework.gui.dialog
 		public override void LanguageChangedEvent_Reaction()
 		{
 			SetButtonTexts();
+			// the steps are the wizard's content: they take the language with it
+			foreach (DialogBase step in _steps)
+			{
+				step.LanguageChangedEvent_Reaction();
+			}
 			base.LanguageChangedEvent_Reaction();
 		}
 
@@ -175,10 +180,18 @@ namespace com.mivenia.framework.gui.dialog
 		}
 
 		/// <summary>
-		/// True if a step is open.
+		/// Saves the state of the steps: their input counts as unchanged from here on, so that the next
+		/// change is reported (DirtyChanged) again. True if a step is open.
 		/// </summary>
 		public bool SaveState()
 		{
+			foreach (DialogBase step in _steps)
+			{
+				if (step.BindingSource != null)
+				{
+					step.BindingSource.ClearDirtyFlag();
+				}
+			}
 			return _current >= 0;
 		}
 	}
