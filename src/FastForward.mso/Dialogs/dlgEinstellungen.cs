@@ -471,7 +471,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
 				}
 				else
 				{
-					_cbReturnValue.Text = "string_dialogeinstellungenreturnvaluetreeview_none";
+					_cbReturnValue.Text = _resMgr.GetLabel("string_dialogeinstellungenreturnvaluetreeview_none");
 					_btnActivateMessage.Enabled = false;
 					_cbReturnValue.Enabled = false;
 					_btnActivateAllMessages.Enabled = false;

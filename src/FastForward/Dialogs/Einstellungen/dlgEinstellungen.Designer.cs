@@ -383,7 +383,6 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             // _cbAnzalElementeProMail
             // 
             this._cbAnzalElementeProMail.DataBindings.Add(new System.Windows.Forms.Binding("SelectedItem", this.miveniaBindingSource1, "AnzahlElementeProEmail", true));
-            this._cbAnzalElementeProMail.DataBindings.Add(new System.Windows.Forms.Binding("SelectedText", this.miveniaBindingSource1, "AnzahlElementeProEmail", true));
             this._cbAnzalElementeProMail.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this._cbAnzalElementeProMail.FormattingEnabled = true;
             this._cbAnzalElementeProMail.Items.AddRange(new object[] {

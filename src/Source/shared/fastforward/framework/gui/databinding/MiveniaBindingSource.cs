@@ -32,6 +32,8 @@ namespace com.mivenia.framework.gui.databinding
         private BindingState _state;
 
         private readonly Dictionary<Binding, int> _bindings = new Dictionary<Binding, int>();
+        // the value each control shows since its last update from the data source
+        private readonly Dictionary<Binding, object> _shownValues = new Dictionary<Binding, object>();
 
         // For each data source property with a syntax error, stores the
         // the error message and the last invalid value that the user entered
@@ -330,6 +332,26 @@ namespace com.mivenia.framework.gui.databinding
 
 
         /// <summary>
+        /// Writes the pending input to the data source and ends the edit of the current item.
+        /// </summary>
+        /// <remarks>
+        /// Mono's EndEdit doesn't write the controls' values as .NET's does. Input that is written on
+        /// validation is pending only in the control with the focus: the others wrote it when they lost it.
+        /// </remarks>
+        public new void EndEdit()
+        {
+            if (!_updatingControl)
+            {
+                foreach (Binding b in this.CurrencyManager.Bindings)
+                {
+                    if (b.DataSourceUpdateMode == DataSourceUpdateMode.OnValidation && b.Control != null && b.Control.Focused)
+                        b.WriteValue();
+                }
+            }
+            base.EndEdit();
+        }
+
+        /// <summary>
         /// Validates the Binding Source.
         /// </summary>
         public void Revalidate()
@@ -522,6 +544,12 @@ namespace com.mivenia.framework.gui.databinding
                 else
                 {
                     ClearSyntaxError(boundMember);
+                }
+                // Mono doesn't show the new value in the other controls bound to the same member.
+                foreach (Binding other in this.CurrencyManager.Bindings)
+                {
+                    if (other != binding && other.BindingMemberInfo.BindingMember == boundMember)
+                        other.ReadValue();
                 }
             }
             SetDirtyFlag();
@@ -727,12 +755,29 @@ namespace com.mivenia.framework.gui.databinding
 
         // Mono writes each value it shows in a control straight back to the data source:
         // such an update between Format and the end of the control update is no user input.
+        // Mono also writes a control's value on validation when it hasn't changed since the
+        // control was updated or last written (.NET doesn't): nor is that input.
         private void HandleBindingComplete(object sender, BindingCompleteEventArgs e)
         {
             if (e.BindingCompleteContext == BindingCompleteContext.ControlUpdate)
+            {
                 _updatingControl = false;
+                _shownValues[e.Binding] = ControlValue(e.Binding);
+            }
             else if (!_updatingControl)
-                OnBindingComplete(e);
+            {
+                object value = ControlValue(e.Binding);
+                if (!_shownValues.ContainsKey(e.Binding) || !Equals(_shownValues[e.Binding], value))
+                {
+                    _shownValues[e.Binding] = value;
+                    OnBindingComplete(e);
+                }
+            }
+        }
+
+        private static object ControlValue(Binding binding)
+        {
+            return TypeDescriptor.GetProperties(binding.Control)[binding.PropertyName].GetValue(binding.Control);
         }
 
         private void HandleEnabledChanged(object sender, EventArgs e)
