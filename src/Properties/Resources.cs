@@ -1,20 +1,44 @@
+// Placeholder for the program's image resources: the designer's Resources.resx is not in the first commit,
+// so each image a page names is a blank bitmap.
 using System.Drawing;
 
 namespace com.mivenia.FastForward.Properties
 {
-	/// <summary>
-	/// The program's images. The image files are lost: each is a blank placeholder.
-	/// </summary>
 	internal static class Resources
 	{
+		private static Bitmap Blank()
+		{
+			return new Bitmap(16, 16);
+		}
+
+		internal static Bitmap DeleteHS
+		{
+			get { return Blank(); }
+		}
+
+		internal static Bitmap FindHS
+		{
+			get { return Blank(); }
+		}
+
 		internal static Bitmap openfolderHS
 		{
-			get { return new Bitmap(16, 16); }
+			get { return Blank(); }
 		}
 
 		internal static Bitmap Outlook
 		{
-			get { return new Bitmap(16, 16); }
+			get { return Blank(); }
+		}
+
+		internal static Bitmap Refresh
+		{
+			get { return Blank(); }
+		}
+
+		internal static Bitmap saveHS
+		{
+			get { return Blank(); }
 		}
 	}
 }

@@ -11,6 +11,8 @@ using com.mivenia.framework.gui.dialog;
 using com.mivenia.framework.gui.service;
 using com.mivenia.FastForward.Adapters;
 using com.mivenia.FastForward.Constants;
+using com.mivenia.FastForward.DTO;
+using com.mivenia.FastForward.Dialogs.Diagnose;
 using com.mivenia.FastForward.Dialogs.Einstellungen;
 using com.mivenia.FastForward.Dialogs.Management;
 using com.mivenia.FastForward.Dialogs.Service;
@@ -60,7 +62,13 @@ namespace com.mivenia.FastForward.Dialogs.Main
 				einstellungen.ConfigureMailer();
 				DialogManager.Instanz.RegisterRootService<INetworkConnectionAvailability>(new NetworkConnectionAvailability());
 
+				SupportMailDtoService supportMail = new SupportMailDtoService(new SupportMail_Dto());
+				RegisterService<ISupportMailDTOService>(supportMail);
+
 				AddPage(DialogManager.Dialoge.Einstellungen, () => new dlgEinstellungen(), true);
+				AddPage(DialogManager.Dialoge.Diagnose, () => new dlgDiagnose(), true);
+				AddPage(DialogManager.Dialoge.SendLog, () => { dlgSendlog d = new dlgSendlog(); d.DataSource = supportMail.SupportMail_Dto; return d; }, false);
+				AddPage(DialogManager.Dialoge.Registrieren, () => new dlgRegister(), true);
 
 				FormClosed += delegate { _messageService.StoreSuppressedMessages(SuppressedMessagesFile); };
 			}
@@ -132,7 +140,8 @@ namespace com.mivenia.FastForward.Dialogs.Main
 				}
 
 				DialogBase page;
-				if (!_pages.TryGetValue(dialogName, out page) || page.IsDisposed)
+				bool created = !_pages.TryGetValue(dialogName, out page) || page.IsDisposed;
+				if (created)
 				{
 					page = create();
 					page.TopLevel = false;
@@ -145,6 +154,11 @@ namespace com.mivenia.FastForward.Dialogs.Main
 				DialogManager.Instanz.CurrentDialog = page;
 				DialogManager.Instanz.ActiveDialog = page;
 				page.Show();
+				if (created)
+				{
+					// the labels of a page are only set by its language reaction
+					page.LanguageChangedEvent_Reaction();
+				}
 				page.BringToFront();
 				// the page is entered when shown (Mono raises no Enter for a form inside a form)
 				typeof(Control).GetMethod("OnEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page, new object[] { EventArgs.Empty });
