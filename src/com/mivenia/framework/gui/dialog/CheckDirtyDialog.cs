@@ -98,6 +98,24 @@ namespace com.mivenia.framework.gui.dialog
 			return BindingStateUtils.ToSeverity(BindingSource.State, BindingSource.IgnoreMandatoryErrors);
 		}
 
+		/// <summary>
+		/// Shows the tab page that holds the control and focuses it.
+		/// </summary>
+		protected override void ShowControl(Control c)
+		{
+			foreach (TabControl tabs in _lstTabControls)
+			{
+				foreach (TabPage page in tabs.TabPages)
+				{
+					if (page.Contains(c))
+					{
+						tabs.SelectedTab = page;
+					}
+				}
+			}
+			c.Focus();
+		}
+
 		public int CountErrorControls
 		{
 			get { return _errorControls.Count; }

@@ -32,7 +32,7 @@ namespace com.mivenia.framework.gui.databinding
         private BindingState _state;
 
         private readonly Dictionary<Binding, int> _bindings = new Dictionary<Binding, int>();
-        // the value each control shows since its last update from the data source
+        // the value each control showed when last updated from or written to the data source
         private readonly Dictionary<Binding, object> _shownValues = new Dictionary<Binding, object>();
 
         // For each data source property with a syntax error, stores the
