@@ -37,6 +37,14 @@ namespace FastForward.Tests.App
 		/// <summary>The main window as Program.Main creates it, shown on the page.</summary>
 		internal static Hauptdialog MainWindow(DialogManager.Dialoge page)
 		{
+			Hauptdialog main = MainWindow();
+			Assert.True(((IDialogWechselService)main).Dialogwechsel(page.ToString()));
+			return main;
+		}
+
+		/// <summary>The main window as Program.Main creates it.</summary>
+		internal static Hauptdialog MainWindow()
+		{
 			AppTestHost.RegisterRootServices();
 			// fresh logs, as at each program start (another test's application domain truncates them under this one)
 			LogManager.ClearDebug();
@@ -48,7 +56,6 @@ namespace FastForward.Tests.App
 			Hauptdialog main = new Hauptdialog(root);
 			ForgetDialogSwitch.Now();
 			main.Show();
-			Assert.True(((IDialogWechselService)main).Dialogwechsel(page.ToString()));
 			return main;
 		}
 

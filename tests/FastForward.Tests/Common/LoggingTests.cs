@@ -4,7 +4,6 @@ using Xunit;
 
 namespace FastForward.Tests.Common
 {
-	[Collection("WinForms")] // the Diagnose page clears these log files
 	public class LoggingTests
 	{
 		private static string Read(string file)
