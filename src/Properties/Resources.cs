@@ -21,6 +21,16 @@ namespace com.mivenia.FastForward.Properties
 			get { return Blank(); }
 		}
 
+		internal static Bitmap openfolderHS
+		{
+			get { return Blank(); }
+		}
+
+		internal static Bitmap Outlook
+		{
+			get { return Blank(); }
+		}
+
 		internal static Bitmap Refresh
 		{
 			get { return Blank(); }

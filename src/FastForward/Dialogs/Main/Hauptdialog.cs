@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using com.mivenia.framework.common;
 using com.mivenia.framework.common.logging;
@@ -16,6 +17,7 @@ using com.mivenia.FastForward.Dialogs.Einstellungen;
 using com.mivenia.FastForward.Dialogs.Management;
 using com.mivenia.FastForward.Dialogs.Service;
 using com.mivenia.FastForward.Interfaces;
+using com.mivenia.FastForward.Services;
 
 namespace com.mivenia.FastForward.Dialogs.Main
 {
@@ -52,16 +54,18 @@ namespace com.mivenia.FastForward.Dialogs.Main
 				RegisterService<IMessageService>(_messageService);
 				RegisterService<IProgressbarService>(new ProgressbarService(_progressBar, _lblCancel, this));
 				RegisterService<IDialogWechselService>(this);
+				RegisterService<IFastForwardCommonFunctionsService>(new FastForwardCommonFunctionsService());
+				RegisterService<IOutlookAdapter>(new OutlookAdapter(DialogManager.Instanz.GetRootService<ISettings>()));
 
 				IEinstellungenDTOService einstellungen = new EinstellungenDtoService(DialogManager.Instanz.GetRootService<ISettings>());
 				DialogManager.Instanz.RegisterRootService<IEinstellungenDTOService>(einstellungen);
 				einstellungen.ConfigureMailer();
 				DialogManager.Instanz.RegisterRootService<INetworkConnectionAvailability>(new NetworkConnectionAvailability());
-				RegisterService<IOutlookAdapter>(new OutlookAdapter(DialogManager.Instanz.GetRootService<ISettings>()));
 
 				SupportMailDtoService supportMail = new SupportMailDtoService(new SupportMail_Dto());
 				RegisterService<ISupportMailDTOService>(supportMail);
 
+				AddPage(DialogManager.Dialoge.Einstellungen, () => new dlgEinstellungen(), true);
 				AddPage(DialogManager.Dialoge.Diagnose, () => new dlgDiagnose(), true);
 				AddPage(DialogManager.Dialoge.SendLog, () => { dlgSendlog d = new dlgSendlog(); d.DataSource = supportMail.SupportMail_Dto; return d; }, false);
 				AddPage(DialogManager.Dialoge.Registrieren, () => new dlgRegister(), true);
@@ -156,6 +160,8 @@ namespace com.mivenia.FastForward.Dialogs.Main
 					page.LanguageChangedEvent_Reaction();
 				}
 				page.BringToFront();
+				// the page is entered when shown (Mono raises no Enter for a form inside a form)
+				typeof(Control).GetMethod("OnEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page, new object[] { EventArgs.Empty });
 				foreach (KeyValuePair<string, ToolStripButton> entry in _navigation)
 				{
 					entry.Value.Checked = entry.Key == dialogName;
