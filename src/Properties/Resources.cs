@@ -11,6 +11,11 @@ namespace com.mivenia.FastForward.Properties
 			return new Bitmap(16, 16);
 		}
 
+		internal static Bitmap Button_Play_24x24
+		{
+			get { return new Bitmap(24, 24); }
+		}
+
 		internal static Bitmap DeleteHS
 		{
 			get { return Blank(); }

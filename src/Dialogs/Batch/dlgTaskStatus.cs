@@ -8,7 +8,6 @@ using com.mivenia.FastForward.DTO;
 using com.mivenia.FastForward.Interfaces;
 using com.mivenia.framework.common;
 using com.mivenia.framework.common.logging;
-using com.mivenia.framework.common.message;
 using com.mivenia.framework.gui;
 using com.mivenia.framework.gui.databinding;
 using com.mivenia.framework.gui.dialog;
@@ -36,6 +35,7 @@ namespace com.mivenia.FastForward.Dialogs.Batch
         private bool _bExportEmails;
         private bool _bExportAufgaben;
         private AenderungsZeitraumType.AenderungsZeitraum _aenderungszeitraumBeforeBatch;
+        private int _offeneExporte;
         #endregion
 
         #region controls
@@ -168,6 +168,10 @@ namespace com.mivenia.FastForward.Dialogs.Batch
                         break;
                 }
                 miveniaBindingSource1.Refresh();
+                if (--_offeneExporte == 0 && !_timer_Export.Enabled)
+                {
+                    _dto.IsActive = false;
+                }
             }
         }
 
@@ -288,10 +292,12 @@ namespace com.mivenia.FastForward.Dialogs.Batch
                 {
                     _oA.AufgabenStartdatum_Von = _batchDtoService.Batch_Dto.Filter.AufgabenStartZeitrum_Start;
                     _oA.AufgabenStartdatum_Bis = _batchDtoService.Batch_Dto.Filter.AufgabenStartZeitrum_Ende;
+                    _oA.FilterAufgabenStartdatum = true;
                     _logger.Info(" -- Aufgabenstartdatum von " + _oA.AufgabenStartdatum_Von.ToString() + " bis " + _oA.AufgabenStartdatum_Bis.ToString());
                 }
                 else
                 {
+                    _oA.FilterAufgabenStartdatum = false;
                     _logger.Info(" -- Aufgabenstartdatum ignorieren");
                 }
 
@@ -300,10 +306,12 @@ namespace com.mivenia.FastForward.Dialogs.Batch
                 {
                     _oA.AufgabenEndedatum_Von = _batchDtoService.Batch_Dto.Filter.AufgabenEndeZeitrum_Start;
                     _oA.AufgabenEndedatum_Bis = _batchDtoService.Batch_Dto.Filter.AufgabenEndeZeitrum_Ende;
+                    _oA.FilterAufgabenEndedatum = true;
                     _logger.Info(" -- Aufgabenendedatum von " + _oA.AufgabenEndedatum_Von.ToString() + " bis " + _oA.AufgabenEndedatum_Bis.ToString());
                 }
                 else
                 {
+                    _oA.FilterAufgabenEndedatum = false;
                     _logger.Info(" -- Aufgabenendedatum ignorieren");
                 }
 
@@ -316,10 +324,12 @@ namespace com.mivenia.FastForward.Dialogs.Batch
                 {
                     _oA.EmailEmpfangsdatum_Von = _batchDtoService.Batch_Dto.Filter.EmailEmpfangsZeitrum_Start;
                     _oA.EmailEmpfangsdatum_Bis = _batchDtoService.Batch_Dto.Filter.EmailEmpfangsZeitrum_Ende;
+                    _oA.FilterEmailEmpfangsdatum = true;
                     _logger.Info(" -- Emailempfangsdatum von " + _oA.EmailEmpfangsdatum_Von.ToString() + " bis " + _oA.EmailEmpfangsdatum_Bis.ToString());
                 }
                 else
                 {
+                    _oA.FilterEmailEmpfangsdatum = false;
                     _logger.Info(" -- Emailempfangsdatum ignorieren");
                 }
 
@@ -419,6 +429,9 @@ namespace com.mivenia.FastForward.Dialogs.Batch
                 }
                 
 
+                // Ein einzelner Lauf endet mit dem Ergebnis des letzten gewählten Objekttyps
+                _offeneExporte = (_bExportTermine ? 1 : 0) + (_bExportSerientermine ? 1 : 0) + (_bExportKontakte ? 1 : 0)
+                    + (_bExportNotizen ? 1 : 0) + (_bExportEmails ? 1 : 0) + (_bExportAufgaben ? 1 : 0);
                 _oA.ExportAlles();
             }
         }
@@ -812,7 +825,7 @@ namespace com.mivenia.FastForward.Dialogs.Batch
             // _btnStopProcess
             // 
             this._btnStopProcess.Enabled = false;
-            this._btnStopProcess.Image = ((System.Drawing.Image)(resources.GetObject("_btnStopProcess.Image")));
+            this._btnStopProcess.Image = new System.Drawing.Bitmap(24, 24);
             this._btnStopProcess.Location = new System.Drawing.Point(61, 204);
             this._btnStopProcess.Name = "_btnStopProcess";
             this._btnStopProcess.Size = new System.Drawing.Size(43, 43);
@@ -823,7 +836,7 @@ namespace com.mivenia.FastForward.Dialogs.Batch
             // _btnCancel
             // 
             this._btnCancel.Enabled = false;
-            this._btnCancel.Image = ((System.Drawing.Image)(resources.GetObject("_btnCancel.Image")));
+            this._btnCancel.Image = new System.Drawing.Bitmap(24, 24);
             this._btnCancel.Location = new System.Drawing.Point(110, 204);
             this._btnCancel.Name = "_btnCancel";
             this._btnCancel.Size = new System.Drawing.Size(43, 43);

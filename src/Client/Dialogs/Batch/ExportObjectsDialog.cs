@@ -5,11 +5,8 @@ using System.Windows.Forms;
 using com.mivenia.framework.gui;
 using com.mivenia.framework.gui.dialog;
 using com.mivenia.framework.gui.databinding;
-using com.mivenia.framework.gui.pluginloader;
-using com.mivenia.framework.gui.pluginloader.layout;
 
 using com.mivenia.FastForward.Resources;
-using com.mivenia.FastForward.Client.Dialogs;
 using com.mivenia.FastForward.DTO;
 using com.mivenia.framework.common.logging;
 
@@ -119,7 +116,7 @@ namespace com.mivenia.FastForward.Dialogs.Batch
 			// _chkObject_Kontakte
 			// 
 			this._chkObject_Kontakte.AutoSize = true;
-			this._chkObject_Kontakte.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.miveniaBindingSource1, "bool_exportObjekt_kontakte", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+			this._chkObject_Kontakte.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.miveniaBindingSource1, "ExportKontakte", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
 			this._chkObject_Kontakte.ImageAlign = System.Drawing.ContentAlignment.MiddleRight;
 			this._chkObject_Kontakte.Location = new System.Drawing.Point(19, 148);
 			this._chkObject_Kontakte.Name = "_chkObject_Kontakte";
@@ -138,7 +135,7 @@ namespace com.mivenia.FastForward.Dialogs.Batch
 			// _chkObject_Notizen
 			// 
 			this._chkObject_Notizen.AutoSize = true;
-			this._chkObject_Notizen.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.miveniaBindingSource1, "bool_exportObjekt_notizen", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+			this._chkObject_Notizen.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.miveniaBindingSource1, "ExportNotizen", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
 			this._chkObject_Notizen.ImageAlign = System.Drawing.ContentAlignment.MiddleRight;
 			this._chkObject_Notizen.Location = new System.Drawing.Point(19, 98);
 			this._chkObject_Notizen.Name = "_chkObject_Notizen";
@@ -150,7 +147,7 @@ namespace com.mivenia.FastForward.Dialogs.Batch
 			// _chkObject_Aufgaben
 			// 
 			this._chkObject_Aufgaben.AutoSize = true;
-			this._chkObject_Aufgaben.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.miveniaBindingSource1, "bool_exportObjekt_aufgaben", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+			this._chkObject_Aufgaben.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.miveniaBindingSource1, "ExportAufgaben", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
 			this._chkObject_Aufgaben.ImageAlign = System.Drawing.ContentAlignment.MiddleRight;
 			this._chkObject_Aufgaben.Location = new System.Drawing.Point(19, 73);
 			this._chkObject_Aufgaben.Name = "_chkObject_Aufgaben";
@@ -162,7 +159,7 @@ namespace com.mivenia.FastForward.Dialogs.Batch
 			// _chkObject_Emails
 			// 
 			this._chkObject_Emails.AutoSize = true;
-			this._chkObject_Emails.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.miveniaBindingSource1, "bool_exportObjekt_emails", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+			this._chkObject_Emails.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.miveniaBindingSource1, "ExportEmails", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
 			this._chkObject_Emails.ImageAlign = System.Drawing.ContentAlignment.MiddleRight;
 			this._chkObject_Emails.Location = new System.Drawing.Point(19, 123);
 			this._chkObject_Emails.Name = "_chkObject_Emails";
@@ -174,7 +171,7 @@ namespace com.mivenia.FastForward.Dialogs.Batch
 			// _chkObject_SerienTermine
 			// 
 			this._chkObject_SerienTermine.AutoSize = true;
-			this._chkObject_SerienTermine.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.miveniaBindingSource1, "bool_exportObjekt_termine_serien", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+			this._chkObject_SerienTermine.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.miveniaBindingSource1, "ExportSerienermine", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
 			this._chkObject_SerienTermine.ImageAlign = System.Drawing.ContentAlignment.MiddleRight;
 			this._chkObject_SerienTermine.Location = new System.Drawing.Point(19, 48);
 			this._chkObject_SerienTermine.Name = "_chkObject_SerienTermine";
@@ -186,7 +183,7 @@ namespace com.mivenia.FastForward.Dialogs.Batch
 			// _chkObject_Termine
 			// 
 			this._chkObject_Termine.AutoSize = true;
-			this._chkObject_Termine.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.miveniaBindingSource1, "bool_exportObjekt_termine", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+			this._chkObject_Termine.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.miveniaBindingSource1, "ExportTermine", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
 			this._chkObject_Termine.ImageAlign = System.Drawing.ContentAlignment.MiddleRight;
 			this._chkObject_Termine.Location = new System.Drawing.Point(19, 23);
 			this._chkObject_Termine.Name = "_chkObject_Termine";
