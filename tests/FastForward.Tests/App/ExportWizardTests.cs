@@ -67,7 +67,7 @@ namespace FastForward.Tests.App
 		}
 
 		/// <summary>The step shown.</summary>
-		private static Form Step(Control wizard)
+		internal static Form Step(Control wizard)
 		{
 			foreach (Control c in wizard.Controls)
 			{
@@ -79,14 +79,14 @@ namespace FastForward.Tests.App
 		}
 
 		/// <summary>Presses a wizard button; the user's input in the step is taken as he leaves its fields.</summary>
-		private static void Click(WizardDialog wizard, string button)
+		internal static void Click(WizardDialog wizard, string button)
 		{
 			((ContainerControl)Step(wizard)).ValidateChildren();
 			Find<Button>(wizard, button).PerformClick();
 		}
 
 		/// <summary>Next until the named step shows.</summary>
-		private static Form GoTo(WizardDialog wizard, string step)
+		internal static Form GoTo(WizardDialog wizard, string step)
 		{
 			for (int i = 0; i < 8 && Step(wizard).Name != step; i++)
 			{
@@ -96,7 +96,7 @@ namespace FastForward.Tests.App
 			return Step(wizard);
 		}
 
-		private static void Choose(Form step, string label)
+		internal static void Choose(Form step, string label)
 		{
 			step.Controls.OfType<EnumRadioGroup>().Single().RadioButtons.Single(rb => rb.Text == label).Checked = true;
 		}

@@ -8,7 +8,8 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
 {
 	/// <summary>
 	/// Wizard step choosing the sensitivity (Vertraulichkeit_Dto) or the importance (Wichtigkeit_Dto) of the
-	/// items to export: a radio group bound to the DTO's property of that name, as dlgAufgabenstatus is.
+	/// items to export, or the batch export's interval (BatchIntervall_Dto): a radio group bound to the DTO's
+	/// property of that name, as dlgAufgabenstatus is.
 	/// </summary>
 	public class dlgEinstufung : CheckDirtyDialog, IWizardStepDialog
 	{
@@ -16,7 +17,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
 		private readonly MiveniaBindingSource miveniaBindingSource1 = new MiveniaBindingSource();
 		private readonly string _caption;
 
-		/// <param name="property">"Vertraulichkeit" or "Wichtigkeit": the DTO's property; its label is "CV_" + property</param>
+		/// <param name="property">"Vertraulichkeit", "Wichtigkeit" or "Intervall": the DTO's property; its label is "CV_" + property</param>
 		public dlgEinstufung(string property)
 		{
 			_caption = "CV_" + property;
@@ -40,7 +41,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
 		}
 
 		/// <summary>
-		/// The Vertraulichkeit_Dto or Wichtigkeit_Dto of the wizard's DTO.
+		/// The Vertraulichkeit_Dto, Wichtigkeit_Dto or BatchIntervall_Dto of the wizard's DTO.
 		/// </summary>
 		public object DataSource
 		{

@@ -2,6 +2,7 @@ using System;
 using com.mivenia.framework.gui;
 using com.mivenia.framework.gui.dialog;
 using com.mivenia.framework.gui.service;
+using com.mivenia.FastForward.Dialogs.Batch;
 using com.mivenia.FastForward.Dialogs.Bausteine;
 using com.mivenia.FastForward.Dialogs.Constants;
 using com.mivenia.FastForward.Dialogs.Service;
@@ -15,6 +16,8 @@ namespace com.mivenia.FastForward.Dialogs.Export
 	/// registers its DTO service and hosts the steps for the kind in order (change period, date filters,
 	/// sensitivity, importance, task status, storage, result), handing each step its part of the DTO.
 	/// The result step (dlgAusgabe) is enabled once an export delivered its table.
+	/// The batch export (Batch, page Stapelverarbeitung) first picks the kinds, then takes the same steps for
+	/// all kinds, the interval, and ends in the status page (dlgTaskStatus) that starts and stops it.
 	/// </summary>
 	public class dlgExport : WizardDialog
 	{
@@ -95,6 +98,20 @@ namespace com.mivenia.FastForward.Dialogs.Export
 					Aufgabe_Dto a = aufgabe.Aufgabe_Dto;
 					AddSteps(a.Aenderungszeitraum, new dlgFilter(false, true, false), a.Filter, a.Vertraulichkeit, a.Wichtigkeit, a.Aufgabenstatus, a.Ablage);
 					break;
+				case FastForwardDialogNames.FastForwardDialog.Batch:
+					BatchDtoService batch = new BatchDtoService(new Batch_Dto());
+					RegisterService<IBatchDTOService>(batch);
+					_ergebnisVerwerfen = delegate { };
+					Batch_Dto b = batch.Batch_Dto;
+					ExportObjectsDialog dlgObjekte = new ExportObjectsDialog();
+					dlgObjekte.DataSource = b.ExportObjekte;
+					AddWizardStep("Lng_exportObjekte_groupObjects", dlgObjekte);
+					AddSteps(b.Aenderungszeitraum, new dlgFilter(true, true, true), b.Filter, b.Vertraulichkeit, b.Wichtigkeit, b.AufgabenStatus, b.Ablage);
+					dlgEinstufung dlgIntervall = new dlgEinstufung("Intervall");
+					dlgIntervall.DataSource = b.Intervall;
+					AddWizardStep("CV_Intervall", dlgIntervall);
+					AddWizardStep(GroupBoxTitles.TaskStatus, new dlgTaskStatus());
+					break;
 			}
 		}
 
@@ -130,6 +147,10 @@ namespace com.mivenia.FastForward.Dialogs.Export
 			dlgAblage dlgAblage = new dlgAblage();
 			dlgAblage.DataSource = ablage;
 			AddWizardStep("Ablage", dlgAblage);
+			if (_bo == FastForwardDialogNames.FastForwardDialog.Batch)
+			{
+				return;
+			}
 			AddWizardStep(Ergebnis, new dlgAusgabe());
 			EnableWizardStep(Ergebnis, false);
 		}

@@ -74,12 +74,15 @@ namespace com.mivenia.FastForward.Dialogs.Main
 					FastForwardDialogNames.FastForwardDialog kind = bo;
 					AddPage(kind.ToString(), () => new dlgExport(kind), false);
 				}
+				AddPage(DialogManager.Dialoge.Stapelverarbeitung, () => new dlgExport(FastForwardDialogNames.FastForwardDialog.Batch), true);
 				AddPage(DialogManager.Dialoge.Einstellungen, () => new dlgEinstellungen(), true);
 				AddPage(DialogManager.Dialoge.Diagnose, () => new dlgDiagnose(), true);
 				AddPage(DialogManager.Dialoge.SendLog, () => { dlgSendlog d = new dlgSendlog(); d.DataSource = supportMail.SupportMail_Dto; return d; }, false);
 				AddPage(DialogManager.Dialoge.Registrieren, () => new dlgRegister(), true);
 
 				FormClosed += delegate { _messageService.StoreSuppressedMessages(SuppressedMessagesFile); };
+				DialogManager.Instanz.DialogEnablingChanged += new DialogEnablingChangedEvent(EnableNavigation);
+				Disposed += delegate { DialogManager.Instanz.DialogEnablingChanged -= new DialogEnablingChangedEvent(EnableNavigation); };
 				Load += delegate { Dialogwechsel(DialogManager.Dialoge.Outlook.ToString()); };
 			}
 		}
@@ -107,6 +110,18 @@ namespace com.mivenia.FastForward.Dialogs.Main
 				button.Click += delegate { Dialogwechsel(name); };
 				_toolStrip.Items.Insert(_navigation.Count, button);
 				_navigation[name] = button;
+			}
+		}
+
+		/// <summary>
+		/// DialogManagerBase.EnableDialog: enables or disables the navigation entry of the page of that name.
+		/// </summary>
+		private void EnableNavigation(string dialogName, bool enable)
+		{
+			ToolStripButton button;
+			if (_navigation.TryGetValue(dialogName, out button))
+			{
+				button.Enabled = enable;
 			}
 		}
 
