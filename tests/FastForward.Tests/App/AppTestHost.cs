@@ -1,10 +1,7 @@
-using System.Windows.Forms;
 using com.mivenia.FastForward;
 using com.mivenia.FastForward.Interfaces;
-using com.mivenia.FastForward.Resource;
-using com.mivenia.framework.gui.command;
-using com.mivenia.framework.gui.ressource.interfaces;
 using com.mivenia.framework.gui.service;
+using FastForward.Tests.Framework;
 
 namespace FastForward.Tests.App
 {
@@ -23,17 +20,7 @@ namespace FastForward.Tests.App
 				{
 					return;
 				}
-				if (DialogManagerBase.Instanz.GetService<IResourceManager>() == null)
-				{
-					DialogManagerBase.Instanz.RegisterRootService<IResourceManager>(new ResourceManager());
-				}
-				if (DialogManagerBase.Instanz.GetService<ICommandAdapterMapService>() == null)
-				{
-					ICommandAdapterMapService adapters = new CommandAdapterMapService();
-					adapters.Register(typeof(ToolStripItem), typeof(ToolStripItemCommandAdapter));
-					adapters.Register(typeof(Control), typeof(ControlCommandAdapter));
-					DialogManagerBase.Instanz.RegisterRootService<ICommandAdapterMapService>(adapters);
-				}
+				GuiTestHost.RegisterRootServices();
 				DialogManagerBase.Instanz.RegisterRootService<ISettings>(new FastForwardSettings("test"));
 				_registered = true;
 			}

@@ -25,28 +25,11 @@ namespace FastForward.Tests.App
 	[Collection("WinForms")]
 	public class BatchTests : IDisposable
 	{
-		private readonly string _dir = Path.Combine(Path.GetTempPath(), "ff-batch-" + Guid.NewGuid().ToString("N"));
-		private readonly string _export;
-		private readonly ISettings _settings;
-		private readonly string _folder;
-
-		public BatchTests()
-		{
-			AppTestHost.RegisterRootServices();
-			_export = Directory.CreateDirectory(Path.Combine(_dir, "Export")).FullName;
-			string store = Path.Combine(_dir, "OutlookStore.xml");
-			File.WriteAllText(store, OutlookAdapterTests.Store, Encoding.UTF8);
-			Environment.SetEnvironmentVariable("FASTFORWARD_OUTLOOK_STORE", store);
-			_settings = DialogManager.Instanz.GetRootService<ISettings>();
-			_folder = _settings.XmlExportVerzeichnis;
-			_settings.XmlExportVerzeichnis = _export;
-		}
+		private readonly StandInStore _store = new StandInStore();
 
 		public void Dispose()
 		{
-			Environment.SetEnvironmentVariable("FASTFORWARD_OUTLOOK_STORE", null);
-			_settings.XmlExportVerzeichnis = _folder;
-			Directory.Delete(_dir, true);
+			_store.Dispose();
 		}
 
 		private static T Find<T>(Control parent, string name) where T : Control
@@ -131,7 +114,7 @@ namespace FastForward.Tests.App
 				Assert.Equal("0", Label(status, "AnzahlLaeufe"));
 				Assert.Equal("0", Label(status, "ExportierteTermine"));
 				Assert.True(Find<Button>(status, "_btnStartProcess").Enabled);
-				Assert.Empty(Directory.GetFiles(_export));
+				Assert.Empty(Directory.GetFiles(_store.Export));
 			}
 		}
 

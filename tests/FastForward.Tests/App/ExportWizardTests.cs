@@ -24,31 +24,18 @@ namespace FastForward.Tests.App
 	[Collection("WinForms")]
 	public class ExportWizardTests : IDisposable
 	{
-		private readonly string _dir = Path.Combine(Path.GetTempPath(), "ff-wizard-" + Guid.NewGuid().ToString("N"));
-		private readonly string _export;
+		private readonly StandInStore _store = new StandInStore();
 		private readonly string _timestamp = Path.Combine(Io.ApplicationPath, "ff-timestamp.txt");
-		private readonly ISettings _settings;
-		private readonly string _folder;
 
 		public ExportWizardTests()
 		{
-			AppTestHost.RegisterRootServices();
-			_export = Directory.CreateDirectory(Path.Combine(_dir, "Export")).FullName;
-			string store = Path.Combine(_dir, "OutlookStore.xml");
-			File.WriteAllText(store, OutlookAdapterTests.Store, Encoding.UTF8);
-			Environment.SetEnvironmentVariable("FASTFORWARD_OUTLOOK_STORE", store);
-			_settings = DialogManager.Instanz.GetRootService<ISettings>();
-			_folder = _settings.XmlExportVerzeichnis;
-			_settings.XmlExportVerzeichnis = _export;
 			File.Delete(_timestamp);
 		}
 
 		public void Dispose()
 		{
-			Environment.SetEnvironmentVariable("FASTFORWARD_OUTLOOK_STORE", null);
-			_settings.XmlExportVerzeichnis = _folder;
 			File.Delete(_timestamp);
-			Directory.Delete(_dir, true);
+			_store.Dispose();
 		}
 
 		private static T Find<T>(Control parent, string name) where T : Control
@@ -123,7 +110,7 @@ namespace FastForward.Tests.App
 
 		private string[] Files()
 		{
-			return Directory.GetFiles(_export).Select(Path.GetFileName).OrderBy(s => s, StringComparer.Ordinal).ToArray();
+			return Directory.GetFiles(_store.Export).Select(Path.GetFileName).OrderBy(s => s, StringComparer.Ordinal).ToArray();
 		}
 
 		[Theory]
@@ -239,8 +226,8 @@ namespace FastForward.Tests.App
 				Assert.False(zip.Checked);
 
 				Assert.Equal(4, Finish(wizard).Rows.Count);
-				Assert.Empty(Directory.GetFiles(_export, "*.zip"));
-				Assert.Equal(4, Directory.GetFiles(_export, "*.vcf").Length);
+				Assert.Empty(Directory.GetFiles(_store.Export, "*.zip"));
+				Assert.Equal(4, Directory.GetFiles(_store.Export, "*.vcf").Length);
 			}
 		}
 	}
