@@ -173,7 +173,7 @@ namespace FastForward.Tests.App
 		}
 
 		[Fact]
-		public void WebserviceTestShowsNothingFromTheRefusingServiceAndDefaultsComeBack()
+		public void WebserviceTestShowsNothingFromTheRefusingServiceAndDefaultsAreSaved()
 		{
 			CheckDirtyDialog page;
 			using (Hauptdialog main = MainWindow(out page))
@@ -181,14 +181,24 @@ namespace FastForward.Tests.App
 				Tab(page, "_tabServices");
 				TextBox service = Type(page, "_txtUpdateService", "http://127.0.0.1:9/FileService.asmx");
 				Type(page, "_txtTimeout", "2000");
+				SaveButton(main).PerformClick();
+				Assert.Contains("http://127.0.0.1:9/FileService.asmx", File.ReadAllText(_configFile));
 
 				Assert.Empty(Boxes(() => Find<Button>(page, "_btnTestServiceSettings").PerformClick()));
 				Assert.Contains("Webservice http://127.0.0.1:9/FileService.asmx", File.ReadAllText(LogManager.ErrorFile));
 
-				Find<Button>(page, "_btnSetStandard").PerformClick();
+				Button defaults = Find<Button>(page, "_btnSetStandard");
+				defaults.Focus();
+				defaults.PerformClick();
 				Assert.Equal("http://localhost/FastForward/FileService.asmx", service.Text);
 				Assert.Equal("10000", Find<TextBox>(page, "_txtTimeout").Text);
 				Assert.False(Find<CheckBox>(page, "_chkUseProxy").Checked);
+
+				Assert.True(SaveButton(main).Enabled);
+				SaveButton(main).PerformClick();
+				string config = File.ReadAllText(_configFile);
+				Assert.Contains("\"http://localhost/FastForward/FileService.asmx\"", config);
+				Assert.DoesNotContain("127.0.0.1:9", config);
 			}
 		}
 
@@ -265,6 +275,13 @@ namespace FastForward.Tests.App
 				Assert.StartsWith("Demo-Version", boxes.Single());
 				AssertItemsPerMail(1);
 				Assert.Empty(page.ErrorControls);
+
+				// 1 is none of the items: the empty box is left without input
+				Assert.True(items.Focus());
+				Tab(page, "_tabMailserver");
+				Assert.Same(Find<TabPage>(page, "_tabMailserver"), Find<TabControl>(page, "_tabSettings").SelectedTab);
+				Assert.NotSame(items, main.ActiveControl);
+				AssertItemsPerMail(1);
 			}
 		}
 

@@ -335,8 +335,8 @@ namespace com.mivenia.framework.gui.databinding
         /// Writes the pending input to the data source and ends the edit of the current item.
         /// </summary>
         /// <remarks>
-        /// Mono's EndEdit doesn't write the controls' values as .NET's does. Input that is written on
-        /// validation is pending only in the control with the focus: the others wrote it when they lost it.
+        /// Mono's EndEdit doesn't write the controls' values as .NET's does: each control whose value
+        /// changed since it was shown is written here.
         /// </remarks>
         public new void EndEdit()
         {
@@ -344,11 +344,18 @@ namespace com.mivenia.framework.gui.databinding
             {
                 foreach (Binding b in this.CurrencyManager.Bindings)
                 {
-                    if (b.DataSourceUpdateMode == DataSourceUpdateMode.OnValidation && b.Control != null && b.Control.Focused)
-                        b.WriteValue();
+                    WritePendingValue(b);
                 }
             }
             base.EndEdit();
+        }
+
+        private void WritePendingValue(Binding b)
+        {
+            object shown;
+            _shownValues.TryGetValue(b, out shown);
+            if (b.DataSourceUpdateMode == DataSourceUpdateMode.OnValidation && b.Control != null && !Equals(shown, ControlValue(b)))
+                b.WriteValue();
         }
 
         /// <summary>
@@ -747,6 +754,10 @@ namespace com.mivenia.framework.gui.databinding
                     {
                         add.Control.EnabledChanged += HandleEnabledChanged;
                         add.Control.VisibleChanged += HandleVisibleChanged;
+                        add.Control.Validating += HandleValidating;
+                        EventDescriptor changed = TypeDescriptor.GetEvents(add.Control)[add.PropertyName + "Changed"];
+                        if (changed != null)
+                            changed.AddEventHandler(add.Control, new EventHandler(HandleControlValueChanged));
                     }
                     DeferredValidateAll();
                 }
@@ -773,6 +784,25 @@ namespace com.mivenia.framework.gui.databinding
                     OnBindingComplete(e);
                 }
             }
+        }
+
+        // A value that code puts into a control without the focus is input as typing is: it is written at once.
+        private void HandleControlValueChanged(object sender, EventArgs e)
+        {
+            if (_updatingControl || ((Control)sender).Focused)
+                return;
+            foreach (Binding b in this.CurrencyManager.Bindings)
+            {
+                if (ReferenceEquals(b.Control, sender))
+                    WritePendingValue(b);
+            }
+        }
+
+        // Mono keeps the focus in a control whose value couldn't be written, where .NET follows
+        // OnBindingComplete: the binding source marks the control instead.
+        private void HandleValidating(object sender, CancelEventArgs e)
+        {
+            e.Cancel = false;
         }
 
         private static object ControlValue(Binding binding)
