@@ -123,7 +123,9 @@ namespace FastForward.Tests.App
 		{
 			using (Hauptdialog main = DiagnoseTests.MainWindow(DialogManager.Dialoge.Stapelverarbeitung))
 			{
-				Form status = Wizard.GoTo(Configure(main), "dlgTaskStatus");
+				WizardDialog wizard = Configure(main);
+				Wizard.Choose(Wizard.GoTo(wizard, "dlgAblage"), "In Ordner ablegen");
+				Form status = Wizard.GoTo(wizard, "dlgTaskStatus");
 				// the run Start makes after the licence check, as the status page starts it
 				typeof(com.mivenia.FastForward.Dialogs.Batch.dlgTaskStatus).GetMethod("ExportBatch", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(status, null);
 				Assert.Equal("Stapelverarbeitung aktiv", Label(status, "Status"));

@@ -10,6 +10,7 @@ using com.mivenia.FastForward.Services;
 using com.mivenia.framework.common;
 using com.mivenia.framework.gui.databinding;
 using com.mivenia.framework.gui.dialog;
+using EASendMail;
 using FastForward.Tests.Outlook;
 using Xunit;
 using Assert = Xunit.Assert;
@@ -228,6 +229,53 @@ namespace FastForward.Tests.App
 				Assert.Equal(4, Finish(wizard).Rows.Count);
 				Assert.Empty(Directory.GetFiles(_store.Export, "*.zip"));
 				Assert.Equal(4, Directory.GetFiles(_store.Export, "*.vcf").Length);
+			}
+		}
+
+		[Fact]
+		public void DisplayOnlyExportMailsTheItemsWithoutFilingThem()
+		{
+			using (SmtpListener server = new SmtpListener())
+			{
+				_store.Mail("export@example.org", "archiv@example.org", server.Port);
+				using (Hauptdialog main = DiagnoseTests.MainWindow(DialogManager.Dialoge.Outlook))
+				{
+					WizardDialog wizard = Open(main, Kind.Kontakt);
+					Form ablage = GoTo(wizard, "dlgAblage");
+					ablage.Refresh(); // the step takes sender and recipient from the settings as it paints
+					Choose(ablage, "Nur anzeigen");
+					Find<CheckBox>(ablage, "_chkBoxEmail").Checked = true;
+
+					Assert.Equal(4, Finish(wizard).Rows.Count);
+				}
+				Assert.Empty(Directory.GetFileSystemEntries(_store.Export));
+				// the demo version mails one item a mail
+				Assert.Equal(4, server.Messages.Count);
+				Assert.All(server.Messages, m => Assert.Equal(new[] { "archiv@example.org" }, m.Recipients));
+				SmtpMail mail = new SmtpMail("TryIt");
+				mail.LoadMessage(server.Messages[0].Data);
+				Assert.EndsWith(".vcf", mail.MimeParts.Cast<MimePart>().Last().Name);
+			}
+		}
+
+		[Fact]
+		public void AStepWithErrorsNeitherMovesOnNorFinishes()
+		{
+			_store.Mail("", "", 25);
+			using (Hauptdialog main = DiagnoseTests.MainWindow(DialogManager.Dialoge.Outlook))
+			{
+				WizardDialog wizard = Open(main, Kind.Kontakt);
+				Form ablage = GoTo(wizard, "dlgAblage");
+				Choose(ablage, "In Ordner ablegen");
+				CheckBox mail = Find<CheckBox>(ablage, "_chkBoxEmail");
+				mail.Checked = true;
+
+				Click(wizard, "_btnFinish");
+				Application.DoEvents();
+
+				Assert.Equal("dlgAblage", Step(wizard).Name);
+				Assert.Contains(mail, ((CheckDirtyDialog)ablage).ErrorControls);
+				Assert.Empty(Directory.GetFileSystemEntries(_store.Export));
 			}
 		}
 	}

@@ -20,7 +20,8 @@ namespace com.mivenia.FastForward.Adapters
     /// <summary>
     /// Liest die Standardordner von Outlook, filtert ihre Elemente und gibt sie als Ergebnistabelle zurück;
     /// auf Wunsch schreibt er jedes Element als Datei nach DestinationPath, führt die Tabelle mit
-    /// &lt;Plural&gt;.xml zusammen, packt die Dateien in ein Zip und versendet sie per E-Mail.
+    /// &lt;Plural&gt;.xml zusammen, packt die Dateien in ein Zip und versendet sie per E-Mail (ohne Ablage
+    /// aus einem temporären Verzeichnis, das danach gelöscht wird).
     /// Aus einem UI-Thread gestartet läuft ein Export im Hintergrund und meldet seine Ereignisse im
     /// UI-Thread; ohne Windows-Forms-Synchronisationskontext läuft er im Aufrufer.
     /// </summary>
@@ -219,6 +220,9 @@ namespace com.mivenia.FastForward.Adapters
         {
             using (LogManager.GetTracer(_logger))
             {
+                // ohne Ablage in einen Ordner schreibt der Versand die Dateien in ein temporäres Verzeichnis
+                string ziel = ExportFiles || !SendEmail ? DestinationPath
+                    : Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "FastForward-" + Guid.NewGuid().ToString("N"))).FullName;
                 try
                 {
                     IOutlookObject typ = Typ(method);
@@ -244,9 +248,9 @@ namespace com.mivenia.FastForward.Adapters
                             IOutlookObject o = Objekt(method, item);
                             if (o != null)
                             {
-                                if (ExportFiles)
+                                if (ExportFiles || SendEmail)
                                 {
-                                    dateien.Add(Schreibe(o));
+                                    dateien.Add(Schreibe(o, ziel));
                                 }
                                 dt.Rows.Add(o.Zeile);
                                 objekte.Add(o);
@@ -271,7 +275,7 @@ namespace com.mivenia.FastForward.Adapters
                     }
                     if (CompressExport && !RestrictDemoVersion && dateien.Count > 0)
                     {
-                        dateien = new List<string>(new string[] { Packe(typ.Plural, dateien) });
+                        dateien = new List<string>(new string[] { Packe(typ.Plural, dateien, ziel) });
                     }
                     if (SendEmail)
                     {
@@ -288,6 +292,13 @@ namespace com.mivenia.FastForward.Adapters
                     _logger.Error(method + " ist gescheitert: " + ex);
                     Melde(delegate { if (ExceptionImThread != null) ExceptionImThread(ex.Message); });
                     return false;
+                }
+                finally
+                {
+                    if (ziel != DestinationPath)
+                    {
+                        Directory.Delete(ziel, true);
+                    }
                 }
             }
         }
@@ -388,24 +399,24 @@ namespace com.mivenia.FastForward.Adapters
             return Wichtigkeitsgrad == Wichtigkeit.Alle || Converter.ConvertWichtigkeit(importance) == Wichtigkeitsgrad;
         }
 
-        // Schreibt das Objekt als Datei nach DestinationPath.
-        private string Schreibe(IOutlookObject o)
+        // Schreibt das Objekt als Datei in das Verzeichnis.
+        private static string Schreibe(IOutlookObject o, string ziel)
         {
             if (o is Termin)
-                return ((Termin)o).WriteICS(DestinationPath);
+                return ((Termin)o).WriteICS(ziel);
             if (o is Kontakt)
-                return ((Kontakt)o).WriteVCF(DestinationPath);
+                return ((Kontakt)o).WriteVCF(ziel);
             if (o is Notiz)
-                return ((Notiz)o).WriteTXT(DestinationPath);
+                return ((Notiz)o).WriteTXT(ziel);
             if (o is Email)
-                return ((Email)o).WriteMSG(DestinationPath);
-            return ((Aufgabe)o).WriteTXT(DestinationPath);
+                return ((Email)o).WriteMSG(ziel);
+            return ((Aufgabe)o).WriteTXT(ziel);
         }
 
-        // Packt die Dateien in ein Zip in DestinationPath; meldet jede gepackte Datei weiter.
-        private string Packe(string name, List<string> dateien)
+        // Packt die Dateien in ein Zip im Verzeichnis; meldet jede gepackte Datei weiter.
+        private string Packe(string name, List<string> dateien, string ziel)
         {
-            string zip = Io.UniqueFilename(DestinationPath, name, ".zip");
+            string zip = Io.UniqueFilename(ziel, name, ".zip");
             CompressionFileCompressedEvent weiter = delegate(string filename)
             {
                 Melde(delegate { if (CompressionFileCompressed != null) CompressionFileCompressed(filename); });

@@ -116,6 +116,19 @@ namespace com.mivenia.framework.gui.dialog
 			c.Focus();
 		}
 
+		/// <summary>
+		/// Shows the first control that carries an error; false if there is none.
+		/// </summary>
+		public override bool FocusNextErrorControl()
+		{
+			if (_errorControls.Count == 0)
+			{
+				return false;
+			}
+			ShowControl(_errorControls[0]);
+			return true;
+		}
+
 		public int CountErrorControls
 		{
 			get { return _errorControls.Count; }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using com.mivenia.framework.gui.service;
+using com.mivenia.framework.gui.validation;
 
 namespace com.mivenia.framework.gui.dialog
 {
@@ -125,10 +126,25 @@ namespace com.mivenia.framework.gui.dialog
 			get { return _current >= 0 ? _steps[_current] as IWizardStepDialog : null; }
 		}
 
+		/// <summary>
+		/// A step whose rules report an error is not left forward, as <see cref="CheckDirtyDialog.SaveDialog"/>
+		/// refuses to save: it stays and shows its marked field.
+		/// </summary>
+		private bool StepHasErrors()
+		{
+			CheckDirtyDialog step = _current >= 0 ? _steps[_current] as CheckDirtyDialog : null;
+			if (step == null || step.ValidateDialog() != Severity.Error)
+			{
+				return false;
+			}
+			step.FocusNextErrorControl();
+			return true;
+		}
+
 		private void _btnNext_Click(object sender, EventArgs e)
 		{
 			int next = FindEnabledStep(_current + 1, 1);
-			if (next >= 0 && (CurrentStep == null || CurrentStep.NextDialog()))
+			if (next >= 0 && !StepHasErrors() && (CurrentStep == null || CurrentStep.NextDialog()))
 			{
 				ShowStep(next);
 			}
@@ -145,7 +161,7 @@ namespace com.mivenia.framework.gui.dialog
 
 		private void _btnFinish_Click(object sender, EventArgs e)
 		{
-			if (CurrentStep != null)
+			if (CurrentStep != null && !StepHasErrors())
 			{
 				CurrentStep.FinishWizard();
 			}
