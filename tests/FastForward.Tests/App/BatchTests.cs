@@ -92,25 +92,13 @@ namespace FastForward.Tests.App
 				WizardDialog wizard = Configure(main);
 				Wizard.Choose(Wizard.GoTo(wizard, "dlgAblage"), "In Ordner ablegen");
 				Form status = Wizard.GoTo(wizard, "dlgTaskStatus");
-				string shown = null;
-				Timer close = new Timer { Interval = 50 };
-				close.Tick += delegate
-				{
-					foreach (dlgUserMessage box in Application.OpenForms.OfType<dlgUserMessage>().ToList())
-					{
-						shown = box.Text;
-						box.DialogResult = DialogResult.OK;
-					}
-				};
-				close.Start();
-				Find<Button>(status, "_btnStartProcess").PerformClick();
-				close.Stop();
+				string shown = DiagnoseTests.Boxes(() => Find<Button>(status, "_btnStartProcess").PerformClick()).Single();
 				for (DateTime end = DateTime.Now.AddSeconds(1); DateTime.Now < end; System.Threading.Thread.Sleep(10))
 				{
 					Application.DoEvents();
 				}
 
-				Assert.Equal("Demo-Version", shown);
+				Assert.StartsWith("Demo-Version: ", shown);
 				Assert.Equal("0", Label(status, "AnzahlLaeufe"));
 				Assert.Equal("0", Label(status, "ExportierteTermine"));
 				Assert.True(Find<Button>(status, "_btnStartProcess").Enabled);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -62,6 +63,27 @@ namespace FastForward.Tests.App
 		internal static T Find<T>(Control page, string name) where T : Control
 		{
 			return (T)page.Controls.Find(name, true).Single();
+		}
+
+		/// <summary>Runs the action, closing each message box it shows; returns the boxes' texts.</summary>
+		internal static List<string> Boxes(Action action)
+		{
+			List<string> texts = new List<string>();
+			using (Timer timer = new Timer { Interval = 100 })
+			{
+				timer.Tick += delegate
+				{
+					Form box = Application.OpenForms.OfType<dlgUserMessage>().FirstOrDefault(f => f.Visible);
+					if (box != null)
+					{
+						texts.Add(box.Text + ": " + string.Join(" ", box.Controls.Cast<Control>().Select(c => c.Text)));
+						box.Close();
+					}
+				};
+				timer.Start();
+				action();
+			}
+			return texts;
 		}
 
 		private static DialogBase SendLogPage(Hauptdialog main)

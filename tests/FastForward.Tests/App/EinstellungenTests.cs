@@ -61,27 +61,6 @@ namespace FastForward.Tests.App
 			return box;
 		}
 
-		/// <summary>Runs the action, closing each message box it shows; returns the boxes' texts.</summary>
-		private static List<string> Boxes(Action action)
-		{
-			List<string> texts = new List<string>();
-			using (Timer timer = new Timer { Interval = 100 })
-			{
-				timer.Tick += delegate
-				{
-					Form box = Application.OpenForms.OfType<dlgUserMessage>().FirstOrDefault(f => f.Visible);
-					if (box != null)
-					{
-						texts.Add(box.Text + ": " + string.Join(" ", box.Controls.Cast<Control>().Select(c => c.Text)));
-						box.Close();
-					}
-				};
-				timer.Start();
-				action();
-			}
-			return texts;
-		}
-
 		[Fact]
 		public void SaveStaysOffWhileCleanAndWrongEntriesAreMarked()
 		{

@@ -209,21 +209,8 @@ namespace FastForward.Tests.App
 				WizardDialog wizard = Open(main, Kind.Kontakt);
 				Form ablage = GoTo(wizard, "dlgAblage");
 				Choose(ablage, "In Ordner ablegen");
-				string shown = null;
-				Timer close = new Timer { Interval = 50 };
-				close.Tick += delegate
-				{
-					foreach (dlgUserMessage box in Application.OpenForms.OfType<dlgUserMessage>().ToList())
-					{
-						shown = box.Text;
-						box.DialogResult = DialogResult.OK;
-					}
-				};
-				close.Start();
 				CheckBox zip = Find<CheckBox>(ablage, "_chkBoxZipAttachment");
-				zip.Checked = true;
-				close.Stop();
-				Assert.Equal("Demo-Version", shown);
+				Assert.StartsWith("Demo-Version: ", DiagnoseTests.Boxes(() => zip.Checked = true).Single());
 				Assert.False(zip.Checked);
 
 				Assert.Equal(4, Finish(wizard).Rows.Count);
