@@ -249,6 +249,8 @@ anbei das Angebot.</Body></MailItem>
 		[Fact]
 		public void SendEmail_ThroughSmtpAndThroughOutlook_AtMostMaxElementePerMail()
 		{
+			// a ';' in a name doesn't split the item's file in the mail's attachment list
+			File.WriteAllText(_store, Store.Replace("<FirstName>Max</FirstName>", "<FirstName>Max; Moritz</FirstName>"), Encoding.UTF8);
 			using (SmtpListener listener = new SmtpListener("erika", "geheim"))
 			{
 				Mailer.Server = "127.0.0.1";

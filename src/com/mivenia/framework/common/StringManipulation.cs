@@ -8,7 +8,8 @@ namespace com.mivenia.framework.common
     {
         private static readonly Regex EmailPattern = new Regex(@"^[^@\s""<>(),;:]+@[^@\s""<>(),;:]+\.[A-Za-z]{2,}$");
 
-        /// <summary>Makes a name usable as a file name: characters the file system refuses become '_'.</summary>
+        /// <summary>Makes a name usable as a file name: characters the file system refuses, and the separator of
+        /// <see cref="Mailer"/>'s attachment list, become '_'.</summary>
         public static string UmwandlungFuerDateisystem(string name)
         {
             StringBuilder result = new StringBuilder(name ?? string.Empty);
@@ -16,7 +17,7 @@ namespace com.mivenia.framework.common
             {
                 result.Replace(invalid, '_');
             }
-            result.Replace('\\', '_').Replace(':', '_').Replace('*', '_').Replace('?', '_').Replace('"', '_').Replace('<', '_').Replace('>', '_').Replace('|', '_');
+            result.Replace('\\', '_').Replace(':', '_').Replace('*', '_').Replace('?', '_').Replace('"', '_').Replace('<', '_').Replace('>', '_').Replace('|', '_').Replace(Mailer.AttachmentSeparator, '_');
             return result.ToString();
         }
 
