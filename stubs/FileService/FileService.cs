@@ -40,39 +40,4 @@ namespace com.mivenia.framework.common.web.org.homeunix.mivenia
 			return new WebException("Unable to connect to the remote server " + Url, WebExceptionStatus.ConnectFailure);
 		}
 	}
-
-	public class DumpCompletedEventArgs : AsyncCompletedEventArgs
-	{
-		public DumpCompletedEventArgs(Exception error, bool cancelled, object userState) : base(error, cancelled, userState) { }
-	}
-
-	public class GetVersionsCompletedEventArgs : AsyncCompletedEventArgs
-	{
-		public GetVersionsCompletedEventArgs(Exception error, bool cancelled, object userState) : base(error, cancelled, userState) { }
-	}
-
-	public class HasNewVersionsCompletedEventArgs : AsyncCompletedEventArgs
-	{
-		public HasNewVersionsCompletedEventArgs(Exception error, bool cancelled, object userState) : base(error, cancelled, userState) { }
-	}
-
-	public class GetUserLicenseKeyCompletedEventArgs : AsyncCompletedEventArgs
-	{
-		public GetUserLicenseKeyCompletedEventArgs(Exception error, bool cancelled, object userState) : base(error, cancelled, userState) { }
-	}
-
-	public class GetEmailVerificationCodeCompletedEventArgs : AsyncCompletedEventArgs
-	{
-		public GetEmailVerificationCodeCompletedEventArgs(Exception error, bool cancelled, object userState) : base(error, cancelled, userState) { }
-	}
-
-	public class GetUsersCompletedEventArgs : AsyncCompletedEventArgs
-	{
-		public GetUsersCompletedEventArgs(Exception error, bool cancelled, object userState) : base(error, cancelled, userState) { }
-	}
-
-	public class SendVerificationCodeCompletedEventArgs : AsyncCompletedEventArgs
-	{
-		public SendVerificationCodeCompletedEventArgs(Exception error, bool cancelled, object userState) : base(error, cancelled, userState) { }
-	}
 }
