@@ -42,9 +42,7 @@ namespace com.mivenia.framework.common
                     byte[] plainBytes = Encoding.UTF8.GetBytes(plainMessage);
                     encStream.Write(plainBytes, 0, plainBytes.Length);
                     encStream.FlushFinalBlock();
-                    byte[] encryptedBytes = new byte[ms.Length];
-                    ms.Position = 0L;
-                    ms.Read(encryptedBytes, 0, (int)ms.Length);
+                    byte[] encryptedBytes = ms.ToArray();
                     encStream.Close();
                     string encryptedBase64Data = Convert.ToBase64String(encryptedBytes);
                     _logger.Info("String was encrypted successfully (3DES).");
@@ -70,9 +68,7 @@ namespace com.mivenia.framework.common
                         CryptoStream decStream = new CryptoStream(ms, ctx1.CreateDecryptor(), CryptoStreamMode.Write);
                         decStream.Write(encryptedBytes, 0, encryptedBytes.Length);
                         decStream.FlushFinalBlock();
-                        byte[] plainBytes = new byte[ms.Length];
-                        ms.Position = 0L;
-                        ms.Read(plainBytes, 0, (int)ms.Length);
+                        byte[] plainBytes = ms.ToArray();
                         decStream.Close();
                         string plainMessage = Encoding.UTF8.GetString(plainBytes);
                         _logger.Info("String was decrypted successfully (3DES)");
