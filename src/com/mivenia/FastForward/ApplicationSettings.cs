@@ -46,7 +46,7 @@ namespace com.mivenia.FastForward
 			{
 				using( LogManager.GetTracer(_logger))
 				{
-					return Encrypter.FileEncryptionMarker;
+					return Encrypter.SettingsPassword;
 				}
 			}
 		}

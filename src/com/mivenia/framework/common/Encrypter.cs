@@ -11,7 +11,7 @@ namespace com.mivenia.framework.common
     {
         private static readonly ILog _logger = LogManager.GetLogger(typeof(Encrypter));
 
-        public static string FileEncryptionMarker
+        public static string SettingsPassword
         {
             get
             {
@@ -33,12 +33,12 @@ namespace com.mivenia.framework.common
             {
                 if ((plainMessage != null) && (plainMessage.Length > 0))
                 {
-                    TripleDESCryptoServiceProvider ctx0 = new TripleDESCryptoServiceProvider();
-                    ctx0.IV = new byte[8];
+                    TripleDESCryptoServiceProvider tripleDes = new TripleDESCryptoServiceProvider();
+                    tripleDes.IV = new byte[8];
                     // CryptDeriveKey("RC2", "MD5", 128) is CAPI-only (Mono lacks it): the same-size key is the MD5 hash of the password
-                    ctx0.Key = MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(password));
+                    tripleDes.Key = MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(password));
                     MemoryStream ms = new MemoryStream(plainMessage.Length * 2);
-                    CryptoStream encStream = new CryptoStream(ms, ctx0.CreateEncryptor(), CryptoStreamMode.Write);
+                    CryptoStream encStream = new CryptoStream(ms, tripleDes.CreateEncryptor(), CryptoStreamMode.Write);
                     byte[] plainBytes = Encoding.UTF8.GetBytes(plainMessage);
                     encStream.Write(plainBytes, 0, plainBytes.Length);
                     encStream.FlushFinalBlock();
@@ -60,12 +60,12 @@ namespace com.mivenia.framework.common
                 {
                     try
                     {
-                        TripleDESCryptoServiceProvider ctx1 = new TripleDESCryptoServiceProvider();
-                        ctx1.IV = new byte[8];
-                        ctx1.Key = MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(password));
+                        TripleDESCryptoServiceProvider tripleDes = new TripleDESCryptoServiceProvider();
+                        tripleDes.IV = new byte[8];
+                        tripleDes.Key = MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(password));
                         byte[] encryptedBytes = Convert.FromBase64String(encryptedBase64);
                         MemoryStream ms = new MemoryStream(encryptedBase64.Length);
-                        CryptoStream decStream = new CryptoStream(ms, ctx1.CreateDecryptor(), CryptoStreamMode.Write);
+                        CryptoStream decStream = new CryptoStream(ms, tripleDes.CreateDecryptor(), CryptoStreamMode.Write);
                         decStream.Write(encryptedBytes, 0, encryptedBytes.Length);
                         decStream.FlushFinalBlock();
                         byte[] plainBytes = ms.ToArray();

@@ -44,7 +44,7 @@ namespace com.mivenia.framework.states {
 		/// <summary>
 		/// Attaches <paramref name="eventHandler"/> to the event named <paramref name="eventName"/> of <paramref name="eventProvider"/>.
 		/// </summary>
-		protected virtual void SubsribeToEvent( object eventProvider, string eventName, Delegate eventHandler ) {
+		protected virtual void SubscribeToEvent( object eventProvider, string eventName, Delegate eventHandler ) {
 			EventDescriptor descriptor = TypeDescriptor.GetEvents( eventProvider )[eventName];
 			if( descriptor == null ) {
 				throw new ArgumentException( "Event '" + eventName + "' not found on " + eventProvider.GetType().FullName, "eventName" );

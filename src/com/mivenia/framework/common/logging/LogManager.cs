@@ -25,7 +25,7 @@ namespace com.mivenia.framework.common.logging
 				{
 					_logger = log;
 					_logger.Trace(">");
-					IncreaseIndendation();
+					IncreaseIndentation();
 				}
 			}
 
@@ -33,7 +33,7 @@ namespace com.mivenia.framework.common.logging
 			{
 				lock(_logger)
 				{
-					DecreaseIndendation();
+					DecreaseIndentation();
 					_logger.Trace("<");
 				}
 			}
@@ -107,13 +107,13 @@ namespace com.mivenia.framework.common.logging
 		}
 
 
-		static private void IncreaseIndendation()
+		static private void IncreaseIndentation()
 		{
 			_indentString += " ";
 			++_indentLen;
 		}
 		
-		static private void DecreaseIndendation()
+		static private void DecreaseIndentation()
 		{
 			if(_indentLen > 0)
 			{

@@ -135,12 +135,12 @@ namespace com.mivenia.framework.states.winforms
         /// <param name="eventName">Name of the event to subscribe to</param>
         /// <param name="eventHandler">handler to attach to the provider
         /// with respect to the given event.</param>
-        protected override void SubsribeToEvent(object eventProvider, string eventName, Delegate eventHandler)
+        protected override void SubscribeToEvent(object eventProvider, string eventName, Delegate eventHandler)
 		{
             //suppress while in designer
             if (!IsRunningInDesigner)
             {
-                base.SubsribeToEvent(eventProvider, eventName, eventHandler);
+                base.SubscribeToEvent(eventProvider, eventName, eventHandler);
             }
 		}
 

@@ -39,7 +39,7 @@ namespace com.mivenia.framework.states.winforms
             IsEnabledInternal = InternalState;
 
             //register checked state down to the box
-            SubsribeToEvent(checkBox, "CheckedChanged", new EventHandler(HandleCheckedChanged));
+            SubscribeToEvent(checkBox, "CheckedChanged", new EventHandler(HandleCheckedChanged));
         }
 
         /// <summary>

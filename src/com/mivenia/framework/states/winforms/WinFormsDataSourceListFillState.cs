@@ -58,7 +58,7 @@ namespace com.mivenia.framework.states.winforms
             IsEnabledInternal = InternalState;
 
             //register to the DataSource property changed event
-            SubsribeToEvent(pControl, "DataSourceChanged", new EventHandler(HandleDataSourceChanged));
+            SubscribeToEvent(pControl, "DataSourceChanged", new EventHandler(HandleDataSourceChanged));
         }
 
         /// <summary>
@@ -103,7 +103,7 @@ namespace com.mivenia.framework.states.winforms
             IsEnabledInternal = InternalState;
 
             //register to the DataSource property changed event
-            SubsribeToEvent(pControl, "DataSourceChanged", new EventHandler(HandleDataSourceChangedDG));
+            SubscribeToEvent(pControl, "DataSourceChanged", new EventHandler(HandleDataSourceChangedDG));
 
             UpdateBindingManager();
         }
@@ -194,13 +194,13 @@ namespace com.mivenia.framework.states.winforms
                 //unsubscribe from obsolete events
                 if (_bindingManager != null)
                 {
-                    _bindingManager.PositionChanged -= new System.EventHandler(this.HandlePostionChanged);
+                    _bindingManager.PositionChanged -= new System.EventHandler(this.HandlePositionChanged);
                 }
 
                 //subscribe to new events
                 if (bindingManager != null)
                 {
-                    bindingManager.PositionChanged += new System.EventHandler(this.HandlePostionChanged);
+                    bindingManager.PositionChanged += new System.EventHandler(this.HandlePositionChanged);
                 }
 
                 //update state
@@ -226,7 +226,7 @@ namespace com.mivenia.framework.states.winforms
         /// </summary>
         /// <param name="sender">Reference to manager generating the event</param>
         /// <param name="args">Event args</param>
-        protected virtual void HandlePostionChanged(object sender, System.EventArgs args)
+        protected virtual void HandlePositionChanged(object sender, System.EventArgs args)
         {
             CheckStateChange();
         }

@@ -43,7 +43,7 @@ namespace com.mivenia.framework.states.winforms
             IsEnabledInternal = InternalState;
 
             // register change event in control
-            SubsribeToEvent(control, "ValueChanged", new System.EventHandler(HandleTextChange));
+            SubscribeToEvent(control, "ValueChanged", new System.EventHandler(HandleTextChange));
         }
 
         /// <summary>

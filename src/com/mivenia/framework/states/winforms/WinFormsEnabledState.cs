@@ -26,7 +26,7 @@ namespace com.mivenia.framework.states.winforms
 			IsEnabledInternal = InternalState;
 
             //register EnabledChanged in control
-            SubsribeToEvent(_control, "EnabledChanged", new System.EventHandler(HandleEnabledChanged));
+            SubscribeToEvent(_control, "EnabledChanged", new System.EventHandler(HandleEnabledChanged));
         }
 
         /// <summary>

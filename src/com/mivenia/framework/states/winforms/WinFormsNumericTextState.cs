@@ -20,7 +20,7 @@ namespace com.mivenia.framework.states.winforms {
       _control = control;
       _onlyInt = onlyInt;
       IsEnabledInternal = InternalState;
-      SubsribeToEvent(control, "TextChanged", new EventHandler(HandleTextChange));
+      SubscribeToEvent(control, "TextChanged", new EventHandler(HandleTextChange));
 
     }
 

@@ -16,7 +16,7 @@ namespace com.mivenia.framework.states.winforms {
       _radioButton = radioButton;
       _checked = compareChecked;
       IsEnabledInternal = InternalState;
-      SubsribeToEvent(radioButton, "CheckedChanged", new EventHandler(HandleCheckedChanged));
+      SubscribeToEvent(radioButton, "CheckedChanged", new EventHandler(HandleCheckedChanged));
     }
 
     public bool CompareChecked {

@@ -59,7 +59,7 @@ namespace com.mivenia.framework.states.winforms {
       _gridControl = control;
       _controlType = ControlType.DATAGRID;
       IsEnabledInternal = InternalState;
-      SubsribeToEvent(control, "DataSourceChanged", new EventHandler(HandleDataSourceChangedDG));
+      SubscribeToEvent(control, "DataSourceChanged", new EventHandler(HandleDataSourceChangedDG));
       UpdateBindingManager();
     }
 
@@ -71,7 +71,7 @@ namespace com.mivenia.framework.states.winforms {
       _listControl = control;
       _selectedIndex = index;
       IsEnabledInternal = InternalState;
-      SubsribeToEvent(control, "SelectedIndexChanged", new EventHandler(HandleSelectedIndexChange));
+      SubscribeToEvent(control, "SelectedIndexChanged", new EventHandler(HandleSelectedIndexChange));
     }
 
     /// <summary>Set the compare value to change state between enabled and disabled.</summary>
@@ -131,10 +131,10 @@ namespace com.mivenia.framework.states.winforms {
       }
       if (!ReferenceEquals(_bindingManager, tmpBindingManager)) {
         if (_bindingManager != null) {
-          TypeDescriptor.GetEvents(_bindingManager)["PositionChanged"].RemoveEventHandler(_bindingManager, new EventHandler(HandlePostionChanged));
+          TypeDescriptor.GetEvents(_bindingManager)["PositionChanged"].RemoveEventHandler(_bindingManager, new EventHandler(HandlePositionChanged));
         }
         if (tmpBindingManager != null) {
-          TypeDescriptor.GetEvents(tmpBindingManager)["PositionChanged"].AddEventHandler(tmpBindingManager, new EventHandler(HandlePostionChanged));
+          TypeDescriptor.GetEvents(tmpBindingManager)["PositionChanged"].AddEventHandler(tmpBindingManager, new EventHandler(HandlePositionChanged));
         }
         _bindingManager = tmpBindingManager;
       }
@@ -147,7 +147,7 @@ namespace com.mivenia.framework.states.winforms {
     }
 
     /// <summary>Dispatch PositionChanged events to stateAdapters.</summary>
-    protected virtual void HandlePostionChanged(object sender, EventArgs args) {
+    protected virtual void HandlePositionChanged(object sender, EventArgs args) {
       CheckStateChange();
     }
 

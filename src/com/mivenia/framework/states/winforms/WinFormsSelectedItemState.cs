@@ -45,7 +45,7 @@ namespace com.mivenia.framework.states.winforms {
       _listControl = control;
       _selectedItem = selectedItem;
       IsEnabledInternal = InternalState;
-      SubsribeToEvent(control, "SelectedIndexChanged", new EventHandler(HandleSelectedIndexChange));
+      SubscribeToEvent(control, "SelectedIndexChanged", new EventHandler(HandleSelectedIndexChange));
     }
 
     /// <summary>Set the compare value to change state between enabled and disabled.</summary>

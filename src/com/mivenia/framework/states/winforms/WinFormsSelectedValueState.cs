@@ -21,7 +21,7 @@ namespace com.mivenia.framework.states.winforms {
       _listControl = control;
       _selectedValue = selectedValue;
       IsEnabledInternal = InternalState;
-      SubsribeToEvent(_listControl, "SelectedValueChanged", new EventHandler(HandleSelectedValueChange));
+      SubscribeToEvent(_listControl, "SelectedValueChanged", new EventHandler(HandleSelectedValueChange));
     }
 
     /// <summary>Set the compare value to change state between enabled and disabled.</summary>

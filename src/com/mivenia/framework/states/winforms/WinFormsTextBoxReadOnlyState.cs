@@ -13,7 +13,7 @@ namespace com.mivenia.framework.states.winforms {
     public WinFormsTextBoxReadOnlyState(TextBoxBase textBox) : base(textBox) {
       _textBox = textBox;
       IsEnabledInternal = InternalState;
-      SubsribeToEvent(_textBox, "ReadOnlyChanged", new EventHandler(HandleReadOnlyChange));
+      SubscribeToEvent(_textBox, "ReadOnlyChanged", new EventHandler(HandleReadOnlyChange));
     }
 
 

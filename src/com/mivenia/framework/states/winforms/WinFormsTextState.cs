@@ -32,7 +32,7 @@ namespace com.mivenia.framework.states.winforms {
       _control = control;
       _content = content;
       IsEnabledInternal = InternalState;
-      SubsribeToEvent(control, "TextChanged", new EventHandler(HandleTextChange));
+      SubscribeToEvent(control, "TextChanged", new EventHandler(HandleTextChange));
     }
 
     /// <summary>Set the compare content to change state between enabled and disabled.</summary>
