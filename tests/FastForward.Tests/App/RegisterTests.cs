@@ -23,8 +23,9 @@ namespace FastForward.Tests.App
 				DiagnoseTests.Find<TextBox>(page, "_txtVorname").Text = "Erika";
 				DiagnoseTests.Find<TextBox>(page, "_txtName").Text = "Mustermann";
 
-				// the licence service refuses: no verification mail, no code that matches
-				DiagnoseTests.Find<Button>(page, "_btnGetEmailVerificationCode").PerformClick();
+				// the licence service refuses: it is reported, no verification mail, no code that matches
+				Assert.Contains(DiagnoseTests.Boxes(DiagnoseTests.Find<Button>(page, "_btnGetEmailVerificationCode").PerformClick),
+					t => t.StartsWith("Webservice nicht erreichbar: "));
 				TextBox code = DiagnoseTests.Find<TextBox>(page, "_txtEmailVerificationCode");
 				code.Text = "7311-4t4b1d5";
 				Assert.Equal("Der Bestätigungscode ist nicht gültig.", ((IControlInfo)code.Tag).ErrorText);

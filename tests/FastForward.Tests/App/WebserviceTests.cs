@@ -1,3 +1,4 @@
+using System.Net;
 using com.mivenia.framework.common.web;
 using Xunit;
 
@@ -12,7 +13,7 @@ namespace FastForward.Tests.App
 
 			Assert.Equal(-1, adapter.HasNewVersions());
 			Assert.Equal("LEER", adapter.GetUserLicenseKey());
-			Assert.False(adapter.SendVerificationCode());
+			Assert.Throws<WebException>(() => adapter.SendVerificationCode());
 			Assert.Null(adapter.GetEmailVerificationCode());
 		}
 	}

@@ -8,7 +8,7 @@ namespace com.mivenia.framework.common.web
 	/// <summary>
 	/// Facade over the licence and update web service (SOAP client <see cref="FileService"/>).
 	/// A service that can't be reached gives the documented answers: -1 for no update information,
-	/// "LEER" for no licence key, false for a verification mail not sent, and no verification code.
+	/// "LEER" for no licence key and no verification code; asked for a verification mail, it throws.
 	/// </summary>
 	public class WebserviceAdapter
 	{
@@ -82,20 +82,13 @@ namespace com.mivenia.framework.common.web
 			}
 		}
 
-		/// <summary>Asks the service to mail a verification code to <see cref="Email"/>.</summary>
+		/// <summary>Asks the service to mail a verification code to <see cref="Email"/>; a service that can't be
+		/// reached throws, as the registration page expects.</summary>
 		public bool SendVerificationCode()
 		{
 			using (LogManager.GetTracer(_logger))
 			{
-				try
-				{
-					return _service.SendVerificationCode(Vorname, Name, Email);
-				}
-				catch (Exception ex)
-				{
-					_logger.Error("Webservice " + _service.Url + ": " + ex.Message);
-					return false;
-				}
+				return _service.SendVerificationCode(Vorname, Name, Email);
 			}
 		}
 
