@@ -448,7 +448,8 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
 		{
 			using (LogManager.GetTracer(_logger))
 			{
-				//Loeschen des Tree Views
+				//Loeschen des Tree Views (Mono behaelt sonst den geloeschten Knoten als SelectedNode)
+				_treeViewMessages.SelectedNode = null;
 				_treeViewMessages.Nodes.Clear();
 
 				List<MessageService.MessageTopic> stopList = _messageService.SuppressedMessages;
