@@ -193,7 +193,11 @@ namespace FastForward.Tests.App
 				Tab(page, "_tabMessages");
 				TreeView tree = Find<TreeView>(page, "_treeViewMessages");
 				tree.SelectedNode = tree.Nodes.Cast<TreeNode>().Single(n => n.Text == "Warnung").Nodes[0];
-				Assert.Equal("OK", Find<ComboBox>(page, "_cbReturnValue").Text);
+				ComboBox answer = Find<ComboBox>(page, "_cbReturnValue");
+				Assert.Equal("OK", answer.Text);
+				// the answer chosen is stored
+				answer.SelectedIndex = answer.FindStringExact("Ja");
+				Assert.Equal("Ja", messages.ReturnValue("Warnung", "(Derzeitiger Outlook Nutzer: Erika Mustermann)"));
 
 				Find<Button>(page, "_btnActivateMessage").PerformClick();
 

@@ -50,8 +50,10 @@ namespace com.mivenia.framework.gui.message
 			{
 				case "string_yes":
 				case "string_yestoall":
+				case "LBL_YES":
 					return MessageResult.Yes;
 				case "string_no":
+				case "LBL_NO":
 					return MessageResult.No;
 				case "string_dialogeinstellungenreturnvaluetreeview_none":
 					return MessageResult.OK;
