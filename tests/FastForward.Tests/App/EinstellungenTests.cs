@@ -249,6 +249,7 @@ namespace FastForward.Tests.App
 			using (Hauptdialog main = MainWindow(out page))
 			{
 				AssertItemsPerMail(1);
+				Find<TextBox>(page, "_txtEmpfaengerAdresse").Text = "team@example.org";
 				ComboBox items = Find<ComboBox>(page, "_cbAnzalElementeProMail");
 				items.Focus();
 
@@ -258,6 +259,8 @@ namespace FastForward.Tests.App
 				Assert.StartsWith("Demo-Version", boxes.Single());
 				AssertItemsPerMail(1);
 				Assert.Empty(page.ErrorControls);
+				// the earlier change is still to be saved
+				Assert.True(SaveButton(main).Enabled);
 
 				// 1 is none of the items: the empty box is left without input
 				Assert.True(items.Focus());

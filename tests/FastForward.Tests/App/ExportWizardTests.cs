@@ -158,6 +158,14 @@ namespace FastForward.Tests.App
 				GoTo(wizard, "dlgAblage");
 				Assert.Equal(4, Finish(wizard).Rows.Count);
 
+				// back and on again without a change keeps the result
+				for (int i = 0; i < 3; i++)
+				{
+					Click(wizard, "_btnBack");
+				}
+				GoTo(wizard, "dlgAusgabe");
+				Assert.NotNull(wizard.GetService<INotizDTOService>().DataSource);
+
 				Find<Button>(wizard, "_btnRemoveResults").PerformClick();
 				Assert.Equal("dlgAenderungszeitraum", Step(wizard).Name);
 				Assert.Null(wizard.GetService<INotizDTOService>().DataSource);

@@ -312,7 +312,7 @@ namespace com.mivenia.framework.gui.databinding
         {
             BindingState old = _state;
 
-            _state = BindingState.Normal;
+            _state &= BindingState.IsDirty;
             _syntaxErrorValues.Clear();
             foreach (Binding b in this.CurrencyManager.Bindings)
             {
@@ -805,9 +805,12 @@ namespace com.mivenia.framework.gui.databinding
             e.Cancel = false;
         }
 
+        // The enum controls hand out a new wrapper on each read: their value is the wrapped enum value.
         private static object ControlValue(Binding binding)
         {
-            return TypeDescriptor.GetProperties(binding.Control)[binding.PropertyName].GetValue(binding.Control);
+            object value = TypeDescriptor.GetProperties(binding.Control)[binding.PropertyName].GetValue(binding.Control);
+            IEnumWrapper wrapper = value as IEnumWrapper;
+            return wrapper != null ? wrapper.EnumValue : value;
         }
 
         private void HandleEnabledChanged(object sender, EventArgs e)
