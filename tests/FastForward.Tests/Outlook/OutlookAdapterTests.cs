@@ -163,6 +163,11 @@ anbei das Angebot.</Body></MailItem>
 			Assert.Contains("\r\nATTENDEE;CN=\"Sabine Muster\";ROLE=OPT-PARTICIPANT:mailto:sabine@example.org\r\n", ics);
 			Assert.Contains("\r\nPRIORITY:1\r\nCLASS:PUBLIC\r\nEND:VEVENT\r\nEND:VCALENDAR\r\n", ics);
 			Assert.Contains("\r\nDTSTART;VALUE=DATE:20300402\r\nDTEND;VALUE=DATE:20300403\r\n", Datei("Messe.ics"));
+
+			// the rows the archive keeps keep their values
+			_adapter = new OutlookAdapter(_settings) { ExportXML = true, Wichtigkeitsgrad = Wichtigkeit.Normal };
+			Export(a => a.ExportTermine());
+			Assert.Contains("Hoch", Archiv("Termine", "Wichtigkeit"));
 		}
 
 		[Fact]
@@ -229,6 +234,11 @@ anbei das Angebot.</Body></MailItem>
 			Assert.Equal(new[] { "Zuletzt geändert: " + new DateTime(2024, 3, 1, 10, 0, 0), "Betreff: Angebot schreiben",
 				"Beginnt am: " + new DateTime(2030, 1, 10), "Fällig am: " + new DateTime(2030, 1, 20), "Status: InArbeit", "---", "Inhalt: Preise prüfen" },
 				File.ReadAllLines(Path.Combine(_export, "Angebot schreiben.txt")));
+
+			// the rows the archive keeps keep their values
+			_adapter = new OutlookAdapter(_settings) { ExportXML = true, AufgabenStatus = Aufgabenstatus.Abgeschlossen };
+			Export(a => a.ExportAufgaben());
+			Assert.Equal(new[] { "Abgeschlossen", "InArbeit", "InArbeit", "InArbeit" }, Archiv("Aufgaben", "Status").OrderBy(s => s));
 		}
 
 		[Fact]

@@ -393,14 +393,17 @@ namespace com.mivenia.FastForward.OutlookObjects
             switch (statusIn)
             {
                 case "Keine":
+                case "Abgeschlossen":
                     status = Aufgabenstatus.Abgeschlossen;
                     break;
 
                 case "Ja":
+                case "Abgebrochen":
                     status = Aufgabenstatus.Abgebrochen;
                     break;
 
                 case "Rot":
+                case "InArbeit":
                     status = Aufgabenstatus.InArbeit;
                     break;
 
@@ -409,6 +412,7 @@ namespace com.mivenia.FastForward.OutlookObjects
                     break;
 
                 case "Orange":
+                case "Wartend":
                     status = Aufgabenstatus.Wartend;
                     break;
             }
@@ -475,10 +479,12 @@ namespace com.mivenia.FastForward.OutlookObjects
             switch (Importance)
             {
                 case "Rot":
+                case "Hoch":
                     kategorywichtigkeit = Wichtigkeit.Hoch;
                     break;
 
                 case "Weiß":
+                case "Gering":
                     kategorywichtigkeit = Wichtigkeit.Gering;
                     break;
 
@@ -547,6 +553,7 @@ namespace com.mivenia.FastForward.OutlookObjects
                     break;
 
                 case "Persönlich":
+                case "Persoenlich":
                     sens = Vertraulichkeit.Persoenlich;
                     break;
 
