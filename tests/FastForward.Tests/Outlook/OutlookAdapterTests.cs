@@ -42,7 +42,8 @@ namespace FastForward.Tests.Outlook
   <RecurrencePattern><RecurrenceType>olRecursDaily</RecurrenceType><NoEndDate>true</NoEndDate></RecurrencePattern></AppointmentItem>
 </Folder>
 <Folder Type='olFolderContacts'>
-<ContactItem><LastModificationTime>2024-01-10T09:00:00</LastModificationTime><FirstName>Max</FirstName><LastName>Beispiel</LastName><CompanyName>Beispiel GmbH</CompanyName><Email1Address>max@example.com</Email1Address></ContactItem>
+<ContactItem><LastModificationTime>2024-01-10T09:00:00</LastModificationTime><FirstName>Max</FirstName><LastName>Beispiel</LastName><CompanyName>Beispiel GmbH</CompanyName><Email1Address>max@example.com</Email1Address><BusinessAddress>Hauptstr. 1
+10115 Berlin</BusinessAddress></ContactItem>
 <ContactItem><LastModificationTime>2024-02-20T11:00:00</LastModificationTime><FirstName>Jörg</FirstName><LastName>Übel</LastName><MobileTelephoneNumber>+49 151 9876543</MobileTelephoneNumber></ContactItem>
 <ContactItem><LastModificationTime>2024-02-02T14:30:00</LastModificationTime><FirstName>Sabine</FirstName><LastName>Privat (raus)</LastName><Sensitivity>olPrivate</Sensitivity></ContactItem>
 <ContactItem><LastModificationTime>2020-02-02T14:30:00</LastModificationTime><FirstName>Otto</FirstName><LastName>Alt (raus)</LastName></ContactItem>
@@ -195,6 +196,7 @@ anbei das Angebot.</Body></MailItem>
 			string[] max = File.ReadAllLines(Path.Combine(_export, "Max_Beispiel.vcf"));
 			Assert.Equal(new[] { "BEGIN:VCARD", "VERSION:3.0", "N:Beispiel;Max", "FN:Max Beispiel", "ORG:Beispiel GmbH" }, max.Take(5));
 			Assert.Equal(new[] { "EMAIL;TYPE=INTERNET,PREF:max@example.com", "END:VCARD" }, max.Skip(max.Length - 2));
+			Assert.Contains("ADR;TYPE=WORK,POSTAL:Hauptstr. 1\\n10115 Berlin", max);
 			Assert.Contains("FN:Jörg Übel", File.ReadAllLines(Path.Combine(_export, "Jörg_Übel.vcf")));
 		}
 

@@ -141,16 +141,16 @@ namespace com.mivenia.FastForward.OutlookObjects
 
             string[] lines ={
                                 "BEGIN:VCARD\r\nVERSION:3.0",
-                                "N:" + _Name + ";" + _Vorname,
-                                "FN:" + _Vorname + " " + _Name,
-                                "ORG:" + _Firma,
-                                "TITLE:" + _Firma,
+                                "N:" + Termin.IcsText(_Name) + ";" + Termin.IcsText(_Vorname),
+                                "FN:" + Termin.IcsText(_Vorname + " " + _Name),
+                                "ORG:" + Termin.IcsText(_Firma),
+                                "TITLE:" + Termin.IcsText(_Firma),
                                 "TEL;TYPE=WORK,VOICE:" + _TelefonBuero,
                                 "TEL;TYPE=HOME,VOICE:" + _TelefonPrivat,
                                 "TEL;TYPE=CELL,VOICE:" + _TelefonHandy,
                                 "TEL;TYPE=WORK,FAX:" + _Telefax,
-                                "ADR;TYPE=WORK,POSTAL:" + _AdresseBuero,
-                                "ADR;TYPE=HOME,POSTAL:" + _AdressePrivat,
+                                "ADR;TYPE=WORK,POSTAL:" + Termin.IcsText(_AdresseBuero),
+                                "ADR;TYPE=HOME,POSTAL:" + Termin.IcsText(_AdressePrivat),
                                 "URL:" + _Webseite,
                                 "EMAIL;TYPE=INTERNET,PREF:" + _Email,
                                 "END:VCARD"

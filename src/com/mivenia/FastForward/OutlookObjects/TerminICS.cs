@@ -80,7 +80,8 @@ namespace com.mivenia.FastForward.OutlookObjects
             return "";
         }
 
-        private static string IcsText(string text)
+        // TEXT-Wert, wie iCalendar und vCard ihn maskieren
+        internal static string IcsText(string text)
         {
             return (text ?? "").Replace("\\", "\\\\").Replace(";", "\\;").Replace(",", "\\,").Replace("\r\n", "\\n").Replace("\n", "\\n");
         }
