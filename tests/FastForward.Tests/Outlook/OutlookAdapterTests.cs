@@ -33,13 +33,13 @@ namespace FastForward.Tests.Outlook
 <AppointmentItem><LastModificationTime>2024-03-03T12:00:00</LastModificationTime><Subject>Vergangen (raus)</Subject><Start>2020-01-01T10:00:00</Start><End>2020-01-01T11:00:00</End></AppointmentItem>
 <AppointmentItem><LastModificationTime>2024-03-04T12:00:00</LastModificationTime><Subject>Privat (raus)</Subject><Start>2030-05-01T10:00:00</Start><End>2030-05-01T11:00:00</End><Sensitivity>olPrivate</Sensitivity></AppointmentItem>
 <AppointmentItem><LastModificationTime>2024-01-05T08:00:00</LastModificationTime><Subject>Jour fixe</Subject><Start>2024-01-08T09:00:00</Start><End>2024-01-08T09:30:00</End>
-  <RecurrencePattern><PatternStartDate>2024-01-08T00:00:00</PatternStartDate><PatternEndDate>2024-12-30T00:00:00</PatternEndDate><RecurrenceType>olRecursWeekly</RecurrenceType><DayOfWeekMask>olMonday</DayOfWeekMask></RecurrencePattern></AppointmentItem>
+  <RecurrencePattern><PatternStartDate>2024-01-08T00:00:00</PatternStartDate><PatternEndDate>2024-12-30T00:00:00</PatternEndDate><RecurrenceType>olRecursWeekly</RecurrenceType><DayOfWeekMask>olMonday, olThursday</DayOfWeekMask></RecurrencePattern></AppointmentItem>
 <AppointmentItem><LastModificationTime>2024-05-30T08:00:00</LastModificationTime><Subject>Jahresgespräch</Subject><Start>2024-06-03T08:45:00</Start><End>2024-06-03T09:00:00</End>
   <RecurrencePattern><RecurrenceType>olRecursYearly</RecurrenceType><MonthOfYear>6</MonthOfYear><DayOfMonth>3</DayOfMonth><Occurrences>10</Occurrences></RecurrencePattern></AppointmentItem>
 <AppointmentItem><LastModificationTime>2019-05-01T08:00:00</LastModificationTime><Subject>Alte Serie (raus)</Subject><Start>2019-05-06T09:00:00</Start><End>2019-05-06T10:00:00</End>
   <RecurrencePattern><RecurrenceType>olRecursWeekly</RecurrenceType><DayOfWeekMask>olMonday</DayOfWeekMask><NoEndDate>true</NoEndDate></RecurrencePattern></AppointmentItem>
 <AppointmentItem><LastModificationTime>2024-02-01T08:00:00</LastModificationTime><Subject>Private Serie (raus)</Subject><Start>2024-02-01T18:00:00</Start><End>2024-02-01T19:00:00</End><Sensitivity>olPrivate</Sensitivity>
-  <RecurrencePattern><RecurrenceType>olRecursDaily</RecurrenceType><NoEndDate>true</NoEndDate></RecurrencePattern></AppointmentItem>
+  <RecurrencePattern><RecurrenceType>olRecursYearNth</RecurrenceType><NoEndDate>true</NoEndDate></RecurrencePattern></AppointmentItem>
 </Folder>
 <Folder Type='olFolderContacts'>
 <ContactItem><LastModificationTime>2024-01-10T09:00:00</LastModificationTime><FirstName>Max</FirstName><LastName>Beispiel</LastName><CompanyName>Beispiel GmbH</CompanyName><Email1Address>max@example.com</Email1Address><BusinessAddress>Hauptstr. 1
@@ -180,8 +180,10 @@ anbei das Angebot.</Body></MailItem>
 			_adapter.VertraulichkeitsGrad = Vertraulichkeit.Normal;
 			ExportMitArchiv(a => a.ExportSerienTermine(), "Serientermine", "Thema", "Jour fixe", "Jahresgespräch");
 
-			Assert.Contains("\r\nRRULE:FREQ=WEEKLY;UNTIL=" + Utc(new DateTime(2024, 12, 30)) + ";INTERVAL=1;BYDAY=MO;WKST=SU;\r\nEND:VEVENT", Datei("Jour fixe.ics"));
+			Assert.Contains("\r\nRRULE:FREQ=WEEKLY;UNTIL=" + Utc(new DateTime(2024, 12, 30)) + ";INTERVAL=1;BYDAY=MO,TH;WKST=SU;\r\nEND:VEVENT", Datei("Jour fixe.ics"));
 			Assert.Contains("\r\nRRULE:FREQ=YEARLY;COUNT=10;INTERVAL=1;BYMONTH=6;BYMONTHDAY=3;\r\nEND:VEVENT", Datei("Jahresgespräch.ics"));
+			new OutlookAdapter(_settings) { ExportFiles = true }.ExportSerienTermine();
+			Assert.Contains("\r\nRRULE:FREQ=YEARLY;", Datei("Private Serie (raus).ics"));
 		}
 
 		[Fact]

@@ -620,41 +620,17 @@ namespace com.mivenia.FastForward.OutlookObjects
                 case (Microsoft.Office.Interop.Outlook.OlRecurrenceType.olRecursYearly):
                     tsm.Serientyp = Terminserienmuster.Terminserientyp.jaehrlich;
                     break;
+
+                case (Microsoft.Office.Interop.Outlook.OlRecurrenceType.olRecursYearNth):
+                    tsm.Serientyp = Terminserienmuster.Terminserientyp.speziellesJahr;
+                    break;
             }
 
             tsm.MonatImJahr = rp.MonthOfYear;
             tsm.TagImMonat = rp.DayOfMonth;
 
-            switch (rp.DayOfWeekMask)
-            {
-                case (Outlook.OlDaysOfWeek.olSunday):
-                    tsm.TagInDerWoche = Terminserienmuster.Wochentag.Sonntag;
-                    break;
-
-                case (Outlook.OlDaysOfWeek.olMonday):
-                    tsm.TagInDerWoche = Terminserienmuster.Wochentag.Montag;
-                    break;
-
-                case (Outlook.OlDaysOfWeek.olTuesday):
-                    tsm.TagInDerWoche = Terminserienmuster.Wochentag.Dienstag;
-                    break;
-
-                case (Outlook.OlDaysOfWeek.olWednesday):
-                    tsm.TagInDerWoche = Terminserienmuster.Wochentag.Mittwoch;
-                    break;
-
-                case (Outlook.OlDaysOfWeek.olThursday):
-                    tsm.TagInDerWoche = Terminserienmuster.Wochentag.Donnerstag;
-                    break;
-
-                case (Outlook.OlDaysOfWeek.olFriday):
-                    tsm.TagInDerWoche = Terminserienmuster.Wochentag.Freitag;
-                    break;
-
-                case (Outlook.OlDaysOfWeek.olSaturday):
-                    tsm.TagInDerWoche = Terminserienmuster.Wochentag.Samstag;
-                    break;
-            }
+            // die Tage der Woche als Flags, wie Outlook sie angibt
+            tsm.TagInDerWoche = (Terminserienmuster.Wochentag)(int)rp.DayOfWeekMask;
 
             tsm.IstTerminiert = !rp.NoEndDate;
             tsm.EndDatum = rp.PatternEndDate;

@@ -697,12 +697,12 @@ namespace com.mivenia.FastForward.OutlookObjects
                 case Terminserientyp.woechentlich:
                     ausgabe.Append("BYDAY=");
 
-                    if (TagInDerWoche == Wochentag.Sonntag)
+                    if ((TagInDerWoche & Wochentag.Sonntag) != 0)
                     {
                         ausgabe.Append("SU");
                         bGetrennt = true;
                     }
-                    if (TagInDerWoche == Wochentag.Montag)
+                    if ((TagInDerWoche & Wochentag.Montag) != 0)
                     {
                         if (bGetrennt == true)
                         {
@@ -711,7 +711,7 @@ namespace com.mivenia.FastForward.OutlookObjects
                         ausgabe.Append("MO");
                         bGetrennt = true;
                     }
-                    if (TagInDerWoche == Wochentag.Dienstag)
+                    if ((TagInDerWoche & Wochentag.Dienstag) != 0)
                     {
                         if (bGetrennt == true)
                         {
@@ -720,7 +720,7 @@ namespace com.mivenia.FastForward.OutlookObjects
                         ausgabe.Append("TU");
                         bGetrennt = true;
                     }
-                    if (TagInDerWoche == Wochentag.Mittwoch)
+                    if ((TagInDerWoche & Wochentag.Mittwoch) != 0)
                     {
                         if (bGetrennt == true)
                         {
@@ -729,7 +729,7 @@ namespace com.mivenia.FastForward.OutlookObjects
                         ausgabe.Append("WE");
                         bGetrennt = true;
                     }
-                    if (TagInDerWoche == Wochentag.Donnerstag)
+                    if ((TagInDerWoche & Wochentag.Donnerstag) != 0)
                     {
                         if (bGetrennt == true)
                         {
@@ -738,7 +738,7 @@ namespace com.mivenia.FastForward.OutlookObjects
                         ausgabe.Append("TH");
                         bGetrennt = true;
                     }
-                    if (TagInDerWoche == Wochentag.Freitag)
+                    if ((TagInDerWoche & Wochentag.Freitag) != 0)
                     {
                         if (bGetrennt == true)
                         {
@@ -747,7 +747,7 @@ namespace com.mivenia.FastForward.OutlookObjects
                         ausgabe.Append("FR");
                         bGetrennt = true;
                     }
-                    if (TagInDerWoche == Wochentag.Samstag)
+                    if ((TagInDerWoche & Wochentag.Samstag) != 0)
                     {
                         if (bGetrennt == true)
                         {
