@@ -180,7 +180,9 @@ anbei das Angebot.</Body></MailItem>
 			_adapter.VertraulichkeitsGrad = Vertraulichkeit.Normal;
 			ExportMitArchiv(a => a.ExportSerienTermine(), "Serientermine", "Thema", "Jour fixe", "Jahresgespräch");
 
-			Assert.Contains("\r\nRRULE:FREQ=WEEKLY;UNTIL=" + Utc(new DateTime(2024, 12, 30)) + ";INTERVAL=1;BYDAY=MO,TH;WKST=SU;\r\nEND:VEVENT", Datei("Jour fixe.ics"));
+			// local time, so that the series keeps its time of day in summer; the last day is included
+			Assert.Contains("\r\nDTSTART:20240108T090000\r\nDTEND:20240108T093000\r\n", Datei("Jour fixe.ics"));
+			Assert.Contains("\r\nRRULE:FREQ=WEEKLY;UNTIL=20241230T235959;INTERVAL=1;BYDAY=MO,TH;WKST=SU;\r\nEND:VEVENT", Datei("Jour fixe.ics"));
 			Assert.Contains("\r\nRRULE:FREQ=YEARLY;COUNT=10;INTERVAL=1;BYMONTH=6;BYMONTHDAY=3;\r\nEND:VEVENT", Datei("Jahresgespräch.ics"));
 			new OutlookAdapter(_settings) { ExportFiles = true }.ExportSerienTermine();
 			Assert.Contains("\r\nRRULE:FREQ=YEARLY;", Datei("Private Serie (raus).ics"));

@@ -685,7 +685,8 @@ namespace com.mivenia.FastForward.OutlookObjects
                 }
                 else
                 {
-                    ausgabe.Append("UNTIL=" + EndDatum.ToUniversalTime().ToString("yyyyMMddTHHmmssZ") + ";");
+                    // in Ortszeit wie DTSTART, bis zum Ende des letzten Tages
+                    ausgabe.Append("UNTIL=" + EndDatum.ToString("yyyyMMdd") + "T235959;");
                 }
             }
             

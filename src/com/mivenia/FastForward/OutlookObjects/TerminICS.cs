@@ -11,6 +11,7 @@ namespace com.mivenia.FastForward.OutlookObjects
     public partial class Termin
     {
         private const string IcsZeit = "yyyyMMddTHHmmssZ";
+        private const string IcsOrtszeit = "yyyyMMddTHHmmss";
 
         /// <summary>
         /// iCal(ICS)-Datei mit Termin-Daten schreiben
@@ -29,6 +30,12 @@ namespace com.mivenia.FastForward.OutlookObjects
             {
                 ics.Append("DTSTART;VALUE=DATE:" + _Beginn.ToString("yyyyMMdd") + "\r\n");
                 ics.Append("DTEND;VALUE=DATE:" + _Ende.ToString("yyyyMMdd") + "\r\n");
+            }
+            else if (Wiederholungsregel().Length > 0)
+            {
+                // Ortszeit: eine Serie behält ihre Uhrzeit über die Sommerzeit hinweg
+                ics.Append("DTSTART:" + _Beginn.ToString(IcsOrtszeit) + "\r\n");
+                ics.Append("DTEND:" + _Ende.ToString(IcsOrtszeit) + "\r\n");
             }
             else
             {
