@@ -12,6 +12,11 @@ namespace com.mivenia.framework.common
 
 		public event OnlineStateChanged OnlineStateChangedEvent;
 
+		public NetworkConnectionAvailability()
+		{
+			NetworkChange.NetworkAvailabilityChanged += delegate(object sender, NetworkAvailabilityEventArgs e) { IsOnline = e.IsAvailable; };
+		}
+
 		public bool IsOnline
 		{
 			get { return _isOnline; }
