@@ -161,9 +161,9 @@ namespace com.mivenia.framework.gui
 
 		private IDialogCommandManager _commandManager = null;
 
-		private List<DialogBase> _lstChildern = new List<DialogBase>();
+		private List<DialogBase> _children = new List<DialogBase>();
 
-		private Dictionary<Control, string> _hashtableControl2Tooltip = new Dictionary<Control, string>();
+		private Dictionary<Control, string> _controlTooltips = new Dictionary<Control, string>();
 
 		private ToolTip _toolTip = new ToolTip();
 
@@ -316,7 +316,7 @@ namespace com.mivenia.framework.gui
 				_serviceManager = serviceManager;
 				_commandManager = commandManager;
 
-				this.ParentChanged += new EventHandler(AbstractDialog_ParentChanged);
+				this.ParentChanged += new EventHandler(DialogBase_ParentChanged);
 
 				IResourceManager resMgr = DialogManagerBase.Instanz.GetRootService<IResourceManager>();
 				resMgr.LanguageChangedEvent += 
@@ -391,9 +391,9 @@ namespace com.mivenia.framework.gui
 			{
 				_toolTip.RemoveAll();
 
-				foreach (Control c in _hashtableControl2Tooltip.Keys)
+				foreach (Control c in _controlTooltips.Keys)
 				{
-					string toolTipText = _resMgr.GetLabel(_hashtableControl2Tooltip[c]);
+					string toolTipText = _resMgr.GetLabel(_controlTooltips[c]);
 					_toolTip.SetToolTip(c, toolTipText);
 				}
 			}
@@ -412,14 +412,14 @@ namespace com.mivenia.framework.gui
 				{
 					_logger.Error("Resourcestring ist nicht gesetzt!");
 				}
-				_hashtableControl2Tooltip[c] = resource;
+				_controlTooltips[c] = resource;
 			}
 		}
 
 		/// <summary>
 		/// Called when the here is a new parentalship has established.
 		/// </summary>
-		private void AbstractDialog_ParentChanged(object sender, EventArgs e)
+		private void DialogBase_ParentChanged(object sender, EventArgs e)
 		{
 			using (ILog log = LogManager.GetTracer(_logger))
 			{
@@ -431,7 +431,7 @@ namespace com.mivenia.framework.gui
 						DialogManagerBase.Instanz.AddChild(ParentDialog.Id, _diid);
 					}
 
-					foreach (DialogBase childDialog in _lstChildern)
+					foreach (DialogBase childDialog in _children)
 					{
 						if (!DialogManagerBase.Instanz.IsKnownNode(childDialog.Id))
 						{
@@ -446,19 +446,19 @@ namespace com.mivenia.framework.gui
 		{
 			using (ILog log = LogManager.GetTracer(_logger))
 			{
-				_lstChildern.Add(dlg);
+				_children.Add(dlg);
 
-				AddToHierarchy(dlg);
+				AddToHierarchy();
 			}
 		}
 
-		public void AddToHierarchy(DialogBase dlg)
+		public void AddToHierarchy()
 		{
 			using (ILog log = LogManager.GetTracer(_logger))
 			{
 				if (ParentDialog != null && !DialogManagerBase.Instanz.IsKnownNode(_diid))
 				{
-					ParentDialog.AddToHierarchy(ParentDialog);
+					ParentDialog.AddToHierarchy();
 					if (DialogManagerBase.Instanz.IsKnownNode(ParentDialog.Id))
 					{
 						DialogManagerBase.Instanz.AddChild(ParentDialog.Id, _diid);
@@ -627,21 +627,21 @@ namespace com.mivenia.framework.gui
 				Assert.AssertFalse(_commandManager.HasCommandDirect(Id, commandName), "Kommando existiert schon im aktuellen Kontext!");
 				Assert.AssertTrue(HasCommandInHierarchy(commandName), "Kommando existiert nich in der Hierarchie!");
 
-				Command orginalCommand = FindCommandInHierarchy(commandName);
+				Command originalCommand = FindCommandInHierarchy(commandName);
 
 				Command newCommand = new Command(commandName);
 				RegisterCommand(newCommand);
 
-				CommandStatus orignalStatus = orginalCommand.Status;
+				CommandStatus originalStatus = originalCommand.Status;
 				
-				newCommand.AddInvoker(orginalCommand);
+				newCommand.AddInvoker(originalCommand);
 
 				// Das originale Kommando wird diabled, 
 				// damit von dem ursprünglichen Dialog keine Actions mehr ausgeführt 
 				// werden, solange die aktuelle Instanz vom Kommando angezeigt wird.
-				orginalCommand.Status = CommandStatus.Disabled;
+				originalCommand.Status = CommandStatus.Disabled;
 
-				newCommand.Status = orignalStatus;
+				newCommand.Status = originalStatus;
 			}
 		}
 

@@ -91,8 +91,8 @@ namespace com.mivenia.framework.gui {
 		/// <summary>
 		/// Methode, die einen Informationstext im ApplicationInfoPanelView anzeigt
 		/// </summary>
-		/// <param name="into">Informationstext, der angezeigt werden soll</param>
-		void InfoPanelInfo(string into);
+		/// <param name="info">Informationstext, der angezeigt werden soll</param>
+		void InfoPanelInfo(string info);
 
 		/// <summary>
 		/// Methode, bei der der Anwender nach der Text einer Statusbaranzeige erhaelt, falls sich die Applikation im Endanwendermodus befindet.

@@ -30,7 +30,7 @@ namespace com.mivenia.framework.gui.service
 			_parentServiceManager = parentServiceManager;
 			_serviceNodes = new Hashtable();
 
-	        hierarchyProvider.AddHierarchyProviderListener(new AnonymousClassHierarchyProviderListener(this));
+	        hierarchyProvider.AddHierarchyProviderListener(new NodeRemovedListener(this));
 		}
 		
 		protected internal virtual void  GenericRegisterService(NodeId providerId, System.Type service, Object implementation)
@@ -185,7 +185,7 @@ namespace com.mivenia.framework.gui.service
 			_serviceNodes.Clear();
 		}
 		
-		private class AnonymousClassHierarchyProviderListener : IHierarchyProviderListener
+		private class NodeRemovedListener : IHierarchyProviderListener
 		{
 			public virtual void  RootAdded(NodeId rootId)
 			{
@@ -193,7 +193,7 @@ namespace com.mivenia.framework.gui.service
 			
 			public virtual void  RootRemoved(NodeId rootId)
 			{
-				enclosingInstance._serviceNodes.Remove(rootId);
+				_owner._serviceNodes.Remove(rootId);
 			}
 			
 			public virtual void  ChildAdded(NodeId parentId, NodeId childId)
@@ -202,13 +202,13 @@ namespace com.mivenia.framework.gui.service
 			
 			public virtual void  ChildRemoved(NodeId parentId, NodeId childId)
 			{
-				enclosingInstance._serviceNodes.Remove(childId);
+				_owner._serviceNodes.Remove(childId);
 			}
-			private AbstractServiceManager enclosingInstance;
+			private AbstractServiceManager _owner;
 			
-			public AnonymousClassHierarchyProviderListener(AbstractServiceManager enclosingInstance)
+			public NodeRemovedListener(AbstractServiceManager owner)
 			{
-				this.enclosingInstance = enclosingInstance;
+				_owner = owner;
 			}
 		}
 	}

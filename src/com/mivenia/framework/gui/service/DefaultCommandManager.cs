@@ -26,18 +26,14 @@ namespace com.mivenia.framework.gui.service
 			_hierarchyProvider = hierarchyProvider;
 			_commandNodes = new Dictionary<NodeId, CommandNode>();
 
-			hierarchyProvider.AddHierarchyProviderListener(new AnonymousClassHierarchyProviderListener(this));
+			hierarchyProvider.AddHierarchyProviderListener(new NodeRemovedListener(this));
 		}
 		
-		private class AnonymousClassHierarchyProviderListener : IHierarchyProviderListener
+		private class NodeRemovedListener : IHierarchyProviderListener
 		{
-			public AnonymousClassHierarchyProviderListener(DefaultCommandManager enclosingInstance)
+			public NodeRemovedListener(DefaultCommandManager owner)
 			{
-				InitBlock(enclosingInstance);
-			}
-			private void  InitBlock(DefaultCommandManager enclosingInstance)
-			{
-				this._enclosingInstance = enclosingInstance;
+				_owner = owner;
 			}
 			public virtual void RootAdded(NodeId rootId)
 			{
@@ -49,14 +45,14 @@ namespace com.mivenia.framework.gui.service
 			}
 			public virtual void RootRemoved(NodeId rootId)
 			{
-				_enclosingInstance._commandNodes.Remove(rootId);
+				_owner._commandNodes.Remove(rootId);
 			}
 			public virtual void ChildRemoved(NodeId parentId, NodeId childId)
 			{
-				_enclosingInstance._commandNodes.Remove(childId);
+				_owner._commandNodes.Remove(childId);
 			}
 
-			private DefaultCommandManager _enclosingInstance;
+			private DefaultCommandManager _owner;
 		}
 		
 		public virtual void Dispose()

@@ -98,11 +98,11 @@ namespace com.mivenia.framework.gui.validation
 					{
 						// beschreibt die untere Grenze im DB-Format
 						begin = beginVal.ToString();
-						TypeConverter fooConverter = TypeDescriptor.GetConverter(beginValidationType);
-						if (fooConverter.CanConvertTo(valueType))
+						TypeConverter beginConverter = TypeDescriptor.GetConverter(beginValidationType);
+						if (beginConverter.CanConvertTo(valueType))
 						{
 							// verwende den original type des wertes, um diese grenze zu setzen
-							beginVal = (IComparable)fooConverter.ConvertTo(beginVal, valueType);
+							beginVal = (IComparable)beginConverter.ConvertTo(beginVal, valueType);
 							// ... bzw. noch das format umsetzten
 							begin = beginVal.ToString();
 						}
@@ -145,11 +145,11 @@ namespace com.mivenia.framework.gui.validation
 					Type endValidationType = endVal.GetType();
 					if (endValidationType != valueType)
 					{
-						TypeConverter barConverter = TypeDescriptor.GetConverter(endValidationType);
-						if (barConverter.CanConvertTo(valueType))
+						TypeConverter endConverter = TypeDescriptor.GetConverter(endValidationType);
+						if (endConverter.CanConvertTo(valueType))
 						{
 							// verwende den original type des wertes, um diese grenze zu setzen
-							endVal = (IComparable)barConverter.ConvertTo(endVal, valueType);
+							endVal = (IComparable)endConverter.ConvertTo(endVal, valueType);
 							// ... bzw. noch das format umsetzten
 							end = endVal.ToString();
 						}
@@ -269,7 +269,7 @@ namespace com.mivenia.framework.gui.validation
 				}
 			}
 
-			List<object> uniques = new List<object>();
+			List<object> duplicates = new List<object>();
 
 			if (values != null)
 			{
@@ -279,29 +279,29 @@ namespace com.mivenia.framework.gui.validation
 					{
 						if (j != i && Equals(values[i], values[j]))
 						{
-							uniques.Add(values[i]);
+							duplicates.Add(values[i]);
 						}
 					}
 				}
 			}
 
-			if (uniques.Count > 0)
+			if (duplicates.Count > 0)
             {
-				StringBuilder uList = new StringBuilder();
+				StringBuilder duplicateList = new StringBuilder();
 
-				for (int i = 0; i < uniques.Count; i++)
+				for (int i = 0; i < duplicates.Count; i++)
                 {
-					if (i < uniques.Count - 1)
+					if (i < duplicates.Count - 1)
                     {
-						uList.Append(uniques[i] + @"; ");
+						duplicateList.Append(duplicates[i] + @"; ");
                     }
 					else
                     {
-						uList.Append(uniques[i]);
+						duplicateList.Append(duplicates[i]);
                     }
                 }
 
-				return new ValidationMethodResult(false, uList.ToString());
+				return new ValidationMethodResult(false, duplicateList.ToString());
 			}
 			else
             {
