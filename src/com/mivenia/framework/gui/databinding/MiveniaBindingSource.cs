@@ -491,7 +491,7 @@ namespace com.mivenia.framework.gui.databinding
                 {
                     value = _boundType;
                 }
-                else if (typeof (Type).IsAssignableFrom(value.GetType()))
+                else if (value is Type)
                 {
                     _boundType = (Type)value;
                 }

@@ -69,7 +69,7 @@ namespace com.mivenia.framework.gui.service
 			CommandNode node = null;
 			if (_commandNodes.ContainsKey(providerId))
 			{
-				node = (CommandNode) _commandNodes[providerId];
+				node = _commandNodes[providerId];
 			}
 			else
 			{
@@ -89,7 +89,7 @@ namespace com.mivenia.framework.gui.service
 			CommandNode node = null;
 			if (_commandNodes.ContainsKey(providerId))
 			{
-				node = (CommandNode) _commandNodes[providerId];
+				node = _commandNodes[providerId];
 			}
 			else
 			{
@@ -111,7 +111,7 @@ namespace com.mivenia.framework.gui.service
 				CommandNode node = null;
 				if (_commandNodes.ContainsKey(providerId))
 				{
-					node = (CommandNode) _commandNodes[providerId];
+					node = _commandNodes[providerId];
 					if (node.HasCommand(commandName))
 					{
 						return true;
@@ -139,7 +139,7 @@ namespace com.mivenia.framework.gui.service
 				CommandNode node = null;
 				if (_commandNodes.ContainsKey(providerId))
 				{
-					node = (CommandNode) _commandNodes[providerId];
+					node = _commandNodes[providerId];
 					if (node.HasCommand(commandName))
 					{
 						return node.GetCommand(commandName);
@@ -167,7 +167,7 @@ namespace com.mivenia.framework.gui.service
 				CommandNode node = null;
 				if (_commandNodes.ContainsKey(providerId))
 				{
-					node = (CommandNode) _commandNodes[providerId];
+					node = _commandNodes[providerId];
 					return node.HasCommand(commandName);
 				}
 				

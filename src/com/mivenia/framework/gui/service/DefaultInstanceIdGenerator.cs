@@ -31,7 +31,7 @@ namespace com.mivenia.framework.gui.service
 			lock(this) 
 			{
 				return (++lastInstanceNumber) + "-" 
-					+ System.Math.Abs(random.Next());
+					+ random.Next();
 			}
 		}
 		

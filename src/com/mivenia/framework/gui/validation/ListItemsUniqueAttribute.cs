@@ -10,7 +10,7 @@ namespace com.mivenia.framework.gui.validation
             : base(ListItemsUniqueValidationRule.LIST_ITEMS_UNIQUE_RULE_NAME, CreateErrorText(), Severity.Error)
         { }
 
-        private static new string CreateErrorText()
+        private static string CreateErrorText()
         {
             return _resMgr.GetLabel("!TEXTKEY_List") +
                    " " + _resMgr.GetLabel("!TEXTKEY_contains") +

@@ -8,7 +8,7 @@ namespace com.mivenia.framework.gui.validation
             : base(ListNotEmptyValidationRule.LIST_NOT_EMPTY_RULE_NAME, CreateErrorText(), Severity.Error)
         { }
 
-        private static new string CreateErrorText()
+        private static string CreateErrorText()
         {
             return _resMgr.GetLabel("!TEXTKEY_List") + " " +
                    _resMgr.GetLabel("!TEXTKEY_mustNot");

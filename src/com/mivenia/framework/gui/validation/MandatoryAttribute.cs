@@ -10,9 +10,9 @@ namespace com.mivenia.framework.gui.validation
             : base(MandatoryValidationRule.MANDATORY_VALIDATION_RULE_NAME, CreateErrorText(), Severity.Error)
         { }
 
-        private static new string CreateErrorText()
+        private static string CreateErrorText()
         {
-            return ValidationAttribute._resMgr.GetLabel("!TEXTKEY_no") + ValidationAttribute._resMgr.GetLabel("!TEXTKEY_valueDefinedForProperty");
+            return _resMgr.GetLabel("!TEXTKEY_no") + _resMgr.GetLabel("!TEXTKEY_valueDefinedForProperty");
         }
 
         public override ValidationRule CreateValidationRule(object instance, System.Reflection.PropertyInfo propertyInfo)

@@ -13,7 +13,7 @@ namespace com.mivenia.framework.gui.validation
         {
             ValidationMethodDelegate validationMethod = delegate
             {
-                return ValidationMethods.MandatoryValidation(getter()); ;
+                return ValidationMethods.MandatoryValidation(getter());
             };
 
             ValidationMethod = validationMethod;

@@ -13,7 +13,7 @@ namespace com.mivenia.framework.gui.validation
             _maxStringLength = maxStringLength;
         }
 
-        private static new string CreateErrorText()
+        private static string CreateErrorText()
         {
             return _resMgr.GetLabel("!TEXTKEY_length") + " " +
                    _resMgr.GetLabel("!TEXTKEY_mustBeNotLongerAs") + " {1} " +

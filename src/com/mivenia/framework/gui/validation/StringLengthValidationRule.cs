@@ -8,15 +8,12 @@ namespace com.mivenia.framework.gui.validation
     {
         public const string STRING_LENGTH_VALIDATION_RULE_NAME = "StringLengthValidationRule";
 
-        private readonly int _maxStringLength;
-
         public StringLengthValidationRule(string property, string messageTemplate, GetPropertyValueDelegate getter, int maxStringLength, Severity severity)
             : base(STRING_LENGTH_VALIDATION_RULE_NAME, property, messageTemplate, severity)
         {
-            _maxStringLength = maxStringLength;
             ValidationMethodDelegate validationMethod = delegate
             {
-                return ValidationMethods.StringLengthValidation(getter(), maxStringLength); ;
+                return ValidationMethods.StringLengthValidation(getter(), maxStringLength);
             };
 
             ValidationMethod = validationMethod;

@@ -239,7 +239,6 @@ namespace com.mivenia.framework.gui.validation
 			if (value is IEnumerable enumerable)
 			{
 				IEnumerator enumerator = enumerable.GetEnumerator();
-				enumerator.Reset();
 				if (enumerator.MoveNext())
 				{
 					valid = true;
@@ -261,7 +260,6 @@ namespace com.mivenia.framework.gui.validation
 			{
 				values = new List<object>();
 				IEnumerator enumerator = enumerable.GetEnumerator();
-				enumerator.Reset();
 
 				while (enumerator.MoveNext())
 				{

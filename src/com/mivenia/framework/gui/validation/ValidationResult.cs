@@ -138,7 +138,7 @@ namespace com.mivenia.framework.gui.validation
 		/// <returns></returns>
 		public override string ToString()
 		{
-			return ValidationRuleName + @"::" + Message + @"::" + this.Severity + @"::" + MandatoryValidation;
+			return ValidationRuleName + ValidationResultPartsSeparator + Message + ValidationResultPartsSeparator + this.Severity + ValidationResultPartsSeparator + MandatoryValidation;
 		}
 
 		/// <summary>
@@ -160,7 +160,7 @@ namespace com.mivenia.framework.gui.validation
 					strValidationResults += validationResults[i].ToString();
 					if (i != validationResults.Count - 1)
 					{
-						strValidationResults += @"||";
+						strValidationResults += ValidationResultsSeparator;
 					}
 				}
 				return strValidationResults;
