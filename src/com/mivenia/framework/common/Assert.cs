@@ -41,7 +41,7 @@ namespace com.mivenia.framework.common
             if ((argument < lower) || (argument > upper))
             {
                 string exceptionMessage = string.Format("Value must be in [{0}..{1}]", lower, upper);
-                throw new ArgumentOutOfRangeException(argumentName, (int)argument, exceptionMessage);
+                throw new ArgumentOutOfRangeException(argumentName, argument, exceptionMessage);
             }
         }
 
@@ -50,7 +50,7 @@ namespace com.mivenia.framework.common
             if ((argument < lower) || (argument > upper))
             {
                 string exceptionMessage = string.Format("Value must be in [{0}..{1}]", lower, upper);
-                throw new ArgumentOutOfRangeException(argumentName, (double)argument, exceptionMessage);
+                throw new ArgumentOutOfRangeException(argumentName, argument, exceptionMessage);
             }
         }
 
