@@ -1024,6 +1024,7 @@ namespace EASendMail
             }
         }
         private static int s_messageCount = 0;
+        private int m_messageCount;
         /// <summary>
         /// Increase the ID of current mail in local computer.
         /// </summary>
@@ -1037,6 +1038,7 @@ namespace EASendMail
                     s_messageCount = 0;
                 else
                     s_messageCount++;
+                m_messageCount = s_messageCount;
             }
         }
         /// <summary>System generate a globbally unique ID that can be used to uniquely identify the mail</summary>  
@@ -1047,7 +1049,7 @@ namespace EASendMail
                 string messageid = "";
                 if (Style == MailStyle.OutlookStyle)
                 {
-                    messageid = MailTools.oz(From.Address, Style, m_messageTicks, s_messageCount);
+                    messageid = MailTools.oz(From.Address, Style, m_messageTicks, m_messageCount);
                 }
                 else
                 {
@@ -1055,7 +1057,7 @@ namespace EASendMail
                     int pos = domain.LastIndexOf('@');
                     if (pos != -1)
                         domain = domain.Substring(pos + 1);
-                    messageid = MailTools.oz(domain, Style, m_messageTicks, s_messageCount);
+                    messageid = MailTools.oz(domain, Style, m_messageTicks, m_messageCount);
                 }
                 // The following generates equal "OutlookStyle" composite message id.                            
                 if (Style == MailStyle.OutlookExpressStyle)

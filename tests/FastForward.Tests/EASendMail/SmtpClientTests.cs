@@ -129,6 +129,8 @@ namespace FastForward.Tests.EASendMail
 
 			Assert.Equal(new[] { "Stapel 1", "Stapel 2", "Stapel 3" }, reported.OrderBy(s => s));
 			Assert.Equal(new[] { "Stapel 1", "Stapel 2", "Stapel 3" }, m_listener.Messages.Select(m => Parse(m.Data).Subject.Replace(Marker, "")).OrderBy(s => s));
+			// mails made one after the other have their own Message-IDs
+			Assert.Equal(3, m_listener.Messages.Select(m => System.Text.Encoding.ASCII.GetString(m.Data).Split('\n').Single(l => l.StartsWith("Message-ID:"))).Distinct().Count());
 		}
 
 		[Fact]
