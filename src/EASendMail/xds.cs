@@ -750,8 +750,10 @@ namespace EASendMail
 		/// <returns>Mail Address</returns>
 		public string ToEncodedString(HeaderEncodingType encodingType, string charset)
 		{
+			string name = MailTools.pg(this.m_name, charset, encodingType);
+			// an encoded word may not stand inside quotes (RFC 2047)
 			if( this.m_name.Length != 0 )
-                return string.Format("\"{0}\" <{1}>", MailTools.pg(this.m_name, charset, encodingType), this.m_address);
+                return string.Format(name == this.m_name ? "\"{0}\" <{1}>" : "{0} <{1}>", name, this.m_address);
 			else
 				return string.Format("<{0}>", this.m_address);
 		}

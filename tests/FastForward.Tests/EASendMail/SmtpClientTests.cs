@@ -53,7 +53,7 @@ namespace FastForward.Tests.EASendMail
 		{
 			SmtpMail mail = NewMail("Grüße aus dem Büro", "Hallo,\r\nanbei die Datei.");
 			mail.To = new AddressCollection("\"Meier, Anna\" <anna@example.test>, bert@example.test", true);
-			mail.Cc.Add(new MailAddress("Carla", "carla@example.test"));
+			mail.Cc.Add(new MailAddress("Carla Müller", "carla@example.test"));
 			mail.HtmlBody = "<p>Hallo,<br>anbei die Datei.</p>";
 			mail.AddAttachment(m_file);
 
@@ -68,6 +68,9 @@ namespace FastForward.Tests.EASendMail
 			Assert.Equal("<p>Hallo,<br>anbei die Datei.</p>", parsed.HtmlBody);
 			Assert.Equal("Meier, Anna", (parsed.To[0] as MailAddress).Name);
 			Assert.Equal("carla@example.test", (parsed.Cc[0] as MailAddress).Address);
+			// an encoded name stands without quotes (RFC 2047)
+			Assert.Equal("Carla Müller", (parsed.Cc[0] as MailAddress).Name);
+			Assert.DoesNotContain("\"=?", System.Text.Encoding.ASCII.GetString(received.Data));
 			MimePart attachment = parsed.MimeParts.Cast<MimePart>().Single();
 			Assert.Equal(Path.GetFileName(m_file), attachment.Name);
 			Assert.Equal(m_bytes, attachment.UnencodeContent);
