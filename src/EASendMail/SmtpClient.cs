@@ -3336,7 +3336,8 @@ namespace EASendMail
                     int pos = line.IndexOfAny("- ".ToCharArray());
                     if (pos == -1)
                     {
-                        responseCode = "500";
+                        // a last line may be the reply code alone (RFC 5321)
+                        responseCode = line.Length == 3 ? line : "500";
                         responseText = response;
                         return;
                     }

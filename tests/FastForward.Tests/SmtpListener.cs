@@ -40,6 +40,9 @@ namespace FastForward.Tests
 		/// <summary>Recipients answered with 550.</summary>
 		public readonly List<string> RefusedRecipients = new List<string>();
 
+		/// <summary>MAIL and RCPT answered with the reply code alone, as RFC 5321 allows.</summary>
+		public bool CodeOnlyReplies;
+
 		public SmtpListener(string user = null, string password = null)
 		{
 			User = user;
@@ -151,7 +154,7 @@ namespace FastForward.Tests
 							break;
 						}
 						message = new Message { From = Address(arg), Auth = auth };
-						reply("250 OK");
+						reply(CodeOnlyReplies ? "250" : "250 OK");
 						break;
 					case "RCPT":
 						if (message == null)
@@ -161,7 +164,7 @@ namespace FastForward.Tests
 						else
 						{
 							message.Recipients.Add(Address(arg));
-							reply("250 OK");
+							reply(CodeOnlyReplies ? "250" : "250 OK");
 						}
 						break;
 					case "DATA":

@@ -168,6 +168,14 @@ namespace FastForward.Tests.EASendMail
 		}
 
 		[Fact]
+		public void SendMail_ReplyOfTheCodeAlone_IsTaken()
+		{
+			m_listener.CodeOnlyReplies = true;
+			new SmtpClient().SendMail(Server(m_listener), NewMail("Knapp", "Text"));
+			Assert.Single(m_listener.Messages);
+		}
+
+		[Fact]
 		public void SendMail_RefusedRecipient_KeepsItsError()
 		{
 			m_listener.RefusedRecipients.Add("weg@example.test");
