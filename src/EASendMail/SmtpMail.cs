@@ -268,7 +268,7 @@ namespace EASendMail
                 {
                 }
                 cursor = position.IndexOfAny(" \t\n");
-                if (cursor != null && cursor.abt != 'n')
+                if (cursor != null && cursor.abt != '\n')
                     position = cursor.Copy();
 
                 cursor = position.IndexOf(10);
