@@ -13,12 +13,12 @@ namespace EASendMail
 		internal static readonly Encoding Latin1 = Encoding.GetEncoding(28591);
 
 		public byte[] Buffer;
-		public int m_iCurrent;
+		public int Position;
 
 		public ByteCursor(byte[] buffer, int current)
 		{
 			Buffer = buffer;
-			m_iCurrent = current;
+			Position = current;
 		}
 
 		public static implicit operator ByteCursor(byte[] buffer)
@@ -31,74 +31,67 @@ namespace EASendMail
 			return new ByteCursor(Latin1.GetBytes(text), 0);
 		}
 
-		/// <summary>absolute position in Buffer</summary>
-		public int abs { get { return m_iCurrent; } }
-
 		/// <summary>bytes left from the position to the end</summary>
-		public int m_iLen { get { return Buffer.Length - m_iCurrent; } }
-		public int abv { get { return m_iLen; } }
+		public int Remaining { get { return Buffer.Length - Position; } }
 
 		/// <summary>byte at the position, 0 outside the buffer</summary>
-		public byte m_btStart { get { return eq(0); } }
-		public byte abt { get { return m_btStart; } }
+		public byte Current { get { return ByteAt(0); } }
 
-		public byte eq(int i)
+		public byte ByteAt(int i)
 		{
-			int pos = m_iCurrent + i;
+			int pos = Position + i;
 			return (pos >= 0 && pos < Buffer.Length) ? Buffer[pos] : (byte)0;
 		}
 
 		public void SetByte(byte b)
 		{
-			Buffer[m_iCurrent] = b;
+			Buffer[Position] = b;
 		}
 
 		public ByteCursor Copy()
 		{
-			return new ByteCursor(Buffer, m_iCurrent);
+			return new ByteCursor(Buffer, Position);
 		}
 
-		public ByteCursor ew(int n)
+		public ByteCursor Offset(int n)
 		{
-			return new ByteCursor(Buffer, m_iCurrent + n);
+			return new ByteCursor(Buffer, Position + n);
 		}
 
 		/// <summary>cursor at the blank line that ends the header block, or null</summary>
-		public ByteCursor GetHeader()
+		public ByteCursor HeaderEnd()
 		{
-			if (ff(this, "\r\n", 2) == 0)
+			if (Compare(this, "\r\n", 2) == 0)
 				return Copy();
-			ByteCursor end = fg(this, "\r\n\r\n");
-			return end == null ? null : MoveCurrent(end, 2);
+			ByteCursor end = Find(this, "\r\n\r\n");
+			return end == null ? null : Advance(end, 2);
 		}
-		public ByteCursor ez() { return GetHeader(); }
 
 		/// <summary>cursor at the body after the blank line, or null</summary>
-		public ByteCursor fa()
+		public ByteCursor Body()
 		{
-			ByteCursor blank = GetHeader();
-			return blank == null ? null : MoveCurrent(blank, 2);
+			ByteCursor blank = HeaderEnd();
+			return blank == null ? null : Advance(blank, 2);
 		}
 
 		/// <summary>cursor at the start of the next line, or null at the end</summary>
-		public ByteCursor NextHeader()
+		public ByteCursor NextLine()
 		{
 			ByteCursor lf = IndexOf(10);
-			if (lf == null || lf.m_iCurrent + 1 >= Buffer.Length)
+			if (lf == null || lf.Position + 1 >= Buffer.Length)
 				return null;
-			return IncVariable(lf);
+			return Next(lf);
 		}
-		public ByteCursor ex() { return NextHeader(); }
 
 		public ByteCursor IndexOf(byte b)
 		{
-			int pos = m_iCurrent < Buffer.Length ? Array.IndexOf(Buffer, b, m_iCurrent) : -1;
+			int pos = Position < Buffer.Length ? Array.IndexOf(Buffer, b, Position) : -1;
 			return pos == -1 ? null : new ByteCursor(Buffer, pos);
 		}
 
 		public ByteCursor IndexOfAny(string chars)
 		{
-			for (int pos = m_iCurrent; pos < Buffer.Length; pos++)
+			for (int pos = Position; pos < Buffer.Length; pos++)
 			{
 				if (chars.IndexOf((char)Buffer[pos]) != -1)
 					return new ByteCursor(Buffer, pos);
@@ -108,48 +101,45 @@ namespace EASendMail
 
 		public string ToString(int len)
 		{
-			return Latin1.GetString(Buffer, m_iCurrent, Math.Max(0, Math.Min(len, m_iLen)));
+			return Latin1.GetString(Buffer, Position, Math.Max(0, Math.Min(len, Remaining)));
 		}
 
 		public override string ToString()
 		{
-			return ToString(m_iLen);
+			return ToString(Remaining);
 		}
 
-		public static ByteCursor MoveCurrent(ByteCursor c, int n)
+		public static ByteCursor Advance(ByteCursor c, int n)
 		{
-			c.m_iCurrent += n;
+			c.Position += n;
 			return c;
 		}
-		public static ByteCursor et(ByteCursor c, int n) { return MoveCurrent(c, n); }
 
-		public static ByteCursor IncVariable(ByteCursor c) { return MoveCurrent(c, 1); }
-		public static ByteCursor er(ByteCursor c) { return MoveCurrent(c, 1); }
-		public static ByteCursor eu(ByteCursor c) { return MoveCurrent(c, -1); }
+		public static ByteCursor Next(ByteCursor c) { return Advance(c, 1); }
+		public static ByteCursor Previous(ByteCursor c) { return Advance(c, -1); }
 
-		public static int GetHeaderLength(ByteCursor a, ByteCursor b)
+		public static int Distance(ByteCursor a, ByteCursor b)
 		{
-			return a.m_iCurrent - b.m_iCurrent;
+			return a.Position - b.Position;
 		}
-		public static int ev(ByteCursor a, ByteCursor b) { return GetHeaderLength(a, b); }
 
 		/// <summary>cursor at the first match of text from c on, or null</summary>
-		public static ByteCursor fg(ByteCursor c, string text)
+		public static ByteCursor Find(ByteCursor c, string text)
 		{
-			for (ByteCursor pos = c.Copy(); pos.m_iLen >= text.Length; pos.m_iCurrent++)
+			for (ByteCursor pos = c.Copy(); pos.Remaining >= text.Length; pos.Position++)
 			{
-				if (ff(pos, text, text.Length) == 0)
+				if (Compare(pos, text, text.Length) == 0)
 					return pos;
 			}
 			return null;
 		}
 
 		/// <summary>compares n bytes at c with text, 0 when equal</summary>
-		public static int ff(ByteCursor c, string text, int n)
+		public static int Compare(ByteCursor c, string text, int n)
 		{
 			for (int i = 0; i < n; i++)
 			{
-				int diff = (i < c.m_iLen ? c.eq(i) : -1) - (i < text.Length ? text[i] : -1);
+				int diff = (i < c.Remaining ? c.ByteAt(i) : -1) - (i < text.Length ? text[i] : -1);
 				if (diff != 0)
 					return diff;
 			}
@@ -157,7 +147,7 @@ namespace EASendMail
 		}
 
 		/// <summary>compares n bytes at c with text ignoring case, 0 when equal</summary>
-		public static int fe(ByteCursor c, string text, int n)
+		public static int CompareIgnoreCase(ByteCursor c, string text, int n)
 		{
 			return string.Compare(c.ToString(n), 0, text, 0, n, StringComparison.OrdinalIgnoreCase);
 		}

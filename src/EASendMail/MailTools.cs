@@ -139,7 +139,7 @@ namespace EASendMail
 			value = "";
 			string key = "", headerValue = "";
 			int size, pos = 0;
-			while ((size = ParseHeader(data.ew(pos), ref key, ref headerValue)) > 0)
+			while ((size = ParseHeader(data.Offset(pos), ref key, ref headerValue)) > 0)
 			{
 				if (string.Compare(key, name, true) == 0)
 				{
@@ -156,28 +156,28 @@ namespace EASendMail
 		/// <summary>parses the header at data; false at the blank line that ends the headers</summary>
 		public static bool pr(ByteCursor data, ref string name, ref string value, int start, ref int length)
 		{
-			length = ParseHeader(data.ew(start), ref name, ref value);
+			length = ParseHeader(data.Offset(start), ref name, ref value);
 			return length > 0;
 		}
 
 		/// <summary>raw length of the (folded) header line at c, 0 at a blank line or the end</summary>
 		private static int ParseHeader(ByteCursor c, ref string name, ref string value)
 		{
-			if (c.abv <= 0 || c.abt == '\r' || c.abt == '\n')
+			if (c.Remaining <= 0 || c.Current == '\r' || c.Current == '\n')
 				return 0;
 			byte[] buffer = c.Buffer;
-			int end = c.abs;
+			int end = c.Position;
 			do
 			{
 				int lf = Array.IndexOf(buffer, (byte)'\n', end);
 				end = lf == -1 ? buffer.Length : lf + 1;
 			} while (end < buffer.Length && (buffer[end] == ' ' || buffer[end] == '\t'));
 
-			string raw = c.ToString(end - c.abs);
+			string raw = c.ToString(end - c.Position);
 			int colon = raw.IndexOf(':');
 			name = colon == -1 ? "" : raw.Substring(0, colon).Trim();
 			value = colon == -1 ? "" : raw.Substring(colon + 1).Replace("\r", "").Replace("\n", "").Trim();
-			return end - c.abs;
+			return end - c.Position;
 		}
 
 		/// <summary>main value of a header value such as "multipart/mixed; boundary=x"</summary>

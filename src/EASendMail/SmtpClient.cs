@@ -1551,9 +1551,9 @@ namespace EASendMail
 
             ByteCursor szBuffer = (ByteCursor)buffer;
             //Move to ingore all Space Header 
-            szBuffer = ByteCursor.MoveCurrent(szBuffer, pos);
+            szBuffer = ByteCursor.Advance(szBuffer, pos);
 
-            ByteCursor szTemp = szBuffer.GetHeader();
+            ByteCursor szTemp = szBuffer.HeaderEnd();
 
             const int MaxHeaders = 20480; // Max keep save 20K
             byte[] headerbuffer = null;
@@ -1561,22 +1561,22 @@ namespace EASendMail
 
             if (szTemp != null)
             {
-                ipos = ByteCursor.GetHeaderLength(szTemp, szBuffer);
+                ipos = ByteCursor.Distance(szTemp, szBuffer);
                 if (ipos >= MaxHeaders)
                 {
                     ipos = MaxHeaders;
                 }
 
                 headerbuffer = new byte[ipos];
-                System.Buffer.BlockCopy(buffer, szBuffer.m_iCurrent, headerbuffer, 0, ipos);
+                System.Buffer.BlockCopy(buffer, szBuffer.Position, headerbuffer, 0, ipos);
                 szBuffer = (ByteCursor)headerbuffer;
             }
 
-            if (szBuffer.m_iLen > MaxHeaders)
+            if (szBuffer.Remaining > MaxHeaders)
             {
                 headerbuffer = new byte[MaxHeaders];
                 System.Buffer.BlockCopy(szBuffer.Buffer,
-                                             szBuffer.m_iCurrent,
+                                             szBuffer.Position,
                                              headerbuffer,
                                              0,
                                              MaxHeaders);
@@ -1586,11 +1586,11 @@ namespace EASendMail
             ByteCursor szHeaders = szBuffer.Copy();
             szTemp = szHeaders.Copy();
 
-            while ((szTemp = szTemp.NextHeader()) != null)
+            while ((szTemp = szTemp.NextLine()) != null)
             {
-                if (szTemp.m_btStart != 0x20 && szTemp.m_btStart != '\t')
+                if (szTemp.Current != 0x20 && szTemp.Current != '\t')
                 {
-                    string strTemp = szHeaders.ToString(ByteCursor.GetHeaderLength(szTemp, szHeaders)).Trim("\r\n \t".ToCharArray());
+                    string strTemp = szHeaders.ToString(ByteCursor.Distance(szTemp, szHeaders)).Trim("\r\n \t".ToCharArray());
 
                     if (strTemp.Length > 0 && strTemp.IndexOf(":") != -1)
                     {
@@ -1732,31 +1732,31 @@ namespace EASendMail
                         ByteCursor packet = (ByteCursor)new byte[iPacketLen];
 
                         packet.SetByte(4);  // version: socks4 equals 4
-                        packet = ByteCursor.IncVariable(packet);
+                        packet = ByteCursor.Next(packet);
 
                         packet.SetByte(1);   // indicates CONNECT method
-                        packet = ByteCursor.IncVariable(packet);
+                        packet = ByteCursor.Next(packet);
 
                         byte[] byPort = BitConverter.GetBytes((ushort)server.Port);
 
                         for (int i = byPort.Length - 1; i >= 0; i--)
                         {
                             packet.SetByte(byPort[i]);
-                            packet = ByteCursor.IncVariable(packet);
+                            packet = ByteCursor.Next(packet);
                         }
 
-                        System.Buffer.BlockCopy(ipAddress.GetAddressBytes(), 0, packet.Buffer, packet.m_iCurrent, 4);
-                        packet = ByteCursor.MoveCurrent(packet, 4);
+                        System.Buffer.BlockCopy(ipAddress.GetAddressBytes(), 0, packet.Buffer, packet.Position, 4);
+                        packet = ByteCursor.Advance(packet, 4);
 
                         if (server.SocksProxyUser.Length > 0)
                         {
                             byte[] byUser = System.Text.Encoding.ASCII.GetBytes(server.SocksProxyUser);
-                            System.Buffer.BlockCopy(byUser, 0, packet.Buffer, packet.m_iCurrent, byUser.Length);
-                            packet = ByteCursor.MoveCurrent(packet, byUser.Length);
+                            System.Buffer.BlockCopy(byUser, 0, packet.Buffer, packet.Position, byUser.Length);
+                            packet = ByteCursor.Advance(packet, byUser.Length);
                         }
 
                         packet.SetByte(0); // NULL
-                        packet = ByteCursor.IncVariable(packet);
+                        packet = ByteCursor.Next(packet);
 
                         SendRaw(packet.Buffer, false);
 
@@ -1829,16 +1829,16 @@ namespace EASendMail
             ByteCursor packet = (ByteCursor)new byte[iPacketLen];
 
             packet.SetByte(5); // socks version
-            packet = ByteCursor.IncVariable(packet);
+            packet = ByteCursor.Next(packet);
             packet.SetByte(iPacketLen == 4 ? (byte)2 : (byte)1);
-            packet = ByteCursor.IncVariable(packet);
+            packet = ByteCursor.Next(packet);
             packet.SetByte(0); // NO AUTHENTICATION REQUIRED 
-            packet = ByteCursor.IncVariable(packet);
+            packet = ByteCursor.Next(packet);
 
             if (iPacketLen == 4)
             {
                 packet.SetByte(2); // USERNAME/PASSWORD
-                packet = ByteCursor.IncVariable(packet);
+                packet = ByteCursor.Next(packet);
             }
 
             SendRaw(packet.Buffer, false);
@@ -1863,19 +1863,19 @@ namespace EASendMail
                 packet = (ByteCursor)new byte[iPacketLen];
 
                 packet.SetByte(1); //sub-negotiation version
-                packet = ByteCursor.IncVariable(packet);
+                packet = ByteCursor.Next(packet);
 
                 packet.SetByte((byte)server.SocksProxyUser.Length);
-                packet = ByteCursor.IncVariable(packet);
+                packet = ByteCursor.Next(packet);
 
-                System.Buffer.BlockCopy(System.Text.Encoding.ASCII.GetBytes(server.SocksProxyUser), 0, packet.Buffer, packet.m_iCurrent, server.SocksProxyUser.Length);
-                packet = ByteCursor.MoveCurrent(packet, server.SocksProxyUser.Length);
+                System.Buffer.BlockCopy(System.Text.Encoding.ASCII.GetBytes(server.SocksProxyUser), 0, packet.Buffer, packet.Position, server.SocksProxyUser.Length);
+                packet = ByteCursor.Advance(packet, server.SocksProxyUser.Length);
 
                 packet.SetByte((byte)server.SocksProxyPassword.Length);
-                packet = ByteCursor.IncVariable(packet);
+                packet = ByteCursor.Next(packet);
 
-                System.Buffer.BlockCopy(System.Text.Encoding.ASCII.GetBytes(server.SocksProxyPassword), 0, packet.Buffer, packet.m_iCurrent, server.SocksProxyPassword.Length);
-                packet = ByteCursor.MoveCurrent(packet, server.SocksProxyPassword.Length);
+                System.Buffer.BlockCopy(System.Text.Encoding.ASCII.GetBytes(server.SocksProxyPassword), 0, packet.Buffer, packet.Position, server.SocksProxyPassword.Length);
+                packet = ByteCursor.Advance(packet, server.SocksProxyPassword.Length);
 
                 SendRaw(packet.Buffer, false);
 
@@ -1899,24 +1899,24 @@ namespace EASendMail
                     packet = (ByteCursor)new byte[6 + addressBytes.Length];
 
                     packet.SetByte(5); //socks version
-                    packet = ByteCursor.IncVariable(packet);
+                    packet = ByteCursor.Next(packet);
 
                     packet.SetByte(1); //Connect request
-                    packet = ByteCursor.IncVariable(packet);
+                    packet = ByteCursor.Next(packet);
 
                     packet.SetByte(0); //reserved
-                    packet = ByteCursor.IncVariable(packet);
+                    packet = ByteCursor.Next(packet);
 
                     packet.SetByte(1); // IP v4 Address
-                    packet = ByteCursor.IncVariable(packet);
+                    packet = ByteCursor.Next(packet);
 
-                    System.Buffer.BlockCopy(addressBytes, 0, packet.Buffer, packet.m_iCurrent, addressBytes.Length);
-                    packet = ByteCursor.MoveCurrent(packet, addressBytes.Length);
+                    System.Buffer.BlockCopy(addressBytes, 0, packet.Buffer, packet.Position, addressBytes.Length);
+                    packet = ByteCursor.Advance(packet, addressBytes.Length);
 
                     for (i = byPort.Length - 1; i >= 0; i--)
                     {
                         packet.SetByte(byPort[i]);
-                        packet = ByteCursor.IncVariable(packet);
+                        packet = ByteCursor.Next(packet);
                     }
                 }
                 else if (ipAddress.AddressFamily == AddressFamily.InterNetworkV6)
@@ -1924,24 +1924,24 @@ namespace EASendMail
                     packet = (ByteCursor)new byte[6 + addressBytes.Length];
 
                     packet.SetByte(5);
-                    packet = ByteCursor.IncVariable(packet);
+                    packet = ByteCursor.Next(packet);
 
                     packet.SetByte(1);
-                    packet = ByteCursor.IncVariable(packet);
+                    packet = ByteCursor.Next(packet);
 
                     packet.SetByte(0);
-                    packet = ByteCursor.IncVariable(packet);
+                    packet = ByteCursor.Next(packet);
 
                     packet.SetByte(4); // IP v6 Address
-                    packet = ByteCursor.IncVariable(packet);
+                    packet = ByteCursor.Next(packet);
 
-                    System.Buffer.BlockCopy(addressBytes, 0, packet.Buffer, packet.m_iCurrent, addressBytes.Length);
-                    packet = ByteCursor.MoveCurrent(packet, addressBytes.Length);
+                    System.Buffer.BlockCopy(addressBytes, 0, packet.Buffer, packet.Position, addressBytes.Length);
+                    packet = ByteCursor.Advance(packet, addressBytes.Length);
 
                     for (i = byPort.Length - 1; i >= 0; i--)
                     {
                         packet.SetByte(byPort[i]);
-                        packet = ByteCursor.IncVariable(packet);
+                        packet = ByteCursor.Next(packet);
                     }
                 }
                 else
@@ -1955,27 +1955,27 @@ namespace EASendMail
                 packet = (ByteCursor)new byte[iPacketLen];
 
                 packet.SetByte(5);
-                packet = ByteCursor.IncVariable(packet);
+                packet = ByteCursor.Next(packet);
 
                 packet.SetByte(1);
-                packet = ByteCursor.IncVariable(packet);
+                packet = ByteCursor.Next(packet);
 
                 packet.SetByte(0);
-                packet = ByteCursor.IncVariable(packet);
+                packet = ByteCursor.Next(packet);
 
                 packet.SetByte(3); //Domain name
-                packet = ByteCursor.IncVariable(packet);
+                packet = ByteCursor.Next(packet);
 
                 packet.SetByte((byte)server.Server.Length);
-                packet = ByteCursor.IncVariable(packet);
+                packet = ByteCursor.Next(packet);
 
-                System.Buffer.BlockCopy(System.Text.Encoding.ASCII.GetBytes(server.Server), 0, packet.Buffer, packet.m_iCurrent, server.Server.Length);
-                packet = ByteCursor.MoveCurrent(packet, server.Server.Length);
+                System.Buffer.BlockCopy(System.Text.Encoding.ASCII.GetBytes(server.Server), 0, packet.Buffer, packet.Position, server.Server.Length);
+                packet = ByteCursor.Advance(packet, server.Server.Length);
 
                 for (i = byPort.Length - 1; i >= 0; i--)
                 {
                     packet.SetByte(byPort[i]);
-                    packet = ByteCursor.IncVariable(packet);
+                    packet = ByteCursor.Next(packet);
                 }
             }
 

@@ -241,53 +241,53 @@ namespace EASendMail
         private MimePart ParseUuencodedMessage(ByteCursor data, ref bool found)
         {
             MimePart root = new MimePart();
-            ByteCursor header = data.ez();
+            ByteCursor header = data.HeaderEnd();
             found = false;
             if (header == null)
                 return root;
 
-            ByteCursor body = data.fa();
+            ByteCursor body = data.Body();
             if (body == null)
                 return root;
 
-            ByteCursor cursor = ByteCursor.fg(data, "\r\nbegin");
+            ByteCursor cursor = ByteCursor.Find(data, "\r\nbegin");
             if (cursor == null)
                 return root;
-            if (cursor.abs < body.abs)
+            if (cursor.Position < body.Position)
                 return root;
 
             ByteCursor firstBegin = cursor.Copy();
             ByteCursor position = cursor.Copy();
             ByteCursor end = null;
-            while ((end = ByteCursor.fg(position, "\r\nend")) != null)
+            while ((end = ByteCursor.Find(position, "\r\nend")) != null)
             {
-                end = ByteCursor.et(end, "\r\n".Length);
-                position = ByteCursor.et(position, "\r\nbegin".Length);
+                end = ByteCursor.Advance(end, "\r\n".Length);
+                position = ByteCursor.Advance(position, "\r\nbegin".Length);
                 Attachment attachment = new Attachment();
-                for (; position.abt == ' '; position = ByteCursor.er(position))
+                for (; position.Current == ' '; position = ByteCursor.Next(position))
                 {
                 }
                 cursor = position.IndexOfAny(" \t\n");
-                if (cursor != null && cursor.abt != '\n')
+                if (cursor != null && cursor.Current != '\n')
                     position = cursor.Copy();
 
                 cursor = position.IndexOf(10);
                 if (cursor == null)
                     return root;
 
-                string name = position.ToString(ByteCursor.ev(cursor, position)).Trim(" \r\n\t".ToCharArray());
-                cursor = ByteCursor.er(cursor);
+                string name = position.ToString(ByteCursor.Distance(cursor, position)).Trim(" \r\n\t".ToCharArray());
+                cursor = ByteCursor.Next(cursor);
                 position = cursor.Copy();
                 byte[] content = null;
-                int length = MailTools.oq(position.Buffer, position.abs, ByteCursor.ev(end, position), ref content);
+                int length = MailTools.oq(position.Buffer, position.Position, ByteCursor.Distance(end, position), ref content);
                 content = new byte[length];
-                length = MailTools.oq(position.Buffer, position.abs, ByteCursor.ev(end, position), ref content);
+                length = MailTools.oq(position.Buffer, position.Position, ByteCursor.Distance(end, position), ref content);
                 attachment.Load(name, content);
                 root.MimeParts.Add(attachment);
-                if (position.abs > end.abs)
+                if (position.Position > end.Position)
                     break;
 
-                position = ByteCursor.fg(end, "\r\nbegin ");
+                position = ByteCursor.Find(end, "\r\nbegin ");
                 if (position == null)
                     break;
             }
@@ -296,11 +296,11 @@ namespace EASendMail
                 return root;
 
             found = true;
-            int textLength = ByteCursor.ev(firstBegin, body);
+            int textLength = ByteCursor.Distance(firstBegin, body);
             if (textLength > 0)
             {
                 byte[] text = new byte[textLength];
-                Buffer.BlockCopy(data.Buffer, body.abs, text, 0, textLength);
+                Buffer.BlockCopy(data.Buffer, body.Position, text, 0, textLength);
                 MimePart textPart = new MimePart();
                 textPart.UnencodeContent = text;
                 textPart.Headers.ReplaceHeader("Content-Type", "text/plain");
@@ -366,7 +366,7 @@ namespace EASendMail
             ByteCursor cursor = message.Copy();
             while (MailTools.pr(cursor, "To", ref value, ref start, ref length))
             {
-                cursor = ByteCursor.et(cursor, length);
+                cursor = ByteCursor.Advance(cursor, length);
                 start = 0;
                 length = 0;
                 addresses.Append(value);
@@ -378,7 +378,7 @@ namespace EASendMail
             cursor = message.Copy();
             while (MailTools.pr(cursor, "Cc", ref value, ref start, ref length))
             {
-                cursor = ByteCursor.et(cursor, length);
+                cursor = ByteCursor.Advance(cursor, length);
                 start = 0;
                 length = 0;
                 addresses.Append(value);
@@ -390,7 +390,7 @@ namespace EASendMail
             cursor = message.Copy();
             while (MailTools.pr(cursor, "bcc", ref value, ref start, ref length))
             {
-                cursor = ByteCursor.et(cursor, length);
+                cursor = ByteCursor.Advance(cursor, length);
                 start = 0;
                 length = 0;
                 addresses.Append(value);
@@ -592,7 +592,7 @@ namespace EASendMail
 
             string value = contentType;
             if (end == null)
-                end = data.ew(data.abv);
+                end = data.Offset(data.Remaining);
 
             part.Headers.ReplaceHeader("Content-Type", value);
             int start = 0;
@@ -602,35 +602,35 @@ namespace EASendMail
                 part.Headers.ReplaceHeader("Content-Transfer-Encoding", value);
             }
 
-            ByteCursor body = data.fa();
+            ByteCursor body = data.Body();
             byte[] content = null;
-            int size = data.abv;
+            int size = data.Remaining;
             if (body != null)
             {
-                size = ByteCursor.ev(end, body);
-                end = ByteCursor.eu(end);
-                if (end.abt == '\n')
+                size = ByteCursor.Distance(end, body);
+                end = ByteCursor.Previous(end);
+                if (end.Current == '\n')
                 {
                     size--;
-                    end = ByteCursor.eu(end);
-                    if (end.abt == '\r')
+                    end = ByteCursor.Previous(end);
+                    if (end.Current == '\r')
                     {
                         size--;
                     }
-                    end = ByteCursor.er(end);
+                    end = ByteCursor.Next(end);
                 }
-                end = ByteCursor.er(end);
+                end = ByteCursor.Next(end);
                 if (size > 0)
                 {
                     content = new byte[size];
-                    Buffer.BlockCopy(body.Buffer, body.abs, content, 0, size);
+                    Buffer.BlockCopy(body.Buffer, body.Position, content, 0, size);
                     part.m_encodedContent = content;
                 }
             }
             else
             {
                 content = new byte[size];
-                Buffer.BlockCopy(data.Buffer, data.abs, content, 0, size);
+                Buffer.BlockCopy(data.Buffer, data.Position, content, 0, size);
                 part.m_encodedContent = content;
             }
             return part;
@@ -647,7 +647,7 @@ namespace EASendMail
 
             string value = contentType;
             if (end == null)
-                end = data.ew(data.abv);
+                end = data.Offset(data.Remaining);
 
             attachment.Headers.ReplaceHeader("Content-Type", value);
             int start = 0;
@@ -672,35 +672,35 @@ namespace EASendMail
                 attachment.Headers.ReplaceHeader("Content-Transfer-Encoding", value);
             }
 
-            ByteCursor body = data.fa();
+            ByteCursor body = data.Body();
             byte[] content = null;
-            int size = data.abv;
+            int size = data.Remaining;
             if (body != null)
             {
-                size = ByteCursor.ev(end, body);
-                end = ByteCursor.eu(end);
-                if (end.abt == '\n')
+                size = ByteCursor.Distance(end, body);
+                end = ByteCursor.Previous(end);
+                if (end.Current == '\n')
                 {
                     size--;
-                    end = ByteCursor.eu(end);
-                    if (end.abt == '\r')
+                    end = ByteCursor.Previous(end);
+                    if (end.Current == '\r')
                     {
                         size--;
                     }
-                    end = ByteCursor.er(end);
+                    end = ByteCursor.Next(end);
                 }
-                end = ByteCursor.er(end);
+                end = ByteCursor.Next(end);
                 if (size > 0)
                 {
                     content = new byte[size];
-                    Buffer.BlockCopy(body.Buffer, body.abs, content, 0, size);
+                    Buffer.BlockCopy(body.Buffer, body.Position, content, 0, size);
                     attachment.m_encodedContent = content;
                 }
             }
             else
             {
                 content = new byte[size];
-                Buffer.BlockCopy(data.Buffer, data.abs, content, 0, size);
+                Buffer.BlockCopy(data.Buffer, data.Position, content, 0, size);
                 attachment.m_encodedContent = content;
             }
             return attachment;
@@ -770,9 +770,9 @@ namespace EASendMail
             }
             ByteCursor line = cursor.Copy();
             ByteCursor partStart = null;
-            while ((line = line.ex()) != null)
+            while ((line = line.NextLine()) != null)
             {
-                if (ByteCursor.ff(line, boundary, boundary.Length) == 0)
+                if (ByteCursor.Compare(line, boundary, boundary.Length) == 0)
                 {
                     if (partStart == null)
                     {
@@ -794,7 +794,7 @@ namespace EASendMail
                             root.MimeParts.Add(CreateMimePart(partStart, line, contentType));
                         }
                         partStart = null;
-                        if (ByteCursor.fe(ByteCursor.et(line.Copy(), boundary.Length), "--", "--".Length) == 0)
+                        if (ByteCursor.CompareIgnoreCase(ByteCursor.Advance(line.Copy(), boundary.Length), "--", "--".Length) == 0)
                             break;
                         partStart = line.Copy();
                     }
@@ -1901,13 +1901,13 @@ namespace EASendMail
             string selector = "", domain = "", signedHeaders = "", pfxPath = "", pfxPassword = "", dkimSupport = "", certStore = "", certStoreName = "", certSubjectName = "";
             int start = 0, length = 0;
 
-            if (settings.abv > 3)
+            if (settings.Remaining > 3)
             {
-                if (settings.eq(0) == (byte)0xef &&
-                    settings.eq(1) == (byte)0xbb &&
-                    settings.eq(2) == (byte)0xbf)
+                if (settings.ByteAt(0) == (byte)0xef &&
+                    settings.ByteAt(1) == (byte)0xbb &&
+                    settings.ByteAt(2) == (byte)0xbf)
                 {
-                    settings = ByteCursor.et(settings, 3);
+                    settings = ByteCursor.Advance(settings, 3);
                 }
             }
 
@@ -1976,7 +1976,7 @@ namespace EASendMail
                             signedHeaders += checkeds[idx];
                             signedHeaders += ":";
                             byte[] headerBytes = new byte[length];
-                            Buffer.BlockCopy(header.Buffer, header.abs, headerBytes, 0, length);
+                            Buffer.BlockCopy(header.Buffer, header.Position, headerBytes, 0, length);
 
                             domainKeySigner.HashData(headerBytes, 0, length);
                             if (dkimSigner == null)
@@ -1985,21 +1985,21 @@ namespace EASendMail
                             break;
                         }
                     }
-                    header = ByteCursor.et(header, length);
-                    if (ByteCursor.ff(header, "\r\n", 2) == 0)
+                    header = ByteCursor.Advance(header, length);
+                    if (ByteCursor.Compare(header, "\r\n", 2) == 0)
                         break;
                 }
                 signedHeaders = signedHeaders.TrimEnd(":".ToCharArray());
 
-                ByteCursor body = message.ez();
+                ByteCursor body = message.HeaderEnd();
                 if (body != null)
                 {
-                    int bodyLength = body.abv;
-                    ByteCursor last = body.ew(bodyLength - 1);
+                    int bodyLength = body.Remaining;
+                    ByteCursor last = body.Offset(bodyLength - 1);
 
-                    while ((last.abt == '\r') || (last.abt == '\n'))
+                    while ((last.Current == '\r') || (last.Current == '\n'))
                     {
-                        last = ByteCursor.eu(last);
+                        last = ByteCursor.Previous(last);
                         if (bodyLength <= 0)
                             break;
                         bodyLength--;
@@ -2008,13 +2008,13 @@ namespace EASendMail
                         bodyLength += 2;
                     if (bodyLength > 0)
                     {
-                        if (bodyLength <= body.abv)
+                        if (bodyLength <= body.Remaining)
                         {
-                            domainKeySigner.HashData(body.Buffer, body.abs, bodyLength);
+                            domainKeySigner.HashData(body.Buffer, body.Position, bodyLength);
                         }
                         else
                         {
-                            domainKeySigner.HashData(body.Buffer, body.abs, body.abv);
+                            domainKeySigner.HashData(body.Buffer, body.Position, body.Remaining);
                             byte[] crlf = System.Text.Encoding.ASCII.GetBytes("\r\n");
                             domainKeySigner.HashData(crlf, 0, crlf.Length);
                         }
@@ -2039,17 +2039,17 @@ namespace EASendMail
                     dkimHeader += string.Format("h={0};\r\n  ", signedHeaders);
 
                     string bodyHash = "";
-                    body = message.fa();
+                    body = message.Body();
                     if (body != null)
                     {
-                        int hashLength = body.abv;
+                        int hashLength = body.Remaining;
                         if (hashLength > 0)
                         {
-                            ByteCursor tail = body.ew(hashLength - 1);
+                            ByteCursor tail = body.Offset(hashLength - 1);
 
-                            while ((tail.abt == '\r') || (tail.abt == '\n'))
+                            while ((tail.Current == '\r') || (tail.Current == '\n'))
                             {
-                                tail = ByteCursor.eu(tail);
+                                tail = ByteCursor.Previous(tail);
                                 if (hashLength <= 0)
                                     break;
                                 hashLength--;
@@ -2060,14 +2060,14 @@ namespace EASendMail
                             if (hashLength > 0)
                             {
                                 System.Security.Cryptography.SHA1Managed sha1 = new System.Security.Cryptography.SHA1Managed();
-                                if (hashLength <= body.abv)
+                                if (hashLength <= body.Remaining)
                                 {
-                                    bodyHash = Convert.ToBase64String(sha1.ComputeHash(body.Buffer, body.abs, hashLength));
+                                    bodyHash = Convert.ToBase64String(sha1.ComputeHash(body.Buffer, body.Position, hashLength));
                                 }
                                 else
                                 {
-                                    byte[] buffer = new byte[body.abv + 2];
-                                    Buffer.BlockCopy(body.Buffer, body.abs, buffer, 0, body.abv);
+                                    byte[] buffer = new byte[body.Remaining + 2];
+                                    Buffer.BlockCopy(body.Buffer, body.Position, buffer, 0, body.Remaining);
                                     buffer[buffer.Length - 1] = 0x0a;
                                     buffer[buffer.Length - 2] = 0x0d;
                                     bodyHash = Convert.ToBase64String(sha1.ComputeHash(buffer, 0, buffer.Length));
@@ -2120,13 +2120,13 @@ namespace EASendMail
 
                 ByteCursor domainKeyCursor = (ByteCursor)domainKeyHeader;
                 ByteCursor dkimCursor = (ByteCursor)dkimHeader;
-                byte[] signedData = new byte[dkimCursor.abv + domainKeyCursor.abv + data.Length];
-                if (dkimCursor.abv > 0)
+                byte[] signedData = new byte[dkimCursor.Remaining + domainKeyCursor.Remaining + data.Length];
+                if (dkimCursor.Remaining > 0)
                 {
-                    Buffer.BlockCopy(dkimCursor.Buffer, 0, signedData, 0, dkimCursor.abv);
+                    Buffer.BlockCopy(dkimCursor.Buffer, 0, signedData, 0, dkimCursor.Remaining);
                 }
-                Buffer.BlockCopy(domainKeyCursor.Buffer, 0, signedData, dkimCursor.abv, domainKeyCursor.abv);
-                Buffer.BlockCopy(data, 0, signedData, dkimCursor.abv + domainKeyCursor.abv, data.Length);
+                Buffer.BlockCopy(domainKeyCursor.Buffer, 0, signedData, dkimCursor.Remaining, domainKeyCursor.Remaining);
+                Buffer.BlockCopy(data, 0, signedData, dkimCursor.Remaining + domainKeyCursor.Remaining, data.Length);
                 data = null;
                 data = signedData;
                 domainKeySigner.Clear();
@@ -2195,13 +2195,13 @@ namespace EASendMail
                     int start = 0;
                     int size = 0;
 
-                    if (settings.abv > 3)
+                    if (settings.Remaining > 3)
                     {
-                        if (settings.eq(0) == (byte)0xef &&
-                            settings.eq(1) == (byte)0xbb &&
-                            settings.eq(2) == (byte)0xbf)
+                        if (settings.ByteAt(0) == (byte)0xef &&
+                            settings.ByteAt(1) == (byte)0xbb &&
+                            settings.ByteAt(2) == (byte)0xbf)
                         {
-                            settings = ByteCursor.et(settings, 3);
+                            settings = ByteCursor.Advance(settings, 3);
                         }
                     }
 
@@ -2278,7 +2278,7 @@ namespace EASendMail
                                     signedHeaders += checkeds[idx];
                                     signedHeaders += ":";
                                     byte[] headerBytes = new byte[size];
-                                    Buffer.BlockCopy(header.Buffer, header.abs, headerBytes, 0, size);
+                                    Buffer.BlockCopy(header.Buffer, header.Position, headerBytes, 0, size);
                                     domainKeySigner.HashData(headerBytes, 0, size);
                                     if (dkimSigner == null)
                                         break;
@@ -2286,21 +2286,21 @@ namespace EASendMail
                                     break;
                                 }
                             }
-                            header = ByteCursor.et(header, size);
-                            if (ByteCursor.ff(header, "\r\n", 2) == 0)
+                            header = ByteCursor.Advance(header, size);
+                            if (ByteCursor.Compare(header, "\r\n", 2) == 0)
                                 break;
                         }
                         signedHeaders = signedHeaders.TrimEnd(":".ToCharArray());
 
-                        ByteCursor body = message.ez();
+                        ByteCursor body = message.HeaderEnd();
                         if (body != null)
                         {
-                            int bodyLength = body.abv;
-                            ByteCursor last = body.ew(bodyLength - 1);
+                            int bodyLength = body.Remaining;
+                            ByteCursor last = body.Offset(bodyLength - 1);
 
-                            while ((last.abt == '\r') || (last.abt == '\n'))
+                            while ((last.Current == '\r') || (last.Current == '\n'))
                             {
-                                last = ByteCursor.eu(last);
+                                last = ByteCursor.Previous(last);
                                 if (bodyLength <= 0)
                                     break;
                                 bodyLength--;
@@ -2309,13 +2309,13 @@ namespace EASendMail
                                 bodyLength += 2;
                             if (bodyLength > 0)
                             {
-                                if (bodyLength <= body.abv)
+                                if (bodyLength <= body.Remaining)
                                 {
-                                    domainKeySigner.HashData(body.Buffer, body.abs, bodyLength);
+                                    domainKeySigner.HashData(body.Buffer, body.Position, bodyLength);
                                 }
                                 else
                                 {
-                                    domainKeySigner.HashData(body.Buffer, body.abs, body.abv);
+                                    domainKeySigner.HashData(body.Buffer, body.Position, body.Remaining);
                                     byte[] crlf = System.Text.Encoding.ASCII.GetBytes("\r\n");
                                     domainKeySigner.HashData(crlf, 0, crlf.Length);
                                 }
@@ -2340,17 +2340,17 @@ namespace EASendMail
                             dkimHeader += string.Format("h={0};\r\n  ", signedHeaders);
 
                             string bodyHash = "";
-                            body = message.fa();
+                            body = message.Body();
                             if (body != null)
                             {
-                                int hashLength = body.abv;
+                                int hashLength = body.Remaining;
                                 if (hashLength > 0)
                                 {
-                                    ByteCursor tail = body.ew(hashLength - 1);
+                                    ByteCursor tail = body.Offset(hashLength - 1);
 
-                                    while ((tail.abt == '\r') || (tail.abt == '\n'))
+                                    while ((tail.Current == '\r') || (tail.Current == '\n'))
                                     {
-                                        tail = ByteCursor.eu(tail);
+                                        tail = ByteCursor.Previous(tail);
                                         if (hashLength <= 0)
                                             break;
                                         hashLength--;
@@ -2361,14 +2361,14 @@ namespace EASendMail
                                     if (hashLength > 0)
                                     {
                                         System.Security.Cryptography.SHA1Managed sha1 = new System.Security.Cryptography.SHA1Managed();
-                                        if (hashLength <= body.abv)
+                                        if (hashLength <= body.Remaining)
                                         {
-                                            bodyHash = Convert.ToBase64String(sha1.ComputeHash(body.Buffer, body.abs, hashLength));
+                                            bodyHash = Convert.ToBase64String(sha1.ComputeHash(body.Buffer, body.Position, hashLength));
                                         }
                                         else
                                         {
-                                            byte[] buffer = new byte[body.abv + 2];
-                                            Buffer.BlockCopy(body.Buffer, body.abs, buffer, 0, body.abv);
+                                            byte[] buffer = new byte[body.Remaining + 2];
+                                            Buffer.BlockCopy(body.Buffer, body.Position, buffer, 0, body.Remaining);
                                             buffer[buffer.Length - 1] = 0x0a;
                                             buffer[buffer.Length - 2] = 0x0d;
                                             bodyHash = Convert.ToBase64String(sha1.ComputeHash(buffer, 0, buffer.Length));
@@ -2420,13 +2420,13 @@ namespace EASendMail
 
                         ByteCursor domainKeyCursor = (ByteCursor)domainKeyHeader;
                         ByteCursor dkimCursor = (ByteCursor)dkimHeader;
-                        byte[] signedData = new byte[dkimCursor.abv + domainKeyCursor.abv + result.Length];
-                        if (dkimCursor.abv > 0)
+                        byte[] signedData = new byte[dkimCursor.Remaining + domainKeyCursor.Remaining + result.Length];
+                        if (dkimCursor.Remaining > 0)
                         {
-                            Buffer.BlockCopy(dkimCursor.Buffer, 0, signedData, 0, dkimCursor.abv);
+                            Buffer.BlockCopy(dkimCursor.Buffer, 0, signedData, 0, dkimCursor.Remaining);
                         }
-                        Buffer.BlockCopy(domainKeyCursor.Buffer, 0, signedData, dkimCursor.abv, domainKeyCursor.abv);
-                        Buffer.BlockCopy(result, 0, signedData, dkimCursor.abv + domainKeyCursor.abv, result.Length);
+                        Buffer.BlockCopy(domainKeyCursor.Buffer, 0, signedData, dkimCursor.Remaining, domainKeyCursor.Remaining);
+                        Buffer.BlockCopy(result, 0, signedData, dkimCursor.Remaining + domainKeyCursor.Remaining, result.Length);
                         result = null;
                         result = signedData;
                         domainKeySigner.Clear();
