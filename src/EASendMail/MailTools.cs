@@ -15,9 +15,9 @@ namespace EASendMail
 	internal static class MailTools
 	{
 		/// <summary>line break of mail text</summary>
-		public static readonly string og = "\r\n";
+		public static readonly string CrLf = "\r\n";
 		/// <summary>folding inserted into a header value</summary>
-		public static readonly string oh = "\r\n\t";
+		public static readonly string HeaderFolding = "\r\n\t";
 
 		private static readonly int s_seed = new Random().Next();
 		private static int s_contentIdCount = 0;
@@ -41,34 +41,34 @@ namespace EASendMail
 		}
 
 		/// <summary>default HELO domain: the machine name</summary>
-		public static string pa()
+		public static string DefaultHeloDomain()
 		{
 			return Environment.MachineName;
 		}
 
 		/// <summary>default charset</summary>
-		public static string pt()
+		public static string DefaultCharset()
 		{
 			return "utf-8";
 		}
 
 		/// <summary>a message id "&lt;xxxxxxxx.xxxxxxxx@domain&gt;"</summary>
-		public static string oz(string domainOrAddress, MailStyle style, long ticks, int count)
+		public static string CreateMessageId(string domainOrAddress, MailStyle style, long ticks, int count)
 		{
 			string domain = domainOrAddress.Substring(domainOrAddress.LastIndexOf('@') + 1);
 			if (domain.Length == 0)
-				domain = pa();
+				domain = DefaultHeloDomain();
 			return string.Format("<{0:x8}.{1:x8}@{2}>", (uint)(ticks >> 16), (uint)(s_seed + count), domain);
 		}
 
 		/// <summary>a Content-ID for an embedded picture</summary>
-		public static string pb(string host, MailStyle style, int index)
+		public static string CreateContentId(string host, MailStyle style, int index)
 		{
 			return string.Format("{0:x8}${1:x8}${2:x8}@{3}", index, Interlocked.Increment(ref s_contentIdCount), (uint)DateTime.Now.Ticks, host);
 		}
 
 		/// <summary>host name with only the characters a domain may hold</summary>
-		public static string ov(string host)
+		public static string CleanHostName(string host)
 		{
 			host = Regex.Replace(host, "[^A-Za-z0-9.-]", "");
 			return host.Length == 0 ? "host" : host;
@@ -89,7 +89,7 @@ namespace EASendMail
 		}
 
 		/// <summary>RFC 2047 header text: non-ASCII text becomes base64 encoded words</summary>
-		public static string pg(string text, string charset, HeaderEncodingType encodingType)
+		public static string EncodeHeaderText(string text, string charset, HeaderEncodingType encodingType)
 		{
 			if (!Regex.IsMatch(text, "[^\t\x20-\x7e]"))
 				return text;
@@ -110,7 +110,7 @@ namespace EASendMail
 		}
 
 		/// <summary>decodes RFC 2047 encoded words; other bytes are read in charset</summary>
-		public static string oo(ByteCursor encoded, string charset)
+		public static string DecodeHeaderText(ByteCursor encoded, string charset)
 		{
 			Encoding encoding = GetEncoding(charset, Encoding.UTF8);
 			string text = encoded.ToString();
@@ -134,7 +134,7 @@ namespace EASendMail
 		}
 
 		/// <summary>finds header name in the header block at data; length reaches past it</summary>
-		public static bool pr(ByteCursor data, string name, ref string value, ref int start, ref int length)
+		public static bool FindHeader(ByteCursor data, string name, ref string value, ref int start, ref int length)
 		{
 			value = "";
 			string key = "", headerValue = "";
@@ -154,7 +154,7 @@ namespace EASendMail
 		}
 
 		/// <summary>parses the header at data; false at the blank line that ends the headers</summary>
-		public static bool pr(ByteCursor data, ref string name, ref string value, int start, ref int length)
+		public static bool ReadHeaderAt(ByteCursor data, ref string name, ref string value, int start, ref int length)
 		{
 			length = ParseHeader(data.Offset(start), ref name, ref value);
 			return length > 0;
@@ -181,7 +181,7 @@ namespace EASendMail
 		}
 
 		/// <summary>main value of a header value such as "multipart/mixed; boundary=x"</summary>
-		public static bool pq(ByteCursor value, ref string mainValue)
+		public static bool GetMainValue(ByteCursor value, ref string mainValue)
 		{
 			string text = value.ToString();
 			int pos = text.IndexOf(';');
@@ -193,7 +193,7 @@ namespace EASendMail
 		}
 
 		/// <summary>parameter of a header value such as "multipart/mixed; boundary=x"</summary>
-		public static bool pq(ByteCursor value, string param, ref string paramValue)
+		public static bool GetParameter(ByteCursor value, string param, ref string paramValue)
 		{
 			Match m = Regex.Match(value.ToString(), "(?:^|[;\\s])" + Regex.Escape(param) + "\\s*=\\s*(\"[^\"]*\"|[^;\\s]*)", RegexOptions.IgnoreCase);
 			if (!m.Success)
@@ -203,7 +203,7 @@ namespace EASendMail
 		}
 
 		/// <summary>uudecodes len bytes; with output null it only counts the result</summary>
-		public static int oq(byte[] buffer, int offset, int length, ref byte[] output)
+		public static int UuDecode(byte[] buffer, int offset, int length, ref byte[] output)
 		{
 			int size = 0;
 			int end = offset + length;
@@ -260,13 +260,13 @@ namespace EASendMail
 		}
 
 		/// <summary>the file name of a path or URL, the key of an attachment</summary>
-		public static string pk(string url)
+		public static string GetFileName(string url)
 		{
 			return url.Substring(url.LastIndexOfAny(new char[] { '/', '\\' }) + 1);
 		}
 
 		/// <summary>full path of path relative to basePath (a folder or URL)</summary>
-		public static string pd(string path, string basePath)
+		public static string CombinePath(string path, string basePath)
 		{
 			if (basePath.Length == 0 || IsUrl(path) || Path.IsPathRooted(path))
 				return path;

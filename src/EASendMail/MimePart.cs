@@ -63,9 +63,9 @@ namespace EASendMail
 				if (m_name.Length > 0)
 					return m_name;
 				string name = "";
-				if (!MailTools.pq(m_headers.GetValueOfKey("Content-Disposition"), "filename", ref name))
-					MailTools.pq(m_headers.GetValueOfKey("Content-Type"), "name", ref name);
-				return MailTools.oo(name, MailTools.pt());
+				if (!MailTools.GetParameter(m_headers.GetValueOfKey("Content-Disposition"), "filename", ref name))
+					MailTools.GetParameter(m_headers.GetValueOfKey("Content-Type"), "name", ref name);
+				return MailTools.DecodeHeaderText(name, MailTools.DefaultCharset());
 			}
 			set
 			{
@@ -100,7 +100,7 @@ namespace EASendMail
 			set
 			{
 				m_boundary = value;
-				m_headers.ReplaceHeader("Content-Type", string.Format("multipart/{0};{1}boundary=\"{2}\"", MultipartType(), MailTools.oh, value));
+				m_headers.ReplaceHeader("Content-Type", string.Format("multipart/{0};{1}boundary=\"{2}\"", MultipartType(), MailTools.HeaderFolding, value));
 			}
 		}
 
@@ -275,11 +275,11 @@ namespace EASendMail
 		/// </summary>
 		public void Load(string fileName, byte[] content)
 		{
-			string name = MailTools.pk(fileName);
-			string encodedName = MailTools.pg(name, m_charset, HeaderEncodingType.EncodingAuto);
+			string name = MailTools.GetFileName(fileName);
+			string encodedName = MailTools.EncodeHeaderText(name, m_charset, HeaderEncodingType.EncodingAuto);
 			Name = name;
-			Headers.ReplaceHeader("Content-Type", string.Format("{0};{1}name=\"{2}\"", ContentType(name), MailTools.oh, encodedName));
-			Headers.ReplaceHeader("Content-Disposition", string.Format("attachment;{0}filename=\"{1}\"", MailTools.oh, encodedName));
+			Headers.ReplaceHeader("Content-Type", string.Format("{0};{1}name=\"{2}\"", ContentType(name), MailTools.HeaderFolding, encodedName));
+			Headers.ReplaceHeader("Content-Disposition", string.Format("attachment;{0}filename=\"{1}\"", MailTools.HeaderFolding, encodedName));
 			UnencodeContent = content;
 		}
 
@@ -301,6 +301,6 @@ namespace EASendMail
 			}
 		}
 
-		private string m_charset = MailTools.pt();
+		private string m_charset = MailTools.DefaultCharset();
 	}
 }

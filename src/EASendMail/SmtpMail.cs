@@ -279,9 +279,9 @@ namespace EASendMail
                 cursor = ByteCursor.Next(cursor);
                 position = cursor.Copy();
                 byte[] content = null;
-                int length = MailTools.oq(position.Buffer, position.Position, ByteCursor.Distance(end, position), ref content);
+                int length = MailTools.UuDecode(position.Buffer, position.Position, ByteCursor.Distance(end, position), ref content);
                 content = new byte[length];
-                length = MailTools.oq(position.Buffer, position.Position, ByteCursor.Distance(end, position), ref content);
+                length = MailTools.UuDecode(position.Buffer, position.Position, ByteCursor.Distance(end, position), ref content);
                 attachment.Load(name, content);
                 root.MimeParts.Add(attachment);
                 if (position.Position > end.Position)
@@ -323,7 +323,7 @@ namespace EASendMail
             string value = "";
             int start = 0, length = 0;
 
-            if (MailTools.pr(message, "MIME-Version", ref value, ref start, ref length))
+            if (MailTools.FindHeader(message, "MIME-Version", ref value, ref start, ref length))
             {
                 root = ParseMimePart(message, ref level);
             }
@@ -342,29 +342,29 @@ namespace EASendMail
             MimePartCollection flatParts = new MimePartCollection();
             FlattenParts(flatParts, m_mimeParts);
             m_mimeParts = flatParts;
-            if (MailTools.pr(message, "subject", ref value, ref start, ref length))
-                m_subject = MailTools.oo((ByteCursor)value, m_charset);
-            MailTools.pr(message, "X-Data-Connection", ref value, ref start, ref length);
+            if (MailTools.FindHeader(message, "subject", ref value, ref start, ref length))
+                m_subject = MailTools.DecodeHeaderText((ByteCursor)value, m_charset);
+            MailTools.FindHeader(message, "X-Data-Connection", ref value, ref start, ref length);
             m_headerCollection.ReplaceHeader("X-Data-Connection", value);
-            MailTools.pr(message, "X-Sql-OnSentSuccess", ref value, ref start, ref length);
+            MailTools.FindHeader(message, "X-Sql-OnSentSuccess", ref value, ref start, ref length);
             m_headerCollection.ReplaceHeader("X-Sql-OnSentSuccess", value);
-            MailTools.pr(message, "X-Sql-OnSentError", ref value, ref start, ref length);
+            MailTools.FindHeader(message, "X-Sql-OnSentError", ref value, ref start, ref length);
             m_headerCollection.ReplaceHeader("X-Sql-OnSentError", value);
-            if (MailTools.pr(message, "From", ref value, ref start, ref length))
+            if (MailTools.FindHeader(message, "From", ref value, ref start, ref length))
             {
                 m_from = new MailAddress(value);
-                m_from.Name = MailTools.oo((ByteCursor)m_from.Name, m_charset);
+                m_from.Name = MailTools.DecodeHeaderText((ByteCursor)m_from.Name, m_charset);
             }
-            if (MailTools.pr(message, "Reply-To", ref value, ref start, ref length))
+            if (MailTools.FindHeader(message, "Reply-To", ref value, ref start, ref length))
             {
                 m_replyTo = new MailAddress(value);
-                m_replyTo.Name = MailTools.oo((ByteCursor)m_replyTo.Name, m_charset);
+                m_replyTo.Name = MailTools.DecodeHeaderText((ByteCursor)m_replyTo.Name, m_charset);
             }
 
             StringBuilder addresses = new StringBuilder();
 
             ByteCursor cursor = message.Copy();
-            while (MailTools.pr(cursor, "To", ref value, ref start, ref length))
+            while (MailTools.FindHeader(cursor, "To", ref value, ref start, ref length))
             {
                 cursor = ByteCursor.Advance(cursor, length);
                 start = 0;
@@ -376,7 +376,7 @@ namespace EASendMail
             addresses.Remove(0, addresses.Length);
 
             cursor = message.Copy();
-            while (MailTools.pr(cursor, "Cc", ref value, ref start, ref length))
+            while (MailTools.FindHeader(cursor, "Cc", ref value, ref start, ref length))
             {
                 cursor = ByteCursor.Advance(cursor, length);
                 start = 0;
@@ -388,7 +388,7 @@ namespace EASendMail
             addresses.Remove(0, addresses.Length);
 
             cursor = message.Copy();
-            while (MailTools.pr(cursor, "bcc", ref value, ref start, ref length))
+            while (MailTools.FindHeader(cursor, "bcc", ref value, ref start, ref length))
             {
                 cursor = ByteCursor.Advance(cursor, length);
                 start = 0;
@@ -402,19 +402,19 @@ namespace EASendMail
             for (idx = 0; idx < count; idx++)
             {
                 MailAddress address = m_to[idx] as MailAddress;
-                address.Name = MailTools.oo((ByteCursor)address.Name, m_charset);
+                address.Name = MailTools.DecodeHeaderText((ByteCursor)address.Name, m_charset);
             }
             count = m_cc.Count;
             for (idx = 0; idx < count; idx++)
             {
                 MailAddress address = m_cc[idx] as MailAddress;
-                address.Name = MailTools.oo((ByteCursor)address.Name, m_charset);
+                address.Name = MailTools.DecodeHeaderText((ByteCursor)address.Name, m_charset);
             }
             count = m_bcc.Count;
             for (idx = 0; idx < count; idx++)
             {
                 MailAddress address = m_bcc[idx] as MailAddress;
-                address.Name = MailTools.oo((ByteCursor)address.Name, m_charset);
+                address.Name = MailTools.DecodeHeaderText((ByteCursor)address.Name, m_charset);
             }
         }
         ///
@@ -489,7 +489,7 @@ namespace EASendMail
                 }
 
                 string charset = "";
-                MailTools.pq((ByteCursor)contentType, "charset", ref charset);
+                MailTools.GetParameter((ByteCursor)contentType, "charset", ref charset);
                 if (charset.Length > 0)
                 {
                     try
@@ -597,7 +597,7 @@ namespace EASendMail
             part.Headers.ReplaceHeader("Content-Type", value);
             int start = 0;
             int length = 0;
-            if (MailTools.pr(data, "Content-Transfer-Encoding", ref value, ref start, ref length))
+            if (MailTools.FindHeader(data, "Content-Transfer-Encoding", ref value, ref start, ref length))
             {
                 part.Headers.ReplaceHeader("Content-Transfer-Encoding", value);
             }
@@ -652,22 +652,22 @@ namespace EASendMail
             attachment.Headers.ReplaceHeader("Content-Type", value);
             int start = 0;
             int length = 0;
-            if (MailTools.pr(data, "Content-Disposition", ref value, ref start, ref length))
+            if (MailTools.FindHeader(data, "Content-Disposition", ref value, ref start, ref length))
             {
                 attachment.Headers.ReplaceHeader("Content-Disposition", value);
             }
 
-            if (MailTools.pr(data, "Content-ID", ref value, ref start, ref length))
+            if (MailTools.FindHeader(data, "Content-ID", ref value, ref start, ref length))
             {
                 attachment.ContentID = value.Trim("<>".ToCharArray());
             }
 
-            if (MailTools.pr(data, "Content-Location", ref value, ref start, ref length))
+            if (MailTools.FindHeader(data, "Content-Location", ref value, ref start, ref length))
             {
                 attachment.Headers.ReplaceHeader("Content-Location", value);
             }
 
-            if (MailTools.pr(data, "Content-Transfer-Encoding", ref value, ref start, ref length))
+            if (MailTools.FindHeader(data, "Content-Transfer-Encoding", ref value, ref start, ref length))
             {
                 attachment.Headers.ReplaceHeader("Content-Transfer-Encoding", value);
             }
@@ -711,24 +711,24 @@ namespace EASendMail
             int start = 0;
             int length = 0;
 
-            if (MailTools.pr(data, "Content-Disposition", ref value, ref start, ref length))
+            if (MailTools.FindHeader(data, "Content-Disposition", ref value, ref start, ref length))
             {
                 if (String.Compare(value, "attachment", true) == 0)
                     return true;
             }
 
-            if (MailTools.pr(data, "Content-Type", ref value, ref start, ref length))
+            if (MailTools.FindHeader(data, "Content-Type", ref value, ref start, ref length))
             {
-                if (MailTools.pq((ByteCursor)value, "name", ref value))
+                if (MailTools.GetParameter((ByteCursor)value, "name", ref value))
                     return true;
             }
 
-            if (MailTools.pr(data, "Content-ID", ref value, ref start, ref length))
+            if (MailTools.FindHeader(data, "Content-ID", ref value, ref start, ref length))
             {
                 return true;
             }
 
-            if (MailTools.pr(data, "Content-Location", ref value, ref start, ref length))
+            if (MailTools.FindHeader(data, "Content-Location", ref value, ref start, ref length))
             {
                 return true;
             }
@@ -742,7 +742,7 @@ namespace EASendMail
             string contentType = "";
             int start = 0;
             int length = 0;
-            MailTools.pr(cursor, "Content-Type", ref contentType, ref start, ref length);
+            MailTools.FindHeader(cursor, "Content-Type", ref contentType, ref start, ref length);
             if (String.Compare(contentType, 0, "multipart", 0, "multipart".Length, true) != 0)
             {
                 if (IsAttachment(data))
@@ -757,7 +757,7 @@ namespace EASendMail
             }
             root = new MimePart();
             string boundary = "";
-            MailTools.pq((ByteCursor)contentType, "boundary", ref boundary);
+            MailTools.GetParameter((ByteCursor)contentType, "boundary", ref boundary);
             root.Boundary = string.Format(m_mimeSplitor, level);
             contentType = contentType.Replace(boundary, root.Boundary);
             root.Headers.ReplaceHeader("Content-Type", contentType);
@@ -780,7 +780,7 @@ namespace EASendMail
                     }
                     else
                     {
-                        MailTools.pr(partStart, "Content-Type", ref contentType, ref start, ref length);
+                        MailTools.FindHeader(partStart, "Content-Type", ref contentType, ref start, ref length);
                         if (String.Compare(contentType, 0, "multipart", 0, "multipart".Length, true) == 0)
                         {
                             root.MimeParts.Add(ParseMimePart(partStart.Copy(), ref level));
@@ -802,7 +802,7 @@ namespace EASendMail
             }
             if (partStart != null)
             {
-                MailTools.pr(partStart, "Content-Type", ref contentType, ref start, ref length);
+                MailTools.FindHeader(partStart, "Content-Type", ref contentType, ref start, ref length);
                 root.MimeParts.Add(CreateMimePart(partStart, line, contentType));
             }
             return root;
@@ -959,7 +959,7 @@ namespace EASendMail
             string seed = "";
             DateTime now = DateTime.Now;
 
-            string id = MailTools.oz(seed, MailStyle.EASendMailStyle, now.Ticks, 0);
+            string id = MailTools.CreateMessageId(seed, MailStyle.EASendMailStyle, now.Ticks, 0);
             id = id.Substring(1);
 
             if (style == MailStyle.EASendMailStyle)
@@ -1049,7 +1049,7 @@ namespace EASendMail
                 string messageid = "";
                 if (Style == MailStyle.OutlookStyle)
                 {
-                    messageid = MailTools.oz(From.Address, Style, m_messageTicks, m_messageCount);
+                    messageid = MailTools.CreateMessageId(From.Address, Style, m_messageTicks, m_messageCount);
                 }
                 else
                 {
@@ -1057,7 +1057,7 @@ namespace EASendMail
                     int pos = domain.LastIndexOf('@');
                     if (pos != -1)
                         domain = domain.Substring(pos + 1);
-                    messageid = MailTools.oz(domain, Style, m_messageTicks, m_messageCount);
+                    messageid = MailTools.CreateMessageId(domain, Style, m_messageTicks, m_messageCount);
                 }
                 // The following generates equal "OutlookStyle" composite message id.                            
                 if (Style == MailStyle.OutlookExpressStyle)
@@ -1263,8 +1263,8 @@ namespace EASendMail
         {
             string trimChars = "\"' \t\r\n";
             string address = match.Groups[1].Value.Trim(trimChars.ToCharArray());
-            MailTools.pk(address);
-            string fullPath = MailTools.pd(address, m_basePath);
+            MailTools.GetFileName(address);
+            string fullPath = MailTools.CombinePath(address, m_basePath);
             string result = match.Value;
             try
             {
@@ -1294,7 +1294,7 @@ namespace EASendMail
             bool throwOnError = (m_importOptions & ImportHtmlBodyOptions.ErrorThrowException) == ImportHtmlBodyOptions.ErrorThrowException;
             bool import = true;
             string httpPrefix = "http";
-            string key = MailTools.pk(address);
+            string key = MailTools.GetFileName(address);
             if (String.Compare(path, 0, "file://", 0, "file://".Length, true) == 0)
             {
                 path = path.Substring("file://".Length);
@@ -1308,7 +1308,7 @@ namespace EASendMail
                     path = path.Substring(idx);
                 path = path.Replace("/", "\\");
             }
-            string fullPath = MailTools.pd(path, m_basePath);
+            string fullPath = MailTools.CombinePath(path, m_basePath);
             if ((m_importOptions & ImportHtmlBodyOptions.ImportHttpPictures) != ImportHtmlBodyOptions.ImportHttpPictures)
             {
                 if (String.Compare(fullPath, 0, httpPrefix, 0, httpPrefix.Length, true) == 0)
@@ -1360,9 +1360,9 @@ namespace EASendMail
                     host = System.Runtime.InteropServices.Marshal.PtrToStringUni(intPtr);
                 }
                 System.Runtime.InteropServices.Marshal.FreeHGlobal(intPtr);
-                host = MailTools.ov(host);
+                host = MailTools.CleanHostName(host);
                 host = host.ToUpper();
-                attachment.ContentID = MailTools.pb(host, Style, match.Index);
+                attachment.ContentID = MailTools.CreateContentId(host, Style, match.Index);
             }
             string result = value.Replace(address, "cid:" + attachment.ContentID);
             return result;
@@ -1500,7 +1500,7 @@ namespace EASendMail
                 pos = pos + content.Length;
             }
 
-            content = encoding.GetBytes(MailTools.og);
+            content = encoding.GetBytes(MailTools.CrLf);
             if (content.Length + pos > data.Length)
             {
                 newBuffer = new byte[content.Length + pos];
@@ -1529,7 +1529,7 @@ namespace EASendMail
 
             if (isRFC822)
             {
-                content = encoding.GetBytes(string.Format("This is a multi-part message in MIME format.{0}{1}", MailTools.og, MailTools.og));
+                content = encoding.GetBytes(string.Format("This is a multi-part message in MIME format.{0}{1}", MailTools.CrLf, MailTools.CrLf));
                 if (content.Length + pos > data.Length)
                 {
                     newBuffer = new byte[content.Length + pos];
@@ -1545,7 +1545,7 @@ namespace EASendMail
 
             for (idx = 0; idx < count; idx++)
             {
-                content = encoding.GetBytes(string.Format("--{0}{1}", part.Boundary, MailTools.og));
+                content = encoding.GetBytes(string.Format("--{0}{1}", part.Boundary, MailTools.CrLf));
                 if (content.Length + pos > data.Length)
                 {
                     newBuffer = new byte[content.Length + pos];
@@ -1558,7 +1558,7 @@ namespace EASendMail
 
                 WriteMimePart(childs[idx] as MimePart, false, ref data, ref pos);
 
-                content = encoding.GetBytes(MailTools.og);
+                content = encoding.GetBytes(MailTools.CrLf);
                 if (content.Length + pos > data.Length)
                 {
                     newBuffer = new byte[content.Length + pos];
@@ -1569,7 +1569,7 @@ namespace EASendMail
                 Buffer.BlockCopy(content, 0, data, pos, content.Length);
                 pos = pos + content.Length;
             }
-            content = encoding.GetBytes(string.Format("--{0}--{1}", part.Boundary, MailTools.og));
+            content = encoding.GetBytes(string.Format("--{0}--{1}", part.Boundary, MailTools.CrLf));
             if (content.Length + pos > data.Length)
             {
                 newBuffer = new byte[content.Length + pos];
@@ -1616,7 +1616,7 @@ namespace EASendMail
                 {
                     title += MailTools.v("");
                 }
-                headers.ReplaceHeader(new HeaderItem("Subject", MailTools.pg(title, m_charset, HeaderEncoding)));
+                headers.ReplaceHeader(new HeaderItem("Subject", MailTools.EncodeHeaderText(title, m_charset, HeaderEncoding)));
             }
             if (headers.GetValueOfKey("Message-ID").Length == 0)
             {
@@ -1666,7 +1666,7 @@ namespace EASendMail
             {
                 length += Headers.ToString(contentTypeIndex + 1, Headers.Count).Length;
             }
-            length += MailTools.og.Length;
+            length += MailTools.CrLf.Length;
 
             MimePartCollection childs = part.MimeParts;
             if (childs.Count == 0)
@@ -1678,7 +1678,7 @@ namespace EASendMail
             if (isRFC822)
             {
                 length += "This is a multi-part message in MIME format.\r\n".Length;
-                length += MailTools.og.Length;
+                length += MailTools.CrLf.Length;
             }
 
             int idx = 0, count = childs.Count;
@@ -1686,16 +1686,16 @@ namespace EASendMail
             {
                 length += "--".Length;
                 length += part.Boundary.Length;
-                length += MailTools.og.Length;
+                length += MailTools.CrLf.Length;
 
                 length += GetEncodedLength(childs[idx] as MimePart, false);
 
-                length += MailTools.og.Length;
+                length += MailTools.CrLf.Length;
             }
             length += "--".Length;
             length += part.Boundary.Length;
             length += "--".Length;
-            length += MailTools.og.Length;
+            length += MailTools.CrLf.Length;
             return length;
         }
 
@@ -1711,8 +1711,8 @@ namespace EASendMail
             MimePart bodyPart = new MimePart();
             MimePart root = new MimePart();
 
-            string textTypeString = string.Format("text/plain;{0}charset=\"{1}\"", MailTools.oh, m_charset);
-            string htmlTypeString = string.Format("text/html;{0}charset=\"{1}\"", MailTools.oh, m_charset);
+            string textTypeString = string.Format("text/plain;{0}charset=\"{1}\"", MailTools.HeaderFolding, m_charset);
+            string htmlTypeString = string.Format("text/html;{0}charset=\"{1}\"", MailTools.HeaderFolding, m_charset);
 
             if (m_htmlBody.Length > 0 && m_textBody.Length == 0 && m_autoTextBody == true)
             {
@@ -1911,14 +1911,14 @@ namespace EASendMail
                 }
             }
 
-            MailTools.pr(settings, "dk_s", ref selector, ref start, ref length);
-            MailTools.pr(settings, "dk_d", ref domain, ref start, ref length);
-            MailTools.pr(settings, "PFXPath", ref pfxPath, ref start, ref length);
-            MailTools.pr(settings, "PFXPassword", ref pfxPassword, ref start, ref length);
-            MailTools.pr(settings, "CertStore", ref certStore, ref start, ref length);
-            MailTools.pr(settings, "CertStoreName", ref certStoreName, ref start, ref length);
-            MailTools.pr(settings, "CertSubjectName", ref certSubjectName, ref start, ref length);
-            MailTools.pr(settings, "DKIMSupport", ref dkimSupport, ref start, ref length);
+            MailTools.FindHeader(settings, "dk_s", ref selector, ref start, ref length);
+            MailTools.FindHeader(settings, "dk_d", ref domain, ref start, ref length);
+            MailTools.FindHeader(settings, "PFXPath", ref pfxPath, ref start, ref length);
+            MailTools.FindHeader(settings, "PFXPassword", ref pfxPassword, ref start, ref length);
+            MailTools.FindHeader(settings, "CertStore", ref certStore, ref start, ref length);
+            MailTools.FindHeader(settings, "CertStoreName", ref certStoreName, ref start, ref length);
+            MailTools.FindHeader(settings, "CertSubjectName", ref certSubjectName, ref start, ref length);
+            MailTools.FindHeader(settings, "DKIMSupport", ref dkimSupport, ref start, ref length);
 
             Certificate certificate = null;
             certificate = new Certificate();
@@ -1964,7 +1964,7 @@ namespace EASendMail
                 ByteCursor header = message.Copy();
                 string headerName = "";
                 string headerValue = "";
-                while (MailTools.pr(header.Copy(), ref headerName, ref headerValue, 0, ref length))
+                while (MailTools.ReadHeaderAt(header.Copy(), ref headerName, ref headerValue, 0, ref length))
                 {
                     int idx;
                     int count = checkeds.Length;
@@ -2205,14 +2205,14 @@ namespace EASendMail
                         }
                     }
 
-                    MailTools.pr(settings, "dk_s", ref selector, ref start, ref size);
-                    MailTools.pr(settings, "dk_d", ref domain, ref start, ref size);
-                    MailTools.pr(settings, "PFXPath", ref pfxPath, ref start, ref size);
-                    MailTools.pr(settings, "PFXPassword", ref pfxPassword, ref start, ref size);
-                    MailTools.pr(settings, "CertStore", ref certStore, ref start, ref size);
-                    MailTools.pr(settings, "CertStoreName", ref certStoreName, ref start, ref size);
-                    MailTools.pr(settings, "CertSubjectName", ref certSubjectName, ref start, ref size);
-                    MailTools.pr(settings, "DKIMSupport", ref dkimSupport, ref start, ref size);
+                    MailTools.FindHeader(settings, "dk_s", ref selector, ref start, ref size);
+                    MailTools.FindHeader(settings, "dk_d", ref domain, ref start, ref size);
+                    MailTools.FindHeader(settings, "PFXPath", ref pfxPath, ref start, ref size);
+                    MailTools.FindHeader(settings, "PFXPassword", ref pfxPassword, ref start, ref size);
+                    MailTools.FindHeader(settings, "CertStore", ref certStore, ref start, ref size);
+                    MailTools.FindHeader(settings, "CertStoreName", ref certStoreName, ref start, ref size);
+                    MailTools.FindHeader(settings, "CertSubjectName", ref certSubjectName, ref start, ref size);
+                    MailTools.FindHeader(settings, "DKIMSupport", ref dkimSupport, ref start, ref size);
 
                     Certificate certificate = null;
                     if (m_dkCertificate == null)
@@ -2266,7 +2266,7 @@ namespace EASendMail
                         ByteCursor header = message.Copy();
                         string headerName = "";
                         string headerValue = "";
-                        while (MailTools.pr(header.Copy(), ref headerName, ref headerValue, 0, ref size))
+                        while (MailTools.ReadHeaderAt(header.Copy(), ref headerName, ref headerValue, 0, ref size))
                         {
                             int idx;
                             int count = checkeds.Length;
@@ -2659,7 +2659,7 @@ namespace EASendMail
         private bool m_enableSigningTime = false;
         private bool m_relatedMode = false;
         private string m_basePath = "";          // base path
-        private string m_charset = MailTools.pt();
+        private string m_charset = MailTools.DefaultCharset();
         private string m_subject = "";     // email title
         private string m_textBody = "";       // email text body
         private string m_htmlBody = "";       // email HTML text body        

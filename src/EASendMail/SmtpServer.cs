@@ -30,7 +30,7 @@ namespace EASendMail
 		/// <summary>
 		/// the Helo domain showed to smtp server after connection
 		/// </summary>
-		protected string m_heloDomain = MailTools.pa();
+		protected string m_heloDomain = MailTools.DefaultHeloDomain();
 		/// <summary>
 		/// mail from of the email
 		/// </summary>

@@ -170,7 +170,7 @@ namespace EASendMail
 				if( item.HeaderValue.Length >0 || item.ShowAnyway )
 				{ 
 					sb.Append(item.ToString());
-					sb.Append(MailTools.og);
+					sb.Append(MailTools.CrLf);
 				}
 			}
 			return sb.ToString();
@@ -192,7 +192,7 @@ namespace EASendMail
 				if( item.HeaderValue.Length >0 || item.ShowAnyway)
 				{ 
 					sb.Append(item.ToString());
-					sb.Append(MailTools.og);
+					sb.Append(MailTools.CrLf);
 				}
 			}
 			return sb.ToString();
@@ -481,9 +481,9 @@ namespace EASendMail
 			string ret = "";
 
 			if(subKey == null)
-				MailTools.pq(this.m_value, ref ret);
+				MailTools.GetMainValue(this.m_value, ref ret);
 			else
-				MailTools.pq(this.m_value, subKey, ref ret);
+				MailTools.GetParameter(this.m_value, subKey, ref ret);
 			return ret;
 		}
 
@@ -750,7 +750,7 @@ namespace EASendMail
 		/// <returns>Mail Address</returns>
 		public string ToEncodedString(HeaderEncodingType encodingType, string charset)
 		{
-			string name = MailTools.pg(this.m_name, charset, encodingType);
+			string name = MailTools.EncodeHeaderText(this.m_name, charset, encodingType);
 			// an encoded word may not stand inside quotes (RFC 2047)
 			if( this.m_name.Length != 0 )
                 return string.Format(name == this.m_name ? "\"{0}\" <{1}>" : "{0} <{1}>", name, this.m_address);
