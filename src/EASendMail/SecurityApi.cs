@@ -13,72 +13,69 @@ namespace EASendMail
 	{
 		public static readonly string ProviderName = "Microsoft Unified Security Protocol Provider";
 
-		public static readonly uint ApiVersionFlags = 0x0000A400;
+		public static readonly uint CalgRsaKeyx = 0x0000A400;
 
 		public static readonly uint SecBufferTokenType = 0x00000001;
-		public static readonly uint SecBufferDataType = 0x00000002;
+		public static readonly uint SecpkgCredOutbound = 0x00000002;
 		public static readonly uint SecBufferPadding = 0x00000003;
 		public static readonly uint SecBufferStreamType = 0x00000004;
 
 		//context flags
 		public static readonly uint ErrorSeverityMask = 0xf0000000;
-		public static readonly uint QopDefault = 0x00000010;
-		public static readonly uint QopSealed = 0x00000008;
+		public static readonly uint SchCredNoDefaultCreds = 0x00000010;
+		public static readonly uint SchCredManualCredValidation = 0x00000008;
 		public static readonly uint ContextFlagConfidentiality = 0x00000010;//ISC_REQ_CONFIDENTIALITY
-		public static readonly uint ContextFlagReplayDetect = 0x00000020;
-		public static readonly uint ContextFlagsDefault = ContextFlagConfidentiality|ContextFlagReplayDetect;
+		public static readonly uint SpProtSsl3Client = 0x00000020;
 
-		public static readonly uint ContextFlagsSequence = 0x00000004;
+		public static readonly uint SchannelCredVersion = 0x00000004;
 		public static readonly uint CredUseOutbound = 0x00000040;
-		public static readonly uint CredUseInbound = 0x00000080;
-		public static readonly uint CredUseBoth = CredUseOutbound|CredUseInbound;
+		public static readonly uint SpProtTls1Client = 0x00000080;
 
 		public static readonly uint LogonFlagsA = 0x00000004;
-		public static readonly uint LogonFlagsB = 0x00000008;
-		public static readonly uint LogonFlagsAll = LogonFlagsA|LogonFlagsB;
+		public static readonly uint SpProtSsl2Client = 0x00000008;
 
 		public static readonly uint NoError = 0x00000000;
 
 		//SEC_I_CONTINUE_NEEDED
-		public static readonly uint ErrorIncompleteMessage = 0x00090312;
+		public static readonly uint SecIContinueNeeded = 0x00090312;
 
 		//SEC_I_COMPLETE_AND_CONTINUE
-		public static readonly uint ErrorContinueNeeded = 0x00090314;
+		public static readonly uint SecICompleteAndContinue = 0x00090314;
 
 		//SEC_I_COMPLETE_NEEDED
-		public static readonly uint ErrorCompleteNeeded = 0x00090313;
+		public static readonly uint SecICompleteNeeded = 0x00090313;
 
 		//SEC_E_INCOMPLETE_MESSAGE
-		public static readonly uint ErrorIncompleteCredentials = 0x80090318;
+		public static readonly uint SecEIncompleteMessage = 0x80090318;
 
 		//SEC_I_INCOMPLETE_CREDENTIALS
-		public static readonly uint ErrorBufferTooSmall = 0x00090320;
+		public static readonly uint SecIIncompleteCredentials = 0x00090320;
 
-		public static readonly uint SecPkgCredLocal = 4;
+		public static readonly uint SecpkgAttrStreamSizes = 4;
 		public static readonly uint SecPkgCredInbound = 2;
 
-		public static readonly uint SecBufferStreamHeader = 8;
-		public static readonly uint SecBufferStreamTrailer = 4;
-		public static readonly uint SecBufferEmpty = 16;
+		public static readonly uint IscReqSequenceDetect = 8;
+		public static readonly uint IscReqReplayDetect = 4;
+		public static readonly uint IscReqConfidentiality = 16;
 
-		public static readonly uint SecBufferAlert = 0x00000100;
-		public static readonly uint ContextAllocateMemory = 0x00004000;
-		public static readonly uint ContextDelegate = 0x00008000;
+		public static readonly uint IscReqAllocateMemory = 0x00000100;
+		public static readonly uint IscReqExtendedError = 0x00004000;
+		public static readonly uint IscReqStream = 0x00008000;
 
-		public static readonly uint ContextMutual = 16;
+		public static readonly uint SecurityNativeDrep = 16;
 
-		public static readonly uint NativeLoadFlags = 0;
+		public static readonly uint SecbufferVersion = 0;
 
-		public static readonly uint NativeSecurityFlags = 0;
-		public static readonly uint SecPkgRoleClient = 1;
-		public static readonly uint SecPkgRoleServer = 2;
-		public static readonly uint SecPkgSizeHeader = 5;
+		public static readonly uint SecbufferEmpty = 0;
+		public static readonly uint SecbufferData = 1;
+		public static readonly uint SecbufferToken = 2;
+		public static readonly uint SecbufferExtra = 5;
 
-		public static readonly uint SecPkgSizeTrailer = 6;
-		public static readonly uint SecPkgSizeMaxMessage = 7;
+		public static readonly uint SecbufferStreamTrailer = 6;
+		public static readonly uint SecbufferStreamHeader = 7;
 		public static readonly uint SecPkgSizeBlock = 89;
 
-		public static readonly int SecPkgVersion = 2;
+		public static readonly int SecWinntAuthIdentityUnicode = 2;
 
 		public struct SecBufferHandle
 		{

@@ -424,7 +424,7 @@ namespace EASendMail
 
                 SecurityApi.AuthIdentity SecIdentity = new SecurityApi.AuthIdentity();
 
-                SecIdentity.Flags = (uint)SecurityApi.SecPkgVersion;
+                SecIdentity.Flags = (uint)SecurityApi.SecWinntAuthIdentityUnicode;
                 string user = userName;
                 string domain = "";
 
@@ -603,7 +603,7 @@ namespace EASendMail
                 {
                     IntPtr pIdentity = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(SecurityApi.AuthIdentity)));
                     Marshal.StructureToPtr(identity, pIdentity, bInitContext);
-                    fResult = SecurityApi.AcquireCredentialsHandleW(IntPtr.Zero, packageName, SecurityApi.SecBufferDataType, IntPtr.Zero, pIdentity, IntPtr.Zero, IntPtr.Zero, ref handles.FirstHandle, ptrExpiry);
+                    fResult = SecurityApi.AcquireCredentialsHandleW(IntPtr.Zero, packageName, SecurityApi.SecpkgCredOutbound, IntPtr.Zero, pIdentity, IntPtr.Zero, IntPtr.Zero, ref handles.FirstHandle, ptrExpiry);
                     identity = (SecurityApi.AuthIdentity)Marshal.PtrToStructure(pIdentity, typeof(SecurityApi.AuthIdentity));
                     Marshal.FreeHGlobal(pIdentity);
                     if (fResult < 0)
@@ -623,18 +623,18 @@ namespace EASendMail
                 pInBuffer = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(SecurityApi.SecBuffer)));
 
                 outBuffer.BufferLength = outTokenSize;
-                outBuffer.BufferType = SecurityApi.SecPkgRoleServer;
+                outBuffer.BufferType = SecurityApi.SecbufferToken;
                 outBuffer.BufferData = outToken;
                 Marshal.StructureToPtr(outBuffer, pOutBuffer, bInitContext);
 
-                outDesc.Version = SecurityApi.NativeLoadFlags;
+                outDesc.Version = SecurityApi.SecbufferVersion;
                 outDesc.BufferCount = 1;
                 outDesc.Buffers = pOutBuffer;
 
                 if (handles.IsValid)
                 {
                     inBuffer.BufferLength = inTokenSize;
-                    inBuffer.BufferType = SecurityApi.SecPkgRoleServer;
+                    inBuffer.BufferType = SecurityApi.SecbufferToken;
                     inBuffer.BufferData = inToken;
                     Marshal.StructureToPtr(inBuffer, pInBuffer, bInitContext);
 
@@ -663,7 +663,7 @@ namespace EASendMail
                     IntPtr.Zero,
                     requestFlags,
                     0,
-                    SecurityApi.ContextMutual,
+                    SecurityApi.SecurityNativeDrep,
                     handles.IsValid ? pInDesc : IntPtr.Zero,
                     0,
                     ref newContext,
@@ -680,7 +680,7 @@ namespace EASendMail
 
                 handles.IsAuthenticated = true;
 
-                if (fResult == (int)SecurityApi.ErrorCompleteNeeded || fResult == (int)SecurityApi.ErrorContinueNeeded)
+                if (fResult == (int)SecurityApi.SecICompleteNeeded || fResult == (int)SecurityApi.SecICompleteAndContinue)
                 {
                     fResult = SecurityApi.CompleteAuthToken(ref handles.SecondHandle, pOutDesc);
                     if (fResult < 0)
@@ -698,7 +698,7 @@ namespace EASendMail
                     handles.IsValid = true;
                 }
 
-                done = fResult != (int)SecurityApi.ErrorIncompleteMessage && !(fResult == (int)SecurityApi.ErrorContinueNeeded);
+                done = fResult != (int)SecurityApi.SecIContinueNeeded && !(fResult == (int)SecurityApi.SecICompleteAndContinue);
             }
             catch (Exception ep)
             {
@@ -2172,7 +2172,7 @@ namespace EASendMail
 
                     SecurityApi.AuthIdentity SecIdentity = new SecurityApi.AuthIdentity();
 
-                    SecIdentity.Flags = (uint)SecurityApi.SecPkgVersion;
+                    SecIdentity.Flags = (uint)SecurityApi.SecWinntAuthIdentityUnicode;
                     string domain = server.SocksProxyUser;
                     string username = server.SocksProxyPassword;
                     string user = domain;
@@ -2587,20 +2587,20 @@ namespace EASendMail
                     Marshal.WriteIntPtr(m_SCHANNEL_CRED.RpcId, cert.Context);
                 }
 
-                m_SCHANNEL_CRED.Capabilities = SecurityApi.ContextFlagsSequence;
-                m_SCHANNEL_CRED.Reserved3 = SecurityApi.CredUseInbound | SecurityApi.ContextFlagReplayDetect | SecurityApi.LogonFlagsB;
+                m_SCHANNEL_CRED.Capabilities = SecurityApi.SchannelCredVersion;
+                m_SCHANNEL_CRED.Reserved3 = SecurityApi.SpProtTls1Client | SecurityApi.SpProtSsl3Client | SecurityApi.SpProtSsl2Client;
                 m_SCHANNEL_CRED.Reserved2 = 1;
                 m_SCHANNEL_CRED.Comment = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(uint)));
-                Marshal.WriteInt32(m_SCHANNEL_CRED.Comment, (int)SecurityApi.ApiVersionFlags);
+                Marshal.WriteInt32(m_SCHANNEL_CRED.Comment, (int)SecurityApi.CalgRsaKeyx);
 
-                m_SCHANNEL_CRED.Reserved7 = SecurityApi.QopDefault | SecurityApi.QopSealed;
+                m_SCHANNEL_CRED.Reserved7 = SecurityApi.SchCredNoDefaultCreds | SecurityApi.SchCredManualCredValidation;
 
                 IntPtr ptrscchannelcred = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(SecurityApi.SecPkgInfoEx)));
                 Marshal.StructureToPtr(m_SCHANNEL_CRED, ptrscchannelcred, bIsAlphabeta);
 
                 IntPtr pszPackageName = Marshal.StringToBSTR(SecurityApi.ProviderName);
 
-                fResult = SecurityApi.AcquireCredentialsHandleW(IntPtr.Zero, pszPackageName, SecurityApi.SecBufferDataType, IntPtr.Zero, ptrscchannelcred, IntPtr.Zero, IntPtr.Zero, ref m_hCred, ptrPackInfo);
+                fResult = SecurityApi.AcquireCredentialsHandleW(IntPtr.Zero, pszPackageName, SecurityApi.SecpkgCredOutbound, IntPtr.Zero, ptrscchannelcred, IntPtr.Zero, IntPtr.Zero, ref m_hCred, ptrPackInfo);
 
                 Marshal.FreeBSTR(pszPackageName);
 
@@ -2652,23 +2652,23 @@ namespace EASendMail
                 SecurityApi.SecBuffer SecBufferInOut = new SecurityApi.SecBuffer();
                 SecBufferInOut.BufferLength = 0;
                 SecBufferInOut.BufferData = IntPtr.Zero;
-                SecBufferInOut.BufferType = SecurityApi.SecPkgRoleServer;
+                SecBufferInOut.BufferType = SecurityApi.SecbufferToken;
 
                 pSecBuffer = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(SecurityApi.SecBuffer)));
                 Marshal.StructureToPtr(SecBufferInOut, pSecBuffer, bInitContext);
 
                 SecBufferDescInOut.BufferCount = 1;
-                SecBufferDescInOut.Version = SecurityApi.NativeLoadFlags;
+                SecBufferDescInOut.Version = SecurityApi.SecbufferVersion;
                 SecBufferDescInOut.Buffers = pSecBuffer;
 
                 pSecBufferInOut = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(SecurityApi.SecBufferDescriptor)));
                 Marshal.StructureToPtr(SecBufferDescInOut, pSecBufferInOut, bInitContext);
 
-                ContextAttributes = SecurityApi.SecBufferStreamHeader | SecurityApi.SecBufferStreamTrailer | SecurityApi.SecBufferEmpty | SecurityApi.ContextAllocateMemory | SecurityApi.SecBufferAlert | SecurityApi.ContextDelegate;
+                ContextAttributes = SecurityApi.IscReqSequenceDetect | SecurityApi.IscReqReplayDetect | SecurityApi.IscReqConfidentiality | SecurityApi.IscReqExtendedError | SecurityApi.IscReqAllocateMemory | SecurityApi.IscReqStream;
 
                 IntPtr ptrServerName = Marshal.StringToBSTR(m_server.Server);
 
-                fResult = SecurityApi.InitializeSecurityContextW(ref m_hCred, IntPtr.Zero, ptrServerName, ContextAttributes, 0, SecurityApi.ContextMutual, IntPtr.Zero, 0, ref m_hContext, pSecBufferInOut, ref uiParam, ptrPackInfo);
+                fResult = SecurityApi.InitializeSecurityContextW(ref m_hCred, IntPtr.Zero, ptrServerName, ContextAttributes, 0, SecurityApi.SecurityNativeDrep, IntPtr.Zero, 0, ref m_hContext, pSecBufferInOut, ref uiParam, ptrPackInfo);
 
                 Marshal.FreeBSTR(ptrServerName);
 
@@ -2681,7 +2681,7 @@ namespace EASendMail
                 pSecBufferInOut = IntPtr.Zero;
                 pSecBuffer = IntPtr.Zero;
 
-                if (fResult != (int)SecurityApi.ErrorIncompleteMessage)
+                if (fResult != (int)SecurityApi.SecIContinueNeeded)
                 {
                     throw new Win32Exception(fResult);
                 }
@@ -2734,7 +2734,7 @@ namespace EASendMail
                 SecurityApi.SecPkgCapabilities ssizes = new SecurityApi.SecPkgCapabilities();
                 IntPtr sSizes = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(SecurityApi.SecPkgCapabilities)));
                 Marshal.StructureToPtr(ssizes, sSizes, bInitContext);
-                rl = SecurityApi.QueryContextAttributes(ref m_hContext, SecurityApi.SecPkgCredLocal, sSizes);
+                rl = SecurityApi.QueryContextAttributes(ref m_hContext, SecurityApi.SecpkgAttrStreamSizes, sSizes);
                 ssizes = (SecurityApi.SecPkgCapabilities)Marshal.PtrToStructure(sSizes, typeof(SecurityApi.SecPkgCapabilities));
                 Marshal.FreeHGlobal(sSizes);
 
@@ -2789,7 +2789,7 @@ namespace EASendMail
                     arSecBufIO[iArCount] = new SecurityApi.SecBuffer();
                     arSecBufIO[iArCount].BufferLength = ssizes.CapabilityFlags;
                     arSecBufIO[iArCount].BufferData = pBuffer;
-                    arSecBufIO[iArCount].BufferType = SecurityApi.SecPkgSizeMaxMessage;
+                    arSecBufIO[iArCount].BufferType = SecurityApi.SecbufferStreamHeader;
                     Marshal.StructureToPtr(arSecBufIO[iArCount], PtrMoveTo(ptrSecBufferIO, iArCount * tlssize), bInitContext);
 
                     iArCount++;
@@ -2797,7 +2797,7 @@ namespace EASendMail
                     arSecBufIO[iArCount] = new SecurityApi.SecBuffer();
                     arSecBufIO[iArCount].BufferLength = (uint)dataSize;
                     arSecBufIO[iArCount].BufferData = pDataBuffer;
-                    arSecBufIO[iArCount].BufferType = SecurityApi.SecPkgRoleClient;
+                    arSecBufIO[iArCount].BufferType = SecurityApi.SecbufferData;
                     Marshal.StructureToPtr(arSecBufIO[iArCount], PtrMoveTo(ptrSecBufferIO, iArCount * tlssize), bInitContext);
 
                     iArCount++;
@@ -2805,7 +2805,7 @@ namespace EASendMail
                     arSecBufIO[iArCount] = new SecurityApi.SecBuffer();
                     arSecBufIO[iArCount].BufferLength = ssizes.CapabilityLow;
                     arSecBufIO[iArCount].BufferData = PtrMoveTo(pDataBuffer, dataSize);
-                    arSecBufIO[iArCount].BufferType = SecurityApi.SecPkgSizeTrailer;
+                    arSecBufIO[iArCount].BufferType = SecurityApi.SecbufferStreamTrailer;
                     Marshal.StructureToPtr(arSecBufIO[iArCount], PtrMoveTo(ptrSecBufferIO, iArCount * tlssize), bInitContext);
 
                     iArCount++;
@@ -2813,14 +2813,14 @@ namespace EASendMail
                     arSecBufIO[iArCount] = new SecurityApi.SecBuffer();
                     arSecBufIO[iArCount].BufferLength = 0;
                     arSecBufIO[iArCount].BufferData = IntPtr.Zero;
-                    arSecBufIO[iArCount].BufferType = SecurityApi.NativeSecurityFlags;
+                    arSecBufIO[iArCount].BufferType = SecurityApi.SecbufferEmpty;
                     Marshal.StructureToPtr(arSecBufIO[iArCount], PtrMoveTo(ptrSecBufferIO, iArCount * tlssize), bInitContext);
 
                     iArCount++;
 
                     SecBufferDescIO.BufferCount = 4;
                     SecBufferDescIO.Buffers = ptrSecBufferIO;
-                    SecBufferDescIO.Version = SecurityApi.NativeLoadFlags;
+                    SecBufferDescIO.Version = SecurityApi.SecbufferVersion;
 
                     rl = SecurityApi.EncryptMessage(ref m_hContext, 0, ref SecBufferDescIO, 0);
 
@@ -2904,7 +2904,7 @@ namespace EASendMail
                 SecurityApi.SecBuffer secBuffer = new SecurityApi.SecBuffer();
                 secBuffer.BufferLength = (uint)iRecv;
                 secBuffer.BufferData = pBuffer;
-                secBuffer.BufferType = SecurityApi.SecPkgRoleClient;
+                secBuffer.BufferType = SecurityApi.SecbufferData;
                 Marshal.StructureToPtr(secBuffer, ptrSecBufferIO, bInitContext);
 
                 for (int iCount = 1; iCount <= 3; iCount++)
@@ -2912,18 +2912,18 @@ namespace EASendMail
                     secBuffer = new SecurityApi.SecBuffer();
                     secBuffer.BufferLength = 0;
                     secBuffer.BufferData = IntPtr.Zero;
-                    secBuffer.BufferType = SecurityApi.NativeSecurityFlags;
+                    secBuffer.BufferType = SecurityApi.SecbufferEmpty;
                     Marshal.StructureToPtr(secBuffer, PtrMoveTo(ptrSecBufferIO, iCount * tlssize), bInitContext);
                 }
 
                 SecBufferDescIO.BufferCount = 4;
                 SecBufferDescIO.Buffers = ptrSecBufferIO;
-                SecBufferDescIO.Version = SecurityApi.NativeLoadFlags;
+                SecBufferDescIO.Version = SecurityApi.SecbufferVersion;
 
                 uint freeRecv = 0;
                 rl = SecurityApi.DecryptMessage(ref m_hContext, ref SecBufferDescIO, 0, ref freeRecv);
 
-                if (rl == (int)SecurityApi.ErrorIncompleteCredentials)
+                if (rl == (int)SecurityApi.SecEIncompleteMessage)
                 {
                     Marshal.FreeHGlobal(ptrSecBufferIO);
                     Marshal.FreeHGlobal(pBuffer);
@@ -2942,12 +2942,12 @@ namespace EASendMail
                     secBuffer = (SecurityApi.SecBuffer)Marshal.PtrToStructure(
                        PtrMoveTo(ptrSecBufferIO, iP * tlssize),
                        typeof(SecurityApi.SecBuffer));
-                    if (secBuffer.BufferType == SecurityApi.SecPkgRoleClient)
+                    if (secBuffer.BufferType == SecurityApi.SecbufferData)
                     {
                         byBuffer = new byte[secBuffer.BufferLength];
                         Marshal.Copy(secBuffer.BufferData, byBuffer, 0, (int)secBuffer.BufferLength);
                     }
-                    else if (secBuffer.BufferType == SecurityApi.SecPkgSizeHeader)
+                    else if (secBuffer.BufferType == SecurityApi.SecbufferExtra)
                     {
                         m_byExtra = new byte[secBuffer.BufferLength];
                         Marshal.Copy(secBuffer.BufferData, m_byExtra, 0, (int)secBuffer.BufferLength);
@@ -3008,19 +3008,19 @@ namespace EASendMail
             IntPtr sOutbuffers = IntPtr.Zero;
             IntPtr ptrOutgoing = IntPtr.Zero;
 
-            ContextAttributes = SecurityApi.SecBufferStreamHeader | SecurityApi.SecBufferStreamTrailer | SecurityApi.SecBufferEmpty | SecurityApi.ContextAllocateMemory | SecurityApi.SecBufferAlert | SecurityApi.ContextDelegate;
+            ContextAttributes = SecurityApi.IscReqSequenceDetect | SecurityApi.IscReqReplayDetect | SecurityApi.IscReqConfidentiality | SecurityApi.IscReqExtendedError | SecurityApi.IscReqAllocateMemory | SecurityApi.IscReqStream;
 
             try
             {
                 int received = 0;
-                fResult = (int)SecurityApi.ErrorIncompleteMessage;
+                fResult = (int)SecurityApi.SecIContinueNeeded;
 
                 // receive context
-                while (fResult == (int)SecurityApi.ErrorIncompleteMessage ||
-                    (fResult == (int)SecurityApi.ErrorIncompleteCredentials || fResult == (int)SecurityApi.ErrorBufferTooSmall))
+                while (fResult == (int)SecurityApi.SecIContinueNeeded ||
+                    (fResult == (int)SecurityApi.SecEIncompleteMessage || fResult == (int)SecurityApi.SecIIncompleteCredentials))
                 {
                     // read something into the incoming buffer
-                    if (received == 0 || fResult == (int)SecurityApi.ErrorIncompleteCredentials)
+                    if (received == 0 || fResult == (int)SecurityApi.SecEIncompleteMessage)
                     {
                         int recvcount = _RecvBuffer(byIncoming, received, iBufSize - received);
                         received += recvcount;
@@ -3036,7 +3036,7 @@ namespace EASendMail
                     Marshal.Copy(byIncoming, 0, ptrIncoming, received);
 
                     SecurityApi.SecBuffer SecBufferIn = new SecurityApi.SecBuffer();
-                    SecBufferIn.BufferType = SecurityApi.SecPkgRoleServer;
+                    SecBufferIn.BufferType = SecurityApi.SecbufferToken;
                     SecBufferIn.BufferData = ptrIncoming;
                     SecBufferIn.BufferLength = (uint)received;
 
@@ -3050,7 +3050,7 @@ namespace EASendMail
                     Marshal.StructureToPtr(SecBufferIn, sInbuffers, bInitContext);
 
                     SecBufferIn = new SecurityApi.SecBuffer();
-                    SecBufferIn.BufferType = SecurityApi.NativeSecurityFlags;
+                    SecBufferIn.BufferType = SecurityApi.SecbufferEmpty;
                     SecBufferIn.BufferData = IntPtr.Zero;
                     SecBufferIn.BufferLength = 0;
                     Marshal.StructureToPtr(SecBufferIn, PtrMoveTo(sInbuffers, tlssize), bInitContext);
@@ -3058,7 +3058,7 @@ namespace EASendMail
                     SecurityApi.SecBufferDescriptor SecBufferDescIn = new SecurityApi.SecBufferDescriptor();
                     SecBufferDescIn.BufferCount = 2;
                     SecBufferDescIn.Buffers = sInbuffers;
-                    SecBufferDescIn.Version = SecurityApi.NativeLoadFlags;
+                    SecBufferDescIn.Version = SecurityApi.SecbufferVersion;
 
                     if (ptrSecBufferDescIn != IntPtr.Zero)
                     {
@@ -3073,7 +3073,7 @@ namespace EASendMail
                     SecurityApi.SecBuffer SecBufferOut = new SecurityApi.SecBuffer();
                     SecBufferOut.BufferLength = 0;
                     SecBufferOut.BufferData = IntPtr.Zero;
-                    SecBufferOut.BufferType = SecurityApi.SecPkgRoleServer;
+                    SecBufferOut.BufferType = SecurityApi.SecbufferToken;
 
                     if (ptrOutgoing != IntPtr.Zero)
                     {
@@ -3085,7 +3085,7 @@ namespace EASendMail
                     Marshal.StructureToPtr(SecBufferOut, ptrOutgoing, bInitContext);
 
                     SecBufferDescOut.BufferCount = 1;
-                    SecBufferDescOut.Version = SecurityApi.NativeLoadFlags;
+                    SecBufferDescOut.Version = SecurityApi.SecbufferVersion;
                     SecBufferDescOut.Buffers = ptrOutgoing;
 
                     if (sOutbuffers != IntPtr.Zero)
@@ -3102,15 +3102,15 @@ namespace EASendMail
 
                     SecurityApi.SecHandle newContext = new SecurityApi.SecHandle();
                     fResult = SecurityApi.InitializeSecurityContextW(ref m_hCred, pContext, IntPtr.Zero, ContextAttributes,
-                                                                  0, SecurityApi.ContextMutual, ptrSecBufferDescIn, 0, ref newContext,
+                                                                  0, SecurityApi.SecurityNativeDrep, ptrSecBufferDescIn, 0, ref newContext,
                                                                   sOutbuffers, ref attr, ptrPackInfo);
 
                     m_hContext = (SecurityApi.SecHandle)Marshal.PtrToStructure(pContext, typeof(SecurityApi.SecHandle));
                     Marshal.FreeHGlobal(pContext);
 
                     if (fResult == (int)SecurityApi.NoError ||
-                        fResult == (int)SecurityApi.ErrorIncompleteMessage ||
-                        fResult < 0 && (attr & SecurityApi.ContextAllocateMemory) > 0)
+                        fResult == (int)SecurityApi.SecIContinueNeeded ||
+                        fResult < 0 && (attr & SecurityApi.IscReqExtendedError) > 0)
                     {
                         SecBufferDescOut = (SecurityApi.SecBufferDescriptor)Marshal.PtrToStructure(sOutbuffers, typeof(SecurityApi.SecBufferDescriptor));
                         SecBufferOut = (SecurityApi.SecBuffer)Marshal.PtrToStructure(SecBufferDescOut.Buffers, typeof(SecurityApi.SecBuffer));
@@ -3125,7 +3125,7 @@ namespace EASendMail
                         }
                     }
 
-                    if (fResult != (int)SecurityApi.ErrorIncompleteCredentials)
+                    if (fResult != (int)SecurityApi.SecEIncompleteMessage)
                     {
                         if (fResult == (int)SecurityApi.NoError)
                         {
@@ -3135,7 +3135,7 @@ namespace EASendMail
                             sInbuffers = SecBufferDescIn.Buffers;
                             SecBufferIn = (SecurityApi.SecBuffer)Marshal.PtrToStructure(PtrMoveTo(sInbuffers, tlssize), typeof(SecurityApi.SecBuffer));
 
-                            if (SecBufferIn.BufferType == SecurityApi.SecPkgSizeHeader && SecBufferIn.BufferLength > 0)
+                            if (SecBufferIn.BufferType == SecurityApi.SecbufferExtra && SecBufferIn.BufferLength > 0)
                             {
                                 m_byExtra = new byte[SecBufferIn.BufferLength];
                                 System.Buffer.BlockCopy(byIncoming, (int)(received - SecBufferIn.BufferLength), m_byExtra, 0, (int)SecBufferIn.BufferLength);
@@ -3151,9 +3151,9 @@ namespace EASendMail
                             throw new Win32Exception(fResult); // error 
                         }
 
-                        if (fResult == (int)SecurityApi.ErrorBufferTooSmall) // continue 
+                        if (fResult == (int)SecurityApi.SecIIncompleteCredentials) // continue 
                         {
-                            fResult = (int)SecurityApi.ErrorIncompleteMessage;
+                            fResult = (int)SecurityApi.SecIContinueNeeded;
                         }
                         else // continue 
                         {
@@ -3161,7 +3161,7 @@ namespace EASendMail
                             sInbuffers = SecBufferDescIn.Buffers;
                             SecBufferIn = (SecurityApi.SecBuffer)Marshal.PtrToStructure(PtrMoveTo(sInbuffers, tlssize), typeof(SecurityApi.SecBuffer));
 
-                            if (SecBufferIn.BufferType == SecurityApi.SecPkgSizeHeader && SecBufferIn.BufferLength > 0)
+                            if (SecBufferIn.BufferType == SecurityApi.SecbufferExtra && SecBufferIn.BufferLength > 0)
                             {
                                 m_byExtra = new byte[SecBufferIn.BufferLength];
                                 System.Buffer.BlockCopy(byIncoming, (int)(received - SecBufferIn.BufferLength), m_byExtra, 0, (int)SecBufferIn.BufferLength);
