@@ -2145,8 +2145,8 @@ namespace EASendMail
             {
                 IntPtr ptrSecMarshal = Marshal.StringToBSTR("NTLM");
                 IntPtr pTokenData = IntPtr.Zero;
-                IntPtr pResp2 = IntPtr.Zero;
-                IntPtr pSecMarshal = IntPtr.Zero;
+                IntPtr pDomain = IntPtr.Zero;
+                IntPtr pUser = IntPtr.Zero;
                 IntPtr pResp = IntPtr.Zero;
                 IntPtr pPassword = IntPtr.Zero;
                 SecurityApi.SecHandlePair handles = new SecurityApi.SecHandlePair();
@@ -2173,39 +2173,39 @@ namespace EASendMail
                     SecurityApi.AuthIdentity SecIdentity = new SecurityApi.AuthIdentity();
 
                     SecIdentity.Flags = (uint)SecurityApi.SecWinntAuthIdentityUnicode;
-                    string domain = server.SocksProxyUser;
-                    string username = server.SocksProxyPassword;
-                    string user = domain;
-                    string separator = "";
+                    string proxyUser = server.SocksProxyUser;
+                    string proxyPassword = server.SocksProxyPassword;
+                    string user = proxyUser;
+                    string domain = "";
 
-                    int pos = domain.IndexOfAny("\\/".ToCharArray());
+                    int pos = proxyUser.IndexOfAny("\\/".ToCharArray());
                     if (pos != -1)
                     {
-                        separator = domain.Substring(0, pos);
-                        user = domain.Substring(pos + 1);
+                        domain = proxyUser.Substring(0, pos);
+                        user = proxyUser.Substring(pos + 1);
                     }
                     else
                     {
-                        pos = domain.IndexOf("@");
+                        pos = proxyUser.IndexOf("@");
                         if (pos != -1)
                         {
-                            user = domain.Substring(0, pos);
-                            separator = domain.Substring(pos + 1);
+                            user = proxyUser.Substring(0, pos);
+                            domain = proxyUser.Substring(pos + 1);
                         }
                     }
 
-                    pSecMarshal = Marshal.StringToBSTR(user);
+                    pUser = Marshal.StringToBSTR(user);
 
-                    pResp2 = separator.Length == 0 ? IntPtr.Zero : Marshal.StringToBSTR(separator);
+                    pDomain = domain.Length == 0 ? IntPtr.Zero : Marshal.StringToBSTR(domain);
 
-                    pPassword = Marshal.StringToBSTR(username);
+                    pPassword = Marshal.StringToBSTR(proxyPassword);
 
-                    SecIdentity.User = pSecMarshal;
+                    SecIdentity.User = pUser;
                     SecIdentity.UserLength = (uint)user.Length;
-                    SecIdentity.Domain = pResp2;
-                    SecIdentity.DomainLength = (uint)separator.Length;
+                    SecIdentity.Domain = pDomain;
+                    SecIdentity.DomainLength = (uint)domain.Length;
                     SecIdentity.Password = pPassword;
-                    SecIdentity.PasswordLength = (uint)username.Length;
+                    SecIdentity.PasswordLength = (uint)proxyPassword.Length;
 
                     bool bDone = false;
                     uint cbOut = cbTokenSize;
@@ -2280,16 +2280,16 @@ namespace EASendMail
                     pResp = IntPtr.Zero;
                 }
 
-                if (pSecMarshal != IntPtr.Zero)
+                if (pUser != IntPtr.Zero)
                 {
-                    Marshal.FreeBSTR(pSecMarshal);
-                    pSecMarshal = IntPtr.Zero;
+                    Marshal.FreeBSTR(pUser);
+                    pUser = IntPtr.Zero;
                 }
 
-                if (pResp2 != IntPtr.Zero)
+                if (pDomain != IntPtr.Zero)
                 {
-                    Marshal.FreeBSTR(pResp2);
-                    pResp2 = IntPtr.Zero;
+                    Marshal.FreeBSTR(pDomain);
+                    pDomain = IntPtr.Zero;
                 }
 
                 if (pPassword != IntPtr.Zero)
