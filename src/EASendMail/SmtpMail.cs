@@ -471,7 +471,7 @@ namespace EASendMail
 
                 if (part.IsBodyText == false) continue;
 
-                string contentType = part.Headers.GetValueOfKey("Content-Type").TrimStart(new char[0]);
+                string contentType = part.Headers.GetValueOfKey("Content-Type").TrimStart();
 
                 if (idx == 0 || idx == 1)
                 {
@@ -572,7 +572,7 @@ namespace EASendMail
             if (first.IsBodyText == false)
                 return;
 
-            string contentType = first.Headers.GetValueOfKey("Content-Type").TrimStart(new char[0]);
+            string contentType = first.Headers.GetValueOfKey("Content-Type").TrimStart();
             if (String.Compare(contentType, 0, "multipart", 0, "multipart".Length, true) == 0)
             {
                 ExtractBodyText(first.MimeParts);
@@ -1263,7 +1263,6 @@ namespace EASendMail
         {
             string trimChars = "\"' \t\r\n";
             string address = match.Groups[1].Value.Trim(trimChars.ToCharArray());
-            MailTools.GetFileName(address);
             string fullPath = MailTools.CombinePath(address, m_basePath);
             string result = match.Value;
             try
