@@ -210,6 +210,21 @@ namespace FastForward.Tests.App
 		}
 
 		[Fact]
+		public void TheShownDefaultPeriodIsYesterdayToToday()
+		{
+			using (Hauptdialog main = DiagnoseTests.MainWindow(DialogManager.Dialoge.Outlook))
+			{
+				WizardDialog wizard = Open(main, Kind.Termin);
+				Find<CheckBox>(GoTo(wizard, "dlgFilter"), "_chkTerminZeitraum").Checked = true;
+				GoTo(wizard, "dlgAblage");
+				Finish(wizard);
+				IOutlookAdapter adapter = wizard.GetService<IOutlookAdapter>();
+				Assert.Equal(DateTime.Today.AddDays(-1), adapter.Termindatum_Von);
+				Assert.Equal(DateTime.Today, adapter.Termindatum_Bis);
+			}
+		}
+
+		[Fact]
 		public void ZipStaysBlockedInTheDemoVersion()
 		{
 			using (Hauptdialog main = DiagnoseTests.MainWindow(DialogManager.Dialoge.Outlook))

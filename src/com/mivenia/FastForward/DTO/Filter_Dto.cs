@@ -21,16 +21,16 @@ namespace com.mivenia.FastForward.DTO
     private bool _aufgabenEndeZeitraum;
     private bool _aenderungsZeitraum;
 
-    private DateTime _terminZeitrum_Start = DateTime.Now.Subtract(TimeSpan.FromDays(1));
-    private DateTime _terminZeitrum_Ende = DateTime.Now;
-    private DateTime _emailEmpfangsZeitrum_Start = DateTime.Now.Subtract(TimeSpan.FromDays(1));
-    private DateTime _emailEmpfangsZeitrum_Ende = DateTime.Now;
-    private DateTime _aufgabenStartZeitrum_Start = DateTime.Now.Subtract(TimeSpan.FromDays(1));
-    private DateTime _aufgabenStartZeitrum_Ende = DateTime.Now;
-    private DateTime _aufgabenEndeZeitrum_Start = DateTime.Now.Subtract(TimeSpan.FromDays(1));
-    private DateTime _aufgabenEndeZeitrum_Ende = DateTime.Now;
-    private DateTime _aenderungsZeitrum_Start = DateTime.Now.Subtract(TimeSpan.FromDays(1));
-    private DateTime _aenderungsZeitrum_Ende = DateTime.Now;
+    private DateTime _terminZeitrum_Start = DateTime.Today.Subtract(TimeSpan.FromDays(1));
+    private DateTime _terminZeitrum_Ende = DateTime.Today;
+    private DateTime _emailEmpfangsZeitrum_Start = DateTime.Today.Subtract(TimeSpan.FromDays(1));
+    private DateTime _emailEmpfangsZeitrum_Ende = DateTime.Today;
+    private DateTime _aufgabenStartZeitrum_Start = DateTime.Today.Subtract(TimeSpan.FromDays(1));
+    private DateTime _aufgabenStartZeitrum_Ende = DateTime.Today;
+    private DateTime _aufgabenEndeZeitrum_Start = DateTime.Today.Subtract(TimeSpan.FromDays(1));
+    private DateTime _aufgabenEndeZeitrum_Ende = DateTime.Today;
+    private DateTime _aenderungsZeitrum_Start = DateTime.Today.Subtract(TimeSpan.FromDays(1));
+    private DateTime _aenderungsZeitrum_Ende = DateTime.Today;
 
     #region Filter für Termine und Serientermine, E-Mails, Aufgaben, Notizen und Kontakte
 
