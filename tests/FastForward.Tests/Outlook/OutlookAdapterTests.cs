@@ -27,7 +27,7 @@ namespace FastForward.Tests.Outlook
 		internal const string Store = @"<OutlookStore>
 <CurrentUser><Name>Erika Mustermann</Name></CurrentUser>
 <Folder Type='olFolderCalendar'>
-<AppointmentItem><LastModificationTime>2024-03-01T12:00:00</LastModificationTime><Subject>Projektbesprechung</Subject><Location>Raum 1</Location><Start>2030-03-12T10:00:00</Start><End>2030-03-12T11:00:00</End><Organizer>Erika Mustermann</Organizer><Importance>olImportanceHigh</Importance><Body>Agenda; Punkt 1</Body>
+<AppointmentItem><LastModificationTime>2024-03-01T12:00:00</LastModificationTime><Subject>Projektbesprechung</Subject><Location>Raum 1</Location><Start>2030-03-12T10:00:00</Start><End>2030-03-12T11:30:00</End><Organizer>Erika Mustermann</Organizer><Importance>olImportanceHigh</Importance><Body>Agenda; Punkt 1</Body>
   <Recipients><Recipient><Name>Max Beispiel</Name><Address>max@example.com</Address></Recipient><Recipient><Name>Sabine Muster</Name><Address>sabine@example.org</Address><Type>2</Type></Recipient></Recipients></AppointmentItem>
 <AppointmentItem><LastModificationTime>2024-03-02T12:00:00</LastModificationTime><Subject>Messe</Subject><Start>2030-04-02T00:00:00</Start><End>2030-04-03T00:00:00</End><AllDayEvent>true</AllDayEvent></AppointmentItem>
 <AppointmentItem><LastModificationTime>2024-03-03T12:00:00</LastModificationTime><Subject>Vergangen (raus)</Subject><Start>2020-01-01T10:00:00</Start><End>2020-01-01T11:00:00</End></AppointmentItem>
@@ -158,7 +158,7 @@ anbei das Angebot.</Body></MailItem>
 
 			string ics = Datei("Projektbesprechung.ics");
 			Assert.StartsWith("BEGIN:VCALENDAR\r\nVERSION:2.0\r\nPRODID:pixCal\r\n", ics);
-			Assert.Contains("\r\nDTSTART:" + Utc(new DateTime(2030, 3, 12, 10, 0, 0)) + "\r\nDTEND:" + Utc(new DateTime(2030, 3, 12, 11, 0, 0)) + "\r\n", ics);
+			Assert.Contains("\r\nDTSTART:" + Utc(new DateTime(2030, 3, 12, 10, 0, 0)) + "\r\nDTEND:" + Utc(new DateTime(2030, 3, 12, 11, 30, 0)) + "\r\n", ics);
 			Assert.Contains("\r\nSUMMARY:Projektbesprechung\r\nLOCATION:Raum 1\r\nDESCRIPTION:Agenda\\; Punkt 1\r\n", ics);
 			Assert.Contains("\r\nATTENDEE;CN=\"Max Beispiel\";ROLE=REQ-PARTICIPANT:mailto:max@example.com\r\n", ics);
 			Assert.Contains("\r\nATTENDEE;CN=\"Sabine Muster\";ROLE=OPT-PARTICIPANT:mailto:sabine@example.org\r\n", ics);
@@ -169,6 +169,7 @@ anbei das Angebot.</Body></MailItem>
 			_adapter = new OutlookAdapter(_settings) { ExportXML = true, Wichtigkeitsgrad = Wichtigkeit.Normal };
 			Export(a => a.ExportTermine());
 			Assert.Contains("Hoch", Archiv("Termine", "Wichtigkeit"));
+			Assert.Contains("90 Minuten", Archiv("Termine", "Dauer"));
 		}
 
 		[Fact]

@@ -323,12 +323,12 @@ namespace com.mivenia.FastForward.OutlookObjects
             if (allDay)
 		        return "Ganztagig";
 	
-	        if (duration < 60)
+	        if (duration < 60 || duration % 60 != 0)
 		        return (duration.ToString() + " Minuten");
 
 	        int hours = duration / 60;
 
-	        if (hours < 24)
+	        if (hours < 24 || hours % 24 != 0)
 		        return (hours.ToString() + " Stunden");
 
 	        return ((hours/24).ToString() + " Tage");
