@@ -75,9 +75,9 @@ namespace FastForward.Tests.App
 				Batch_Dto dto = wizard.GetService<IBatchDTOService>().Batch_Dto;
 				ExportObjekte_Dto kinds = dto.ExportObjekte;
 				Assert.Equal(new[] { true, false, false, true, true, true },
-					new[] { kinds.ExportTermine, kinds.ExportSerienermine, kinds.ExportKontakte, kinds.ExportNotizen, kinds.ExportEmails, kinds.ExportAufgaben });
+					new[] { kinds.ExportTermine, kinds.ExportSerientermine, kinds.ExportKontakte, kinds.ExportNotizen, kinds.ExportEmails, kinds.ExportAufgaben });
 				Assert.True(dto.Filter.EmailEmpfangsZeitraum);
-				Assert.Equal(new DateTime(2024, 4, 1), dto.Filter.EmailEmpfangsZeitrum_Ende.Date);
+				Assert.Equal(new DateTime(2024, 4, 1), dto.Filter.EmailEmpfangsZeitraum_Ende.Date);
 				Assert.Equal(VertraulichkeitType.Vertraulichkeit.Vertraulichkeit_Normal, dto.Vertraulichkeit.Vertraulichkeit.Value);
 				Assert.Equal(DateiablageType.Dateiablage.Dateiablage_Ordner, dto.Ablage.Ablage.Value);
 				Assert.Equal(15 * 60 * 1000, dto.Intervall.Intervall.AsMilliSeconds);

@@ -341,7 +341,7 @@ namespace com.mivenia.FastForward.Adapters
                     Outlook.AppointmentItem termin = item as Outlook.AppointmentItem;
                     bool serie = method == ServiceMethod.ExportSerientermine;
                     if (termin == null || termin.IsRecurring != serie
-                        || !Geaendert(termin.LastModificationTime) || !Vertraulich(termin.Sensitivity) || !Wichtig(termin.Importance))
+                        || !PasstAenderungsdatum(termin.LastModificationTime) || !PasstVertraulichkeit(termin.Sensitivity) || !PasstWichtigkeit(termin.Importance))
                         return null;
                     if (FilterTermindatum ? !Zwischen(termin.Start, Termindatum_Von, Termindatum_Bis) : !serie && NurZukuenftigeTermine && termin.Start < DateTime.Now)
                         return null;
@@ -349,26 +349,26 @@ namespace com.mivenia.FastForward.Adapters
 
                 case ServiceMethod.ExportKontakte:
                     Outlook.ContactItem kontakt = item as Outlook.ContactItem;
-                    if (kontakt == null || !Geaendert(kontakt.LastModificationTime) || !Vertraulich(kontakt.Sensitivity))
+                    if (kontakt == null || !PasstAenderungsdatum(kontakt.LastModificationTime) || !PasstVertraulichkeit(kontakt.Sensitivity))
                         return null;
                     return new Kontakt(kontakt);
 
                 case ServiceMethod.ExportNotizen:
                     Outlook.NoteItem notiz = item as Outlook.NoteItem;
-                    if (notiz == null || !Geaendert(notiz.LastModificationTime))
+                    if (notiz == null || !PasstAenderungsdatum(notiz.LastModificationTime))
                         return null;
                     return new Notiz(notiz);
 
                 case ServiceMethod.ExportEmails:
                     Outlook.MailItem mail = item as Outlook.MailItem;
-                    if (mail == null || !Geaendert(mail.LastModificationTime) || !Vertraulich(mail.Sensitivity) || !Wichtig(mail.Importance)
+                    if (mail == null || !PasstAenderungsdatum(mail.LastModificationTime) || !PasstVertraulichkeit(mail.Sensitivity) || !PasstWichtigkeit(mail.Importance)
                         || FilterEmailEmpfangsdatum && !Zwischen(mail.ReceivedTime, EmailEmpfangsdatum_Von, EmailEmpfangsdatum_Bis))
                         return null;
                     return new Email(mail);
 
                 default:
                     Outlook.TaskItem aufgabe = item as Outlook.TaskItem;
-                    if (aufgabe == null || !Geaendert(aufgabe.LastModificationTime) || !Vertraulich(aufgabe.Sensitivity) || !Wichtig(aufgabe.Importance)
+                    if (aufgabe == null || !PasstAenderungsdatum(aufgabe.LastModificationTime) || !PasstVertraulichkeit(aufgabe.Sensitivity) || !PasstWichtigkeit(aufgabe.Importance)
                         || AufgabenStatus != Aufgabenstatus.Alle && Converter.ConvertAufgabenstatus(aufgabe.Status) != AufgabenStatus
                         || FilterAufgabenStartdatum && !Zwischen(aufgabe.StartDate, AufgabenStartdatum_Von, AufgabenStartdatum_Bis))
                         return null;
@@ -384,17 +384,17 @@ namespace com.mivenia.FastForward.Adapters
             return von <= zeit && zeit < bis;
         }
 
-        private bool Geaendert(DateTime zeit)
+        private bool PasstAenderungsdatum(DateTime zeit)
         {
             return !FilterAenderungsdatum || Zwischen(zeit, Aenderungsdatum_Von, Aenderungsdatum_Bis);
         }
 
-        private bool Vertraulich(Outlook.OlSensitivity sensitivity)
+        private bool PasstVertraulichkeit(Outlook.OlSensitivity sensitivity)
         {
             return VertraulichkeitsGrad == Vertraulichkeit.Alle || Converter.ConvertVertraulichkeit(sensitivity) == VertraulichkeitsGrad;
         }
 
-        private bool Wichtig(Outlook.OlImportance importance)
+        private bool PasstWichtigkeit(Outlook.OlImportance importance)
         {
             return Wichtigkeitsgrad == Wichtigkeit.Alle || Converter.ConvertWichtigkeit(importance) == Wichtigkeitsgrad;
         }
@@ -409,7 +409,7 @@ namespace com.mivenia.FastForward.Adapters
             if (o is Notiz)
                 return ((Notiz)o).WriteTXT(ziel);
             if (o is Email)
-                return ((Email)o).WriteMSG(ziel);
+                return ((Email)o).WriteTXT(ziel);
             return ((Aufgabe)o).WriteTXT(ziel);
         }
 

@@ -11,20 +11,20 @@ namespace com.mivenia.FastForward.DTO
     private static readonly ILog _logger = LogManager.GetLogger(typeof(ExportObjekte_Dto));
 
     private bool _exportTermine;
-    private bool _exportSerienermine;
+    private bool _exportSerientermine;
     private bool _exportAufgaben;
     private bool _exportNotizen;
     private bool _exportEmails;
     private bool _exportKontakte;
 
     [ValidationMethod(Severity.Error
-                      ,new string[] {"ExportTermine","ExportKontakte","ExportEmails","ExportNotizen","ExportAufgaben","ExportSerienermine"}
+                      ,new string[] {"ExportTermine","ExportKontakte","ExportEmails","ExportNotizen","ExportAufgaben","ExportSerientermine"}
                       ,ResourceMessageTemplate="es_muss_mindestens_ein_objekt_gewaehlt_werden")]
     public ValidationMethodResult Check_Objects_Selection()
     {
       using (LogManager.GetTracer(_logger))
       {
-        return new ValidationMethodResult(_exportAufgaben || _exportEmails || _exportKontakte || _exportNotizen || _exportSerienermine || _exportTermine);
+        return new ValidationMethodResult(_exportAufgaben || _exportEmails || _exportKontakte || _exportNotizen || _exportSerientermine || _exportTermine);
       }
     }
 
@@ -50,13 +50,13 @@ namespace com.mivenia.FastForward.DTO
         }
       }
     }
-    public bool ExportSerienermine
+    public bool ExportSerientermine
     {
       get
       {
         using (LogManager.GetTracer(_logger))
         {
-          return _exportSerienermine;
+          return _exportSerientermine;
         }
       }
 
@@ -64,7 +64,7 @@ namespace com.mivenia.FastForward.DTO
       {
         using (LogManager.GetTracer(_logger))
         {
-          _exportSerienermine = value;
+          _exportSerientermine = value;
         }
       }
     }

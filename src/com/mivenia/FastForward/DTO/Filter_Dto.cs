@@ -21,16 +21,16 @@ namespace com.mivenia.FastForward.DTO
     private bool _aufgabenEndeZeitraum;
     private bool _aenderungsZeitraum;
 
-    private DateTime _terminZeitrum_Start = DateTime.Today.Subtract(TimeSpan.FromDays(1));
-    private DateTime _terminZeitrum_Ende = DateTime.Today;
-    private DateTime _emailEmpfangsZeitrum_Start = DateTime.Today.Subtract(TimeSpan.FromDays(1));
-    private DateTime _emailEmpfangsZeitrum_Ende = DateTime.Today;
-    private DateTime _aufgabenStartZeitrum_Start = DateTime.Today.Subtract(TimeSpan.FromDays(1));
-    private DateTime _aufgabenStartZeitrum_Ende = DateTime.Today;
-    private DateTime _aufgabenEndeZeitrum_Start = DateTime.Today.Subtract(TimeSpan.FromDays(1));
-    private DateTime _aufgabenEndeZeitrum_Ende = DateTime.Today;
-    private DateTime _aenderungsZeitrum_Start = DateTime.Today.Subtract(TimeSpan.FromDays(1));
-    private DateTime _aenderungsZeitrum_Ende = DateTime.Today;
+    private DateTime _terminZeitraum_Start = DateTime.Today.Subtract(TimeSpan.FromDays(1));
+    private DateTime _terminZeitraum_Ende = DateTime.Today;
+    private DateTime _emailEmpfangsZeitraum_Start = DateTime.Today.Subtract(TimeSpan.FromDays(1));
+    private DateTime _emailEmpfangsZeitraum_Ende = DateTime.Today;
+    private DateTime _aufgabenStartZeitraum_Start = DateTime.Today.Subtract(TimeSpan.FromDays(1));
+    private DateTime _aufgabenStartZeitraum_Ende = DateTime.Today;
+    private DateTime _aufgabenEndeZeitraum_Start = DateTime.Today.Subtract(TimeSpan.FromDays(1));
+    private DateTime _aufgabenEndeZeitraum_Ende = DateTime.Today;
+    private DateTime _aenderungsZeitraum_Start = DateTime.Today.Subtract(TimeSpan.FromDays(1));
+    private DateTime _aenderungsZeitraum_Ende = DateTime.Today;
 
     #region Filter für Termine und Serientermine, E-Mails, Aufgaben, Notizen und Kontakte
 
@@ -167,13 +167,13 @@ namespace com.mivenia.FastForward.DTO
       }
     }
 
-    public DateTime TerminZeitrum_Start
+    public DateTime TerminZeitraum_Start
     {
       get
       {
         using (LogManager.GetTracer(_logger))
         {
-          return _terminZeitrum_Start;
+          return _terminZeitraum_Start;
         }
       }
 
@@ -181,18 +181,18 @@ namespace com.mivenia.FastForward.DTO
       {
         using (LogManager.GetTracer(_logger))
         {
-          _terminZeitrum_Start = new DateTime(value.Year, value.Month, value.Day);
+          _terminZeitraum_Start = new DateTime(value.Year, value.Month, value.Day);
         }
       }
     }
 
-    public DateTime TerminZeitrum_Ende
+    public DateTime TerminZeitraum_Ende
     {
       get
       {
         using (LogManager.GetTracer(_logger))
         {
-          return _terminZeitrum_Ende;
+          return _terminZeitraum_Ende;
         }
       }
 
@@ -200,18 +200,18 @@ namespace com.mivenia.FastForward.DTO
       {
         using (LogManager.GetTracer(_logger))
         {
-          _terminZeitrum_Ende = new DateTime(value.Year, value.Month, value.Day);
+          _terminZeitraum_Ende = new DateTime(value.Year, value.Month, value.Day);
         }
       }
     }
 
-    public DateTime EmailEmpfangsZeitrum_Start
+    public DateTime EmailEmpfangsZeitraum_Start
     {
       get
       {
         using (LogManager.GetTracer(_logger))
         {
-          return _emailEmpfangsZeitrum_Start;
+          return _emailEmpfangsZeitraum_Start;
         }
       }
 
@@ -219,18 +219,18 @@ namespace com.mivenia.FastForward.DTO
       {
         using (LogManager.GetTracer(_logger))
         {
-          _emailEmpfangsZeitrum_Start = new DateTime(value.Year, value.Month, value.Day);
+          _emailEmpfangsZeitraum_Start = new DateTime(value.Year, value.Month, value.Day);
         }
       }
     }
 
-    public DateTime EmailEmpfangsZeitrum_Ende
+    public DateTime EmailEmpfangsZeitraum_Ende
     {
       get
       {
         using (LogManager.GetTracer(_logger))
         {
-          return _emailEmpfangsZeitrum_Ende;
+          return _emailEmpfangsZeitraum_Ende;
         }
       }
 
@@ -238,18 +238,18 @@ namespace com.mivenia.FastForward.DTO
       {
         using (LogManager.GetTracer(_logger))
         {
-          _emailEmpfangsZeitrum_Ende = new DateTime(value.Year, value.Month, value.Day);
+          _emailEmpfangsZeitraum_Ende = new DateTime(value.Year, value.Month, value.Day);
         }
       }
     }
 
-    public DateTime AufgabenStartZeitrum_Start
+    public DateTime AufgabenStartZeitraum_Start
     {
       get
       {
         using (LogManager.GetTracer(_logger))
         {
-          return _aufgabenStartZeitrum_Start;
+          return _aufgabenStartZeitraum_Start;
         }
       }
 
@@ -257,19 +257,19 @@ namespace com.mivenia.FastForward.DTO
       {
         using (LogManager.GetTracer(_logger))
         {
-          _aufgabenStartZeitrum_Start = new DateTime(value.Year, value.Month, value.Day);
+          _aufgabenStartZeitraum_Start = new DateTime(value.Year, value.Month, value.Day);
         }
       }
     }
 
 
-    public DateTime AufgabenStartZeitrum_Ende
+    public DateTime AufgabenStartZeitraum_Ende
     {
       get
       {
         using (LogManager.GetTracer(_logger))
         {
-          return _aufgabenStartZeitrum_Ende;
+          return _aufgabenStartZeitraum_Ende;
         }
       }
 
@@ -277,18 +277,18 @@ namespace com.mivenia.FastForward.DTO
       {
         using (LogManager.GetTracer(_logger))
         {
-          _aufgabenStartZeitrum_Ende = new DateTime(value.Year, value.Month, value.Day);
+          _aufgabenStartZeitraum_Ende = new DateTime(value.Year, value.Month, value.Day);
         }
       }
     }
 
-    public DateTime AufgabenEndeZeitrum_Start
+    public DateTime AufgabenEndeZeitraum_Start
     {
       get
       {
         using (LogManager.GetTracer(_logger))
         {
-          return _aufgabenEndeZeitrum_Start;
+          return _aufgabenEndeZeitraum_Start;
         }
       }
 
@@ -296,17 +296,17 @@ namespace com.mivenia.FastForward.DTO
       {
         using (LogManager.GetTracer(_logger))
         {
-          _aufgabenEndeZeitrum_Start = new DateTime(value.Year, value.Month, value.Day);
+          _aufgabenEndeZeitraum_Start = new DateTime(value.Year, value.Month, value.Day);
         }
       }
     }
-    public DateTime AufgabenEndeZeitrum_Ende
+    public DateTime AufgabenEndeZeitraum_Ende
     {
       get
       {
         using (LogManager.GetTracer(_logger))
         {
-          return _aufgabenEndeZeitrum_Ende;
+          return _aufgabenEndeZeitraum_Ende;
         }
       }
 
@@ -314,37 +314,18 @@ namespace com.mivenia.FastForward.DTO
       {
         using (LogManager.GetTracer(_logger))
         {
-          _aufgabenEndeZeitrum_Ende = new DateTime(value.Year, value.Month, value.Day);
-        }
-      }
-    }
-
-    public DateTime AenderungsZeitrum_Start
-    {
-      get
-      {
-        using (LogManager.GetTracer(_logger))
-        {
-          return _aenderungsZeitrum_Start;
-        }
-      }
-
-      set
-      {
-        using (LogManager.GetTracer(_logger))
-        {
-          _aenderungsZeitrum_Start = new DateTime(value.Year, value.Month, value.Day);
+          _aufgabenEndeZeitraum_Ende = new DateTime(value.Year, value.Month, value.Day);
         }
       }
     }
 
-    public DateTime AenderungsZeitrum_Ende
+    public DateTime AenderungsZeitraum_Start
     {
       get
       {
         using (LogManager.GetTracer(_logger))
         {
-          return _aenderungsZeitrum_Ende;
+          return _aenderungsZeitraum_Start;
         }
       }
 
@@ -352,13 +333,32 @@ namespace com.mivenia.FastForward.DTO
       {
         using (LogManager.GetTracer(_logger))
         {
-          _aenderungsZeitrum_Ende = new DateTime(value.Year, value.Month, value.Day);
+          _aenderungsZeitraum_Start = new DateTime(value.Year, value.Month, value.Day);
+        }
+      }
+    }
+
+    public DateTime AenderungsZeitraum_Ende
+    {
+      get
+      {
+        using (LogManager.GetTracer(_logger))
+        {
+          return _aenderungsZeitraum_Ende;
+        }
+      }
+
+      set
+      {
+        using (LogManager.GetTracer(_logger))
+        {
+          _aenderungsZeitraum_Ende = new DateTime(value.Year, value.Month, value.Day);
         }
       }
     }
 
     [ValidationMethod(Severity.Error
-                       ,new string[] {"TerminZeitrum_Start", "TerminZeitrum_Ende"}
+                       ,new string[] {"TerminZeitraum_Start", "TerminZeitraum_Ende"}
                        , ResourceMessageTemplate = "anfang_des_zeitraums_muss_vor_dem_ende_liegen")]
     public ValidationMethodResult Check_Termin_Zeitraum()
     {
@@ -369,12 +369,12 @@ namespace com.mivenia.FastForward.DTO
           return new ValidationMethodResult(true);
         }
 
-        return new ValidationMethodResult(_terminZeitrum_Ende.Subtract(_terminZeitrum_Start).TotalDays > 0);
+        return new ValidationMethodResult(_terminZeitraum_Ende.Subtract(_terminZeitraum_Start).TotalDays > 0);
       }
     }
 
     [ValidationMethod(Severity.Error
-                       , new string[] { "AenderungsZeitrum_Start", "AenderungsZeitrum_Ende" }
+                       , new string[] { "AenderungsZeitraum_Start", "AenderungsZeitraum_Ende" }
                        , ResourceMessageTemplate = "anfang_des_zeitraums_muss_vor_dem_ende_liegen")]
     public ValidationMethodResult Check_Aenderungs_Zeitraum()
     {
@@ -385,12 +385,12 @@ namespace com.mivenia.FastForward.DTO
           return new ValidationMethodResult(true);
         }
 
-        return new ValidationMethodResult(_aenderungsZeitrum_Ende.Subtract(_aenderungsZeitrum_Start).TotalDays > 0);
+        return new ValidationMethodResult(_aenderungsZeitraum_Ende.Subtract(_aenderungsZeitraum_Start).TotalDays > 0);
       }
     }
 
     [ValidationMethod(Severity.Error
-                       ,new string[] {"EmailEmpfangsZeitrum_Start", "EmailEmpfangsZeitrum_Ende"}
+                       ,new string[] {"EmailEmpfangsZeitraum_Start", "EmailEmpfangsZeitraum_Ende"}
                        , ResourceMessageTemplate = "anfang_des_zeitraums_muss_vor_dem_ende_liegen")]
     public ValidationMethodResult Check_EmailEmpfangs_Zeitraum()
     {
@@ -401,12 +401,12 @@ namespace com.mivenia.FastForward.DTO
           return new ValidationMethodResult(true);
         }
 
-        return new ValidationMethodResult(_emailEmpfangsZeitrum_Ende.Subtract(_emailEmpfangsZeitrum_Start).TotalDays > 0);
+        return new ValidationMethodResult(_emailEmpfangsZeitraum_Ende.Subtract(_emailEmpfangsZeitraum_Start).TotalDays > 0);
       }
     }
 
     [ValidationMethod(Severity.Error
-                       , new string[] { "AufgabenStartZeitrum_Start", "AufgabenStartZeitrum_Ende" }
+                       , new string[] { "AufgabenStartZeitraum_Start", "AufgabenStartZeitraum_Ende" }
                        , ResourceMessageTemplate = "anfang_des_zeitraums_muss_vor_dem_ende_liegen")]
     public ValidationMethodResult Check_AufgabenStart_Zeitraum()
     {
@@ -417,13 +417,13 @@ namespace com.mivenia.FastForward.DTO
           return new ValidationMethodResult(true);
         }
 
-        return new ValidationMethodResult(_aufgabenStartZeitrum_Ende.Subtract(_aufgabenStartZeitrum_Start).TotalDays > 0);
+        return new ValidationMethodResult(_aufgabenStartZeitraum_Ende.Subtract(_aufgabenStartZeitraum_Start).TotalDays > 0);
       }
     }
 
 
     [ValidationMethod(Severity.Error
-                       , new string[] { "AufgabenEndeZeitrum_Start", "AufgabenEndeZeitrum_Ende" }
+                       , new string[] { "AufgabenEndeZeitraum_Start", "AufgabenEndeZeitraum_Ende" }
                        , ResourceMessageTemplate = "anfang_des_zeitraums_muss_vor_dem_ende_liegen")]
     public ValidationMethodResult Check_AufgabenEnde_Zeitraum()
     {
@@ -434,7 +434,7 @@ namespace com.mivenia.FastForward.DTO
           return new ValidationMethodResult(true);
         }
 
-        return new ValidationMethodResult(_aufgabenEndeZeitrum_Ende.Subtract(_aufgabenEndeZeitrum_Start).TotalDays > 0);
+        return new ValidationMethodResult(_aufgabenEndeZeitraum_Ende.Subtract(_aufgabenEndeZeitraum_Start).TotalDays > 0);
       }
     }
 

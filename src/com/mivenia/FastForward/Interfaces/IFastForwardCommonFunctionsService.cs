@@ -30,6 +30,6 @@ namespace com.mivenia.FastForward.Interfaces {
 
 		void SetAenderungszeitraum(Aenderungszeitraum_Dto dto, IOutlookAdapter outlookAdapter);
 
-		void EnableOpenDocument(bool bEnalble);
+		void EnableOpenDocument(bool bEnable);
 	}
 }

@@ -334,7 +334,7 @@ namespace com.mivenia.FastForward.OutlookObjects
 	        return ((hours/24).ToString() + " Tage");
         }
 
-        public static string ConvertReceipients(Outlook.Recipients r)
+        public static string ConvertRecipients(Outlook.Recipients r)
         {
             if (r == null)
                 return "(Kein Empfänger)";
@@ -349,7 +349,7 @@ namespace com.mivenia.FastForward.OutlookObjects
             return s.ToString();
         }
 
-        public static void ConvertReceipients(Outlook.Recipients r, ref List<string> lst)
+        public static void ConvertRecipients(Outlook.Recipients r, ref List<string> lst)
         {
             if (r == null)
                 return;
@@ -370,7 +370,7 @@ namespace com.mivenia.FastForward.OutlookObjects
             }
         }
 
-        public static void ConvertReceipients(Outlook.Recipients r, ref string strAttendees)
+        public static void ConvertRecipients(Outlook.Recipients r, ref string strAttendees)
         {
             if (r == null)
                 return;
@@ -452,48 +452,48 @@ namespace com.mivenia.FastForward.OutlookObjects
 
         public static Wichtigkeit ConvertWichtigkeit(OlImportance Importance)
         {
-            Wichtigkeit kategorywichtigkeit = Wichtigkeit.Normal;
+            Wichtigkeit wichtigkeit = Wichtigkeit.Normal;
 
             switch (Importance)
             {
                 case (OlImportance.olImportanceHigh):
-                    kategorywichtigkeit = Wichtigkeit.Hoch;
+                    wichtigkeit = Wichtigkeit.Hoch;
                     break;
 
                 case (OlImportance.olImportanceLow):
-                    kategorywichtigkeit = Wichtigkeit.Gering;
+                    wichtigkeit = Wichtigkeit.Gering;
                     break;
 
                 case (OlImportance.olImportanceNormal):
-                    kategorywichtigkeit = Wichtigkeit.Normal;
+                    wichtigkeit = Wichtigkeit.Normal;
                     break;
             }
 
-            return kategorywichtigkeit;
+            return wichtigkeit;
         }
 
         public static Wichtigkeit ConvertWichtigkeit(string Importance)
         {
-            Wichtigkeit kategorywichtigkeit = Wichtigkeit.Normal;
+            Wichtigkeit wichtigkeit = Wichtigkeit.Normal;
 
             switch (Importance)
             {
                 case "Rot":
                 case "Hoch":
-                    kategorywichtigkeit = Wichtigkeit.Hoch;
+                    wichtigkeit = Wichtigkeit.Hoch;
                     break;
 
                 case "Weiß":
                 case "Gering":
-                    kategorywichtigkeit = Wichtigkeit.Gering;
+                    wichtigkeit = Wichtigkeit.Gering;
                     break;
 
                 case "Blau":
-                    kategorywichtigkeit = Wichtigkeit.Normal;
+                    wichtigkeit = Wichtigkeit.Normal;
                     break;
             }
 
-            return kategorywichtigkeit;
+            return wichtigkeit;
         }
 
         public static int ConvertWichtigkeit(Wichtigkeit Importance)

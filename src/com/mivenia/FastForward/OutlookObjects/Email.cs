@@ -118,7 +118,7 @@ namespace com.mivenia.FastForward.OutlookObjects
             return new Email(itemArray);
         }
 
-        public String WriteMSG(string pathDestination)
+        public String WriteTXT(string pathDestination)
         {
             string targetFilename = Io.UniqueFilename(pathDestination, _Thema, ".txt");
 

@@ -63,9 +63,9 @@ namespace com.mivenia.FastForward.OutlookObjects
             _bGanztags = item.AllDayEvent;
             _Dauer = Converter.ConvertDuration(item.Duration, item.AllDayEvent);
             _Organisator = ((item.Organizer != null) ? item.Organizer : "");
-            _Teilnehmer = Converter.ConvertReceipients(item.Recipients);
-            Converter.ConvertReceipients(item.Recipients, ref _icsListAttendee);
-            Converter.ConvertReceipients(item.Recipients, ref _attendeesAsString);
+            _Teilnehmer = Converter.ConvertRecipients(item.Recipients);
+            Converter.ConvertRecipients(item.Recipients, ref _icsListAttendee);
+            Converter.ConvertRecipients(item.Recipients, ref _attendeesAsString);
             _Wichtigkeit= Converter.ConvertWichtigkeit(item.Importance);
             _Vertraulichkeit = Converter.ConvertVertraulichkeit(item.Sensitivity);
             _Inhalt = "";

@@ -46,7 +46,7 @@ namespace com.mivenia.FastForward.OutlookObjects
             ics.Append("LOCATION:" + IcsText(_Ort) + "\r\n");
             ics.Append("DESCRIPTION:" + IcsText(_Inhalt) + "\r\n");
             ics.Append("ORGANIZER;CN=\"" + _Organisator + "\":invalid:nomail\r\n");
-            // Teilnehmer als "{Name||Erforderlich|Adresse" (Converter.ConvertReceipients), sonst nur die Namen
+            // Teilnehmer als "{Name||Erforderlich|Adresse" (Converter.ConvertRecipients), sonst nur die Namen
             if (_icsListAttendee.Count > 0)
             {
                 foreach (string attendee in _icsListAttendee)

@@ -268,7 +268,7 @@ using com.mivenia.framework.gui.command;
 
         }
 
-        public void EnableOpenDocument( bool bEnalble )
+        public void EnableOpenDocument( bool bEnable )
         {
             IDialogCommandManager cmdMgr = DialogManagerBase.Instanz.CommandManager;
             NodeId dialogId = DialogManagerBase.Instanz.CurrentDialog.Id;
@@ -282,7 +282,7 @@ using com.mivenia.framework.gui.command;
                 cmd = cmdMgr.FindCommandInHierarchy( dialogId, "openInNewWindow" );
             }
             Assert.AssertNotNull( cmd, "badly supported" );
-            if ( bEnalble )
+            if ( bEnable )
             {
                 cmd.Status = CommandStatus.Enabled;
             }

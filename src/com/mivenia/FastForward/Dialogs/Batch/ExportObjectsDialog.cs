@@ -171,7 +171,7 @@ namespace com.mivenia.FastForward.Dialogs.Batch
 			// _chkObject_SerienTermine
 			// 
 			this._chkObject_SerienTermine.AutoSize = true;
-			this._chkObject_SerienTermine.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.miveniaBindingSource1, "ExportSerienermine", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+			this._chkObject_SerienTermine.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.miveniaBindingSource1, "ExportSerientermine", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
 			this._chkObject_SerienTermine.ImageAlign = System.Drawing.ContentAlignment.MiddleRight;
 			this._chkObject_SerienTermine.Location = new System.Drawing.Point(19, 48);
 			this._chkObject_SerienTermine.Name = "_chkObject_SerienTermine";

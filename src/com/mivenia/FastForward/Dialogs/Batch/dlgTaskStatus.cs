@@ -207,7 +207,7 @@ namespace com.mivenia.FastForward.Dialogs.Batch
                     dtoService.Batch_Dto.ExportObjekte.ExportEmails != _bExportEmails ||
                     dtoService.Batch_Dto.ExportObjekte.ExportKontakte != _bExportKontakte ||
                     dtoService.Batch_Dto.ExportObjekte.ExportNotizen != _bExportNotizen ||
-                    dtoService.Batch_Dto.ExportObjekte.ExportSerienermine != _bExportSerientermine ||
+                    dtoService.Batch_Dto.ExportObjekte.ExportSerientermine != _bExportSerientermine ||
                     dtoService.Batch_Dto.ExportObjekte.ExportTermine != _bExportTermine)
             {
                 ResetCounters();
@@ -263,8 +263,8 @@ namespace com.mivenia.FastForward.Dialogs.Batch
                 // Termindatum
                 if (_batchDtoService.Batch_Dto.Filter.TerminZeitraum)
                 {
-                    _oA.Termindatum_Von = _batchDtoService.Batch_Dto.Filter.TerminZeitrum_Start;
-                    _oA.Termindatum_Bis = _batchDtoService.Batch_Dto.Filter.TerminZeitrum_Ende;
+                    _oA.Termindatum_Von = _batchDtoService.Batch_Dto.Filter.TerminZeitraum_Start;
+                    _oA.Termindatum_Bis = _batchDtoService.Batch_Dto.Filter.TerminZeitraum_Ende;
                     _oA.FilterTermindatum = true;
                     _logger.Info(" -- Termindatum von " + _oA.Termindatum_Von.ToString() + " bis " + _oA.Termindatum_Bis.ToString());
                 }
@@ -277,8 +277,8 @@ namespace com.mivenia.FastForward.Dialogs.Batch
                 // Aenderungsdatum
                 if (_batchDtoService.Batch_Dto.Filter.AenderungsZeitraum)
                 {
-                    _oA.Aenderungsdatum_Von = _batchDtoService.Batch_Dto.Filter.AenderungsZeitrum_Start;
-                    _oA.Aenderungsdatum_Bis = _batchDtoService.Batch_Dto.Filter.AenderungsZeitrum_Ende;
+                    _oA.Aenderungsdatum_Von = _batchDtoService.Batch_Dto.Filter.AenderungsZeitraum_Start;
+                    _oA.Aenderungsdatum_Bis = _batchDtoService.Batch_Dto.Filter.AenderungsZeitraum_Ende;
                     _oA.FilterAenderungsdatum = true;
                     _logger.Info(" -- Aenderungsdatum von " + _oA.Aenderungsdatum_Von.ToString() + " bis " + _oA.Aenderungsdatum_Bis.ToString());
                 }
@@ -290,8 +290,8 @@ namespace com.mivenia.FastForward.Dialogs.Batch
                 // Aufgabenstartdatum
                 if (_batchDtoService.Batch_Dto.Filter.AufgabenStartZeitraum)
                 {
-                    _oA.AufgabenStartdatum_Von = _batchDtoService.Batch_Dto.Filter.AufgabenStartZeitrum_Start;
-                    _oA.AufgabenStartdatum_Bis = _batchDtoService.Batch_Dto.Filter.AufgabenStartZeitrum_Ende;
+                    _oA.AufgabenStartdatum_Von = _batchDtoService.Batch_Dto.Filter.AufgabenStartZeitraum_Start;
+                    _oA.AufgabenStartdatum_Bis = _batchDtoService.Batch_Dto.Filter.AufgabenStartZeitraum_Ende;
                     _oA.FilterAufgabenStartdatum = true;
                     _logger.Info(" -- Aufgabenstartdatum von " + _oA.AufgabenStartdatum_Von.ToString() + " bis " + _oA.AufgabenStartdatum_Bis.ToString());
                 }
@@ -304,8 +304,8 @@ namespace com.mivenia.FastForward.Dialogs.Batch
                 // Aufgabenendedatum
                 if (_batchDtoService.Batch_Dto.Filter.AufgabenEndeZeitraum)
                 {
-                    _oA.AufgabenEndedatum_Von = _batchDtoService.Batch_Dto.Filter.AufgabenEndeZeitrum_Start;
-                    _oA.AufgabenEndedatum_Bis = _batchDtoService.Batch_Dto.Filter.AufgabenEndeZeitrum_Ende;
+                    _oA.AufgabenEndedatum_Von = _batchDtoService.Batch_Dto.Filter.AufgabenEndeZeitraum_Start;
+                    _oA.AufgabenEndedatum_Bis = _batchDtoService.Batch_Dto.Filter.AufgabenEndeZeitraum_Ende;
                     _oA.FilterAufgabenEndedatum = true;
                     _logger.Info(" -- Aufgabenendedatum von " + _oA.AufgabenEndedatum_Von.ToString() + " bis " + _oA.AufgabenEndedatum_Bis.ToString());
                 }
@@ -322,8 +322,8 @@ namespace com.mivenia.FastForward.Dialogs.Batch
                 // EmailEmpfangsdatum
                 if (_batchDtoService.Batch_Dto.Filter.EmailEmpfangsZeitraum)
                 {
-                    _oA.EmailEmpfangsdatum_Von = _batchDtoService.Batch_Dto.Filter.EmailEmpfangsZeitrum_Start;
-                    _oA.EmailEmpfangsdatum_Bis = _batchDtoService.Batch_Dto.Filter.EmailEmpfangsZeitrum_Ende;
+                    _oA.EmailEmpfangsdatum_Von = _batchDtoService.Batch_Dto.Filter.EmailEmpfangsZeitraum_Start;
+                    _oA.EmailEmpfangsdatum_Bis = _batchDtoService.Batch_Dto.Filter.EmailEmpfangsZeitraum_Ende;
                     _oA.FilterEmailEmpfangsdatum = true;
                     _logger.Info(" -- Emailempfangsdatum von " + _oA.EmailEmpfangsdatum_Von.ToString() + " bis " + _oA.EmailEmpfangsdatum_Bis.ToString());
                 }
@@ -378,7 +378,7 @@ namespace com.mivenia.FastForward.Dialogs.Batch
                 }
                 
 
-                _bExportSerientermine = _oA.VerarbeiteSerientermine = _batchDtoService.Batch_Dto.ExportObjekte.ExportSerienermine;
+                _bExportSerientermine = _oA.VerarbeiteSerientermine = _batchDtoService.Batch_Dto.ExportObjekte.ExportSerientermine;
                 if (_oA.VerarbeiteSerientermine)
                 {
                     _logger.Info(" -- Serientermine Exportieren");

@@ -387,8 +387,8 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
                 
                 if (this._terminDtoService.Termin_Dto.Filter.TerminZeitraum)
                 {
-                    _oA.Termindatum_Von = this._terminDtoService.Termin_Dto.Filter.TerminZeitrum_Start;
-                    _oA.Termindatum_Bis = this._terminDtoService.Termin_Dto.Filter.TerminZeitrum_Ende;
+                    _oA.Termindatum_Von = this._terminDtoService.Termin_Dto.Filter.TerminZeitraum_Start;
+                    _oA.Termindatum_Bis = this._terminDtoService.Termin_Dto.Filter.TerminZeitraum_Ende;
                     _oA.FilterTermindatum = true;
                     _logger.Info("FilterTermindatum-Von: " + _oA.Termindatum_Von.ToString() + "  bis: " + _oA.Termindatum_Bis.ToString());
                 }
@@ -409,8 +409,8 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
 
                 if (this._terminDtoService.Termin_Dto.Filter.AenderungsZeitraum)
                 {
-                    _oA.Aenderungsdatum_Von = this._terminDtoService.Termin_Dto.Filter.AenderungsZeitrum_Start;
-                    _oA.Aenderungsdatum_Bis = this._terminDtoService.Termin_Dto.Filter.AenderungsZeitrum_Ende;
+                    _oA.Aenderungsdatum_Von = this._terminDtoService.Termin_Dto.Filter.AenderungsZeitraum_Start;
+                    _oA.Aenderungsdatum_Bis = this._terminDtoService.Termin_Dto.Filter.AenderungsZeitraum_Ende;
                     _oA.FilterAenderungsdatum = true;
                     _logger.Info("FilterAenderungsdatum-Von: " + _oA.Aenderungsdatum_Von.ToString() + "  bis: " + _oA.Aenderungsdatum_Bis.ToString());
                 }
@@ -460,8 +460,8 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
               
                 if (this._serienTerminDtoService.Serientermin_Dto.Filter.TerminZeitraum)
                 {
-                    _oA.Termindatum_Von = this._serienTerminDtoService.Serientermin_Dto.Filter.TerminZeitrum_Start;
-                    _oA.Termindatum_Bis = this._serienTerminDtoService.Serientermin_Dto.Filter.TerminZeitrum_Ende;
+                    _oA.Termindatum_Von = this._serienTerminDtoService.Serientermin_Dto.Filter.TerminZeitraum_Start;
+                    _oA.Termindatum_Bis = this._serienTerminDtoService.Serientermin_Dto.Filter.TerminZeitraum_Ende;
                     _oA.FilterTermindatum = true;
                     _logger.Info("FilterTermindatum-Von: " + _oA.Termindatum_Von.ToString() + "  bis: " + _oA.Termindatum_Bis.ToString());
                 }
@@ -473,8 +473,8 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
 
                 if (this._serienTerminDtoService.Serientermin_Dto.Filter.AenderungsZeitraum)
                 {
-                    _oA.Aenderungsdatum_Von = this._serienTerminDtoService.Serientermin_Dto.Filter.AenderungsZeitrum_Start;
-                    _oA.Aenderungsdatum_Bis = this._serienTerminDtoService.Serientermin_Dto.Filter.AenderungsZeitrum_Ende;
+                    _oA.Aenderungsdatum_Von = this._serienTerminDtoService.Serientermin_Dto.Filter.AenderungsZeitraum_Start;
+                    _oA.Aenderungsdatum_Bis = this._serienTerminDtoService.Serientermin_Dto.Filter.AenderungsZeitraum_Ende;
                     _oA.FilterAenderungsdatum = true;
                     _logger.Info("FilterAenderungsdatum-Von: " + _oA.Aenderungsdatum_Von.ToString() + "  bis: " + _oA.Aenderungsdatum_Bis.ToString());
                 }
@@ -528,8 +528,8 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
 
                 if (this._aufgabeDtoService.Aufgabe_Dto.Filter.AufgabenEndeZeitraum)
                 {
-                    _oA.AufgabenEndedatum_Von = this._aufgabeDtoService.Aufgabe_Dto.Filter.AufgabenEndeZeitrum_Start;
-                    _oA.AufgabenEndedatum_Bis = this._aufgabeDtoService.Aufgabe_Dto.Filter.AufgabenEndeZeitrum_Ende;
+                    _oA.AufgabenEndedatum_Von = this._aufgabeDtoService.Aufgabe_Dto.Filter.AufgabenEndeZeitraum_Start;
+                    _oA.AufgabenEndedatum_Bis = this._aufgabeDtoService.Aufgabe_Dto.Filter.AufgabenEndeZeitraum_Ende;
                     _oA.FilterAufgabenEndedatum = true;
                     _logger.Info("AufgabenEndedatum-Von: " + _oA.AufgabenEndedatum_Von.ToString() + "  bis: " + _oA.AufgabenEndedatum_Bis.ToString());
                 }
@@ -549,8 +549,8 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
                 }
                 if (this._aufgabeDtoService.Aufgabe_Dto.Filter.AufgabenStartZeitraum)
                 {
-                    _oA.AufgabenStartdatum_Von = this._aufgabeDtoService.Aufgabe_Dto.Filter.AufgabenStartZeitrum_Start;
-                    _oA.AufgabenStartdatum_Bis = this._aufgabeDtoService.Aufgabe_Dto.Filter.AufgabenStartZeitrum_Ende;
+                    _oA.AufgabenStartdatum_Von = this._aufgabeDtoService.Aufgabe_Dto.Filter.AufgabenStartZeitraum_Start;
+                    _oA.AufgabenStartdatum_Bis = this._aufgabeDtoService.Aufgabe_Dto.Filter.AufgabenStartZeitraum_Ende;
                     _oA.FilterAufgabenStartdatum = true;
                     _logger.Info("AufgabenStartdatum-Von: " + _oA.AufgabenStartdatum_Von.ToString() + "  bis: " + _oA.AufgabenStartdatum_Bis.ToString());
                 }
@@ -569,8 +569,8 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
 
                 if (this._aufgabeDtoService.Aufgabe_Dto.Filter.AenderungsZeitraum)
                 {
-                    _oA.Aenderungsdatum_Von = this._aufgabeDtoService.Aufgabe_Dto.Filter.AenderungsZeitrum_Start;
-                    _oA.Aenderungsdatum_Bis = this._aufgabeDtoService.Aufgabe_Dto.Filter.AenderungsZeitrum_Ende;
+                    _oA.Aenderungsdatum_Von = this._aufgabeDtoService.Aufgabe_Dto.Filter.AenderungsZeitraum_Start;
+                    _oA.Aenderungsdatum_Bis = this._aufgabeDtoService.Aufgabe_Dto.Filter.AenderungsZeitraum_Ende;
                     _oA.FilterAenderungsdatum = true;
                     _logger.Info("FilterAenderungsdatum-Von: " + _oA.Aenderungsdatum_Von.ToString() + "  bis: " + _oA.Aenderungsdatum_Bis.ToString());
                 }
@@ -617,8 +617,8 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
 
                 if (this._kontaktDtoService.Kontakt_Dto.Filter.AenderungsZeitraum)
                 {
-                    _oA.Aenderungsdatum_Von = this._kontaktDtoService.Kontakt_Dto.Filter.AenderungsZeitrum_Start;
-                    _oA.Aenderungsdatum_Bis = this._kontaktDtoService.Kontakt_Dto.Filter.AenderungsZeitrum_Ende;
+                    _oA.Aenderungsdatum_Von = this._kontaktDtoService.Kontakt_Dto.Filter.AenderungsZeitraum_Start;
+                    _oA.Aenderungsdatum_Bis = this._kontaktDtoService.Kontakt_Dto.Filter.AenderungsZeitraum_Ende;
                     _oA.FilterAenderungsdatum = true;
                 }
                 _oA.ExportFiles = this._kontaktDtoService.Kontakt_Dto.Ablage.Ablage.Value == DateiablageType.Dateiablage.Dateiablage_Ordner;
@@ -663,8 +663,8 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
 
                 if (this._emailDtoService.Email_Dto.Filter.EmailEmpfangsZeitraum)
                 {
-                    _oA.EmailEmpfangsdatum_Von = this._emailDtoService.Email_Dto.Filter.EmailEmpfangsZeitrum_Start;
-                    _oA.EmailEmpfangsdatum_Bis = this._emailDtoService.Email_Dto.Filter.EmailEmpfangsZeitrum_Ende;
+                    _oA.EmailEmpfangsdatum_Von = this._emailDtoService.Email_Dto.Filter.EmailEmpfangsZeitraum_Start;
+                    _oA.EmailEmpfangsdatum_Bis = this._emailDtoService.Email_Dto.Filter.EmailEmpfangsZeitraum_Ende;
                     _oA.FilterEmailEmpfangsdatum = true;
                     _logger.Info("FilterEmailEmpfangsdatum-Von: " + _oA.EmailEmpfangsdatum_Von.ToString() + "  bis: " + _oA.EmailEmpfangsdatum_Bis.ToString());
                 }
@@ -676,8 +676,8 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
 
                 if (this._emailDtoService.Email_Dto.Filter.AenderungsZeitraum)
                 {
-                    _oA.Aenderungsdatum_Von = this._emailDtoService.Email_Dto.Filter.AenderungsZeitrum_Start;
-                    _oA.Aenderungsdatum_Bis = this._emailDtoService.Email_Dto.Filter.AenderungsZeitrum_Ende;
+                    _oA.Aenderungsdatum_Von = this._emailDtoService.Email_Dto.Filter.AenderungsZeitraum_Start;
+                    _oA.Aenderungsdatum_Bis = this._emailDtoService.Email_Dto.Filter.AenderungsZeitraum_Ende;
                     _oA.FilterAenderungsdatum = true;
                     _logger.Info("FilterAenderungsdatum-Von: " + _oA.Aenderungsdatum_Von.ToString() + "  bis: " + _oA.Aenderungsdatum_Bis.ToString());
                 }
@@ -721,8 +721,8 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
 
                 if (this._notizDtoService.Notiz_Dto.Filter.AenderungsZeitraum)
                 {
-                    _oA.Aenderungsdatum_Von = this._notizDtoService.Notiz_Dto.Filter.AenderungsZeitrum_Start;
-                    _oA.Aenderungsdatum_Bis = this._notizDtoService.Notiz_Dto.Filter.AenderungsZeitrum_Ende;
+                    _oA.Aenderungsdatum_Von = this._notizDtoService.Notiz_Dto.Filter.AenderungsZeitraum_Start;
+                    _oA.Aenderungsdatum_Bis = this._notizDtoService.Notiz_Dto.Filter.AenderungsZeitraum_Ende;
                     _oA.FilterAenderungsdatum = true;
                     _logger.Info("FilterAenderungsdatum-Von: " + _oA.Aenderungsdatum_Von.ToString() + "  bis: " + _oA.Aenderungsdatum_Bis.ToString());
 

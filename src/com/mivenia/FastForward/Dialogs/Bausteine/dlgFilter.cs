@@ -156,7 +156,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             // 
             // _dtp_AufgabenStart_Bis
             // 
-            this._dtp_AufgabenStart_Bis.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.miveniaBindingSource1, "AufgabenStartZeitrum_Ende", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this._dtp_AufgabenStart_Bis.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.miveniaBindingSource1, "AufgabenStartZeitraum_Ende", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this._dtp_AufgabenStart_Bis.Enabled = false;
             this._dtp_AufgabenStart_Bis.Format = System.Windows.Forms.DateTimePickerFormat.Short;
             this._dtp_AufgabenStart_Bis.Location = new System.Drawing.Point(342, 78);
@@ -166,7 +166,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             // 
             // _dtp_AufgabenStart_Von
             // 
-            this._dtp_AufgabenStart_Von.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.miveniaBindingSource1, "AufgabenStartZeitrum_Start", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this._dtp_AufgabenStart_Von.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.miveniaBindingSource1, "AufgabenStartZeitraum_Start", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this._dtp_AufgabenStart_Von.Dock = System.Windows.Forms.DockStyle.Fill;
             this._dtp_AufgabenStart_Von.Enabled = false;
             this._dtp_AufgabenStart_Von.Format = System.Windows.Forms.DateTimePickerFormat.Short;
@@ -212,7 +212,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             // 
             // _dtp_AufgabenEnde_Bis
             // 
-            this._dtp_AufgabenEnde_Bis.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.miveniaBindingSource1, "AufgabenEndeZeitrum_Ende", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this._dtp_AufgabenEnde_Bis.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.miveniaBindingSource1, "AufgabenEndeZeitraum_Ende", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this._dtp_AufgabenEnde_Bis.Enabled = false;
             this._dtp_AufgabenEnde_Bis.Format = System.Windows.Forms.DateTimePickerFormat.Short;
             this._dtp_AufgabenEnde_Bis.Location = new System.Drawing.Point(342, 104);
@@ -222,7 +222,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             // 
             // _dtp_AufgabenEnde_Von
             // 
-            this._dtp_AufgabenEnde_Von.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.miveniaBindingSource1, "AufgabenEndeZeitrum_Start", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this._dtp_AufgabenEnde_Von.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.miveniaBindingSource1, "AufgabenEndeZeitraum_Start", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this._dtp_AufgabenEnde_Von.Dock = System.Windows.Forms.DockStyle.Fill;
             this._dtp_AufgabenEnde_Von.Enabled = false;
             this._dtp_AufgabenEnde_Von.Format = System.Windows.Forms.DateTimePickerFormat.Short;
@@ -268,7 +268,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             // 
             // _dtp_Empfang_Bis
             // 
-            this._dtp_Empfang_Bis.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.miveniaBindingSource1, "EmailEmpfangsZeitrum_Ende", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this._dtp_Empfang_Bis.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.miveniaBindingSource1, "EmailEmpfangsZeitraum_Ende", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this._dtp_Empfang_Bis.Enabled = false;
             this._dtp_Empfang_Bis.Format = System.Windows.Forms.DateTimePickerFormat.Short;
             this._dtp_Empfang_Bis.Location = new System.Drawing.Point(342, 52);
@@ -278,7 +278,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             // 
             // _dtp_Empfang_von
             // 
-            this._dtp_Empfang_von.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.miveniaBindingSource1, "EmailEmpfangsZeitrum_Start", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this._dtp_Empfang_von.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.miveniaBindingSource1, "EmailEmpfangsZeitraum_Start", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this._dtp_Empfang_von.Dock = System.Windows.Forms.DockStyle.Fill;
             this._dtp_Empfang_von.Enabled = false;
             this._dtp_Empfang_von.Format = System.Windows.Forms.DateTimePickerFormat.Short;
@@ -324,7 +324,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             // 
             // _dtp_Aenderung_bis
             // 
-            this._dtp_Aenderung_bis.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.miveniaBindingSource1, "AenderungsZeitrum_Ende", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this._dtp_Aenderung_bis.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.miveniaBindingSource1, "AenderungsZeitraum_Ende", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this._dtp_Aenderung_bis.Enabled = false;
             this._dtp_Aenderung_bis.Format = System.Windows.Forms.DateTimePickerFormat.Short;
             this._dtp_Aenderung_bis.Location = new System.Drawing.Point(342, 153);
@@ -334,7 +334,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             // 
             // _dtp_Aenderung_Von
             // 
-            this._dtp_Aenderung_Von.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.miveniaBindingSource1, "AenderungsZeitrum_Start", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this._dtp_Aenderung_Von.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.miveniaBindingSource1, "AenderungsZeitraum_Start", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this._dtp_Aenderung_Von.Dock = System.Windows.Forms.DockStyle.Fill;
             this._dtp_Aenderung_Von.Enabled = false;
             this._dtp_Aenderung_Von.Format = System.Windows.Forms.DateTimePickerFormat.Short;
@@ -367,7 +367,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             // 
             // _dtp_Termine_Bis
             // 
-            this._dtp_Termine_Bis.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.miveniaBindingSource1, "TerminZeitrum_Ende", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this._dtp_Termine_Bis.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.miveniaBindingSource1, "TerminZeitraum_Ende", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this._dtp_Termine_Bis.Enabled = false;
             this._dtp_Termine_Bis.Format = System.Windows.Forms.DateTimePickerFormat.Short;
             this._dtp_Termine_Bis.Location = new System.Drawing.Point(342, 3);
@@ -377,7 +377,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             // 
             // _dtp_Termine_Von
             // 
-            this._dtp_Termine_Von.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.miveniaBindingSource1, "TerminZeitrum_Start", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this._dtp_Termine_Von.DataBindings.Add(new System.Windows.Forms.Binding("Value", this.miveniaBindingSource1, "TerminZeitraum_Start", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this._dtp_Termine_Von.Dock = System.Windows.Forms.DockStyle.Fill;
             this._dtp_Termine_Von.Enabled = false;
             this._dtp_Termine_Von.Format = System.Windows.Forms.DateTimePickerFormat.Short;

@@ -283,9 +283,9 @@ namespace com.mivenia.FastForward.OutlookObjects.DTO
         public com.mivenia.FastForward.OutlookAdapterTypes.Aufgabenstatus Status;
         public com.mivenia.FastForward.OutlookAdapterTypes.Vertraulichkeit Vertraulichkeit;
         public string Inhalt;
-        public TOAufgabe (DateTime letzteAendertung, string thema, DateTime beginn, DateTime zieltermin, com.mivenia.FastForward.OutlookAdapterTypes.Aufgabenstatus status, com.mivenia.FastForward.OutlookAdapterTypes.Vertraulichkeit vertraulichkeit, string inhalt)
+        public TOAufgabe (DateTime letzteAenderung, string thema, DateTime beginn, DateTime zieltermin, com.mivenia.FastForward.OutlookAdapterTypes.Aufgabenstatus status, com.mivenia.FastForward.OutlookAdapterTypes.Vertraulichkeit vertraulichkeit, string inhalt)
         {
-            LetzteAenderung = letzteAendertung;
+            LetzteAenderung = letzteAenderung;
             Thema = thema;
             Beginn = beginn;
             Zieltermin = zieltermin;
