@@ -82,8 +82,7 @@ namespace com.mivenia.FastForward
 
         public int Export2XML(string NamePlural, DataTable dt, List<IOutlookObject>lstObjects)
         {
-            int cnt = 0;
-            cnt = MergeObjects(dt, lstObjects);
+            int cnt = MergeObjects(dt, lstObjects);
             if (lstObjects.Count > 0)
             {
                 dt.WriteXml(DestinationFileName(NamePlural));

@@ -245,8 +245,8 @@ namespace com.mivenia.FastForward.OutlookObjects
             {
                 object[] zeile = { LetzteAenderung,
                                Thema,
-                               Beginn == DateTime.MaxValue || Beginn == DateTime.Parse("01.01.4501") ? "Keins|keins" : Beginn.ToString(),
-                               Zieltermin == DateTime.MaxValue  || Zieltermin == DateTime.Parse("01.01.4501")? "Keins|keins" : Zieltermin.ToString(),
+                               Beginn == DateTime.MaxValue || Beginn == new DateTime(4501, 1, 1) ? "Keins|keins" : Beginn.ToString(),
+                               Zieltermin == DateTime.MaxValue  || Zieltermin == new DateTime(4501, 1, 1)? "Keins|keins" : Zieltermin.ToString(),
                                Status,
                                Vertraulichkeit,
                                Inhalt
@@ -308,8 +308,8 @@ namespace com.mivenia.FastForward.OutlookObjects
         {
             _LetzteAenderung = Convert.ToDateTime(itemArray[0]);
             _Thema = Convert.ToString(itemArray[1]);
-            _Beginn = Convert.ToString(itemArray[2]) == "Keins|keins" ? DateTime.Parse("01.01.4501") : Convert.ToDateTime(itemArray[2]);
-            _Zieltermin = Convert.ToString(itemArray[3]) == "Keins|keins" ? DateTime.Parse("01.01.4501") : Convert.ToDateTime(itemArray[3]);
+            _Beginn = Convert.ToString(itemArray[2]) == "Keins|keins" ? new DateTime(4501, 1, 1) : Convert.ToDateTime(itemArray[2]);
+            _Zieltermin = Convert.ToString(itemArray[3]) == "Keins|keins" ? new DateTime(4501, 1, 1) : Convert.ToDateTime(itemArray[3]);
             _Status = Converter.ConvertAufgabenstatus(Convert.ToString(itemArray[4]));
             _Vertraulichkeit = Converter.ConvertVertraulichkeit(Convert.ToString(itemArray[5]));
             _Inhalt = Convert.ToString(itemArray[6]);
@@ -349,7 +349,7 @@ namespace com.mivenia.FastForward.OutlookObjects
             return s.ToString();
         }
 
-        public static void ConvertRecipients(Outlook.Recipients r, ref List<string> lst)
+        public static void ConvertRecipients(Outlook.Recipients r, List<string> lst)
         {
             if (r == null)
                 return;
@@ -380,7 +380,7 @@ namespace com.mivenia.FastForward.OutlookObjects
                 string name = item.Name;
 
                 if (strAttendees.Length > 0)
-                    strAttendees = strAttendees += "|" + name;
+                    strAttendees += "|" + name;
                 else
                     strAttendees = name;
             }

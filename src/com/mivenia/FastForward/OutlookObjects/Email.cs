@@ -166,12 +166,12 @@ namespace com.mivenia.FastForward.OutlookObjects
 
         public static bool operator == (Email a, Email b)
         {
-            return a.Equals((Email)b);
+            return a.Equals(b);
         }
 
         public static bool operator != (Email a, Email b)
         {
-            return !a.Equals((Email)b);
+            return !a.Equals(b);
         }
 
         public override int GetHashCode()

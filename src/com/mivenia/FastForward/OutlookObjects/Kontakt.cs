@@ -190,12 +190,12 @@ namespace com.mivenia.FastForward.OutlookObjects
 
         public static bool operator == (Kontakt a, Kontakt b)
         {
-            return a.Equals((Kontakt)b);
+            return a.Equals(b);
         }
 
         public static bool operator != (Kontakt a, Kontakt b)
         {
-            return !a.Equals((Kontakt)b);
+            return !a.Equals(b);
         }
 
         public override int GetHashCode()

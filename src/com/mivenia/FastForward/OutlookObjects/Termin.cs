@@ -64,7 +64,7 @@ namespace com.mivenia.FastForward.OutlookObjects
             _Dauer = Converter.ConvertDuration(item.Duration, item.AllDayEvent);
             _Organisator = ((item.Organizer != null) ? item.Organizer : "");
             _Teilnehmer = Converter.ConvertRecipients(item.Recipients);
-            Converter.ConvertRecipients(item.Recipients, ref _icsListAttendee);
+            Converter.ConvertRecipients(item.Recipients, _icsListAttendee);
             Converter.ConvertRecipients(item.Recipients, ref _attendeesAsString);
             _Wichtigkeit= Converter.ConvertWichtigkeit(item.Importance);
             _Vertraulichkeit = Converter.ConvertVertraulichkeit(item.Sensitivity);
