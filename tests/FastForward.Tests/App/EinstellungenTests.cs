@@ -125,7 +125,8 @@ namespace FastForward.Tests.App
 				Type(page, "_txtMailserverUser", "ff");
 				Type(page, "_txtMailserverUserPasswort", "geheim");
 				Type(page, "_txtMailserverUserPasswort_WDH", "geheim");
-				SaveButton(main).PerformClick();
+				// the test mail saves the page itself: the recipient typed counts, not the one saved before
+				DialogManager.Instanz.GetRootService<ISettings>().MailReceipientAddress = "";
 
 				List<string> boxes = Boxes(() => Find<Button>(page, "_btnTestMailserverSettings").PerformClick());
 

@@ -78,8 +78,8 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
 				}
 				else
 				{
-					if ( (_settings.MailReceipientAddress == null)
-						|| (_settings.MailReceipientAddress.Length == 0) )
+					if ( (_serviceEinstellungenDto.TO_Einstellungen.MailReceipientAddress == null)
+						|| (_serviceEinstellungenDto.TO_Einstellungen.MailReceipientAddress.Length == 0) )
 					{
 						_messageService.ShowErrorBox("Fehler", "Bitte geben Sie einen Email Empfänger an.");
 					}
