@@ -1,3 +1,4 @@
+using System.Reflection;
 using System.Windows.Forms;
 using com.mivenia.FastForward.Dialogs.Main;
 using com.mivenia.FastForward.Dialogs.Management;
@@ -36,6 +37,11 @@ namespace FastForward.Tests.App
 				Assert.Equal("Der Lizenzschlüssel ist nicht gültig.", ((IControlInfo)key.Tag).WarningText);
 				Assert.False(DiagnoseTests.Find<Button>(page, "_btnFreischalten").Enabled);
 				Assert.True(einstellungen.IsDemo);
+
+				// the link beside the sender address shows it on the settings page
+				typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+					.Invoke(DiagnoseTests.Find<LinkLabel>(page, "_lblEmail_Settings_Info"), new object[] { new LinkLabelLinkClickedEventArgs(null) });
+				Assert.True(DiagnoseTests.Find<TextBox>(main, "_txtEmailSender").Focused);
 			}
 		}
 	}

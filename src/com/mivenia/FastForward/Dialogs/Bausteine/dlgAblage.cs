@@ -833,7 +833,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
         {
             using (LogManager.GetTracer(_logger))
             {
-                Dialogwechsel(DialogManager.Dialoge.Einstellungen.ToString(), "EinstellungenStandardOrdner");
+                Dialogwechsel(DialogManager.Dialoge.Einstellungen.ToString(), "_txtXMLExportVerzeichnis");
             }
         }
 
@@ -841,7 +841,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
         {
             using (LogManager.GetTracer(_logger))
             {
-                Dialogwechsel(DialogManager.Dialoge.Einstellungen.ToString(), "EinstellungenStandardEmail");
+                Dialogwechsel(DialogManager.Dialoge.Einstellungen.ToString(), "_txtEmailSender");
             }
         }
 
@@ -849,7 +849,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
         {
             using (LogManager.GetTracer(_logger))
             {
-                Dialogwechsel(DialogManager.Dialoge.Einstellungen.ToString(), "EinstellungenStandardEmailEmpfaenger");
+                Dialogwechsel(DialogManager.Dialoge.Einstellungen.ToString(), "_txtEmpfaengerAdresse");
             }
         }
 

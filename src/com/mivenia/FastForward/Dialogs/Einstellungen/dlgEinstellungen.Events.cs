@@ -164,7 +164,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
 		{
 			using (LogManager.GetTracer(_logger))
 			{
-				this.FocusControl("Email_Server_R");
+				this.FocusControl("_txtEmpfaengerAdresse");
 			}
 		}
 

@@ -574,7 +574,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
         {
             using (LogManager.GetTracer(_logger))
             {
-                Dialogwechsel(DialogManager.Dialoge.Einstellungen.ToString(), "_settings");
+                Dialogwechsel(DialogManager.Dialoge.Einstellungen.ToString(), "_txtEmailSender");
             }
         }
 
@@ -652,7 +652,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
         {
             using (LogManager.GetTracer(_logger))
             {
-                Dialogwechsel(DialogManager.Dialoge.Einstellungen.ToString(), "_updateService");
+                Dialogwechsel(DialogManager.Dialoge.Einstellungen.ToString(), "_txtUpdateService");
             }
         }
 
