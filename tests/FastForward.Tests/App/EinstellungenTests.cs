@@ -234,6 +234,8 @@ namespace FastForward.Tests.App
 					Assert.Equal("DEBUG", LogManager.GetLoggerLevel(cls));
 					Assert.StartsWith("DEBUG:", Find<TextBox>(page, "_lblInfoText").Text);
 					Assert.Equal(5, node.ImageIndex);
+					Find<ComboBox>(page, "_cbLevels").SelectedItem = "WARN";
+					Assert.Equal(2, node.ImageIndex);
 				}
 				finally
 				{

@@ -503,7 +503,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
 						case "DEBUG":	imageIndex = 5;	break;
 						case "TRACE":	imageIndex = 4;	break;
 						case "INFO":	imageIndex = 3;	break;
-						case "WARNING":	imageIndex = 2;	break;
+						case "WARN":	imageIndex = 2;	break;
 						default:		imageIndex = 0;	break;
 					}
 
