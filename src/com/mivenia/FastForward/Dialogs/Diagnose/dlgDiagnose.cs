@@ -686,7 +686,7 @@ namespace com.mivenia.FastForward.Dialogs.Diagnose
                 if (File.Exists(_lblLogfileName.Text))
                 {
                     FileStream f = new FileStream(_lblLogfileName.Text, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-                    using (StreamReader sr = new StreamReader(f))
+                    using (StreamReader sr = new StreamReader(f, System.Text.Encoding.Default))
                     {
                         _txtSMTPFile.Text = sr.ReadToEnd();
                     }
@@ -705,7 +705,7 @@ namespace com.mivenia.FastForward.Dialogs.Diagnose
                 if (File.Exists(_lblLogfileName.Text))
                 {
                     FileStream f = new FileStream(_lblLogfileName.Text, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-                    using (StreamReader sr = new StreamReader(f))
+                    using (StreamReader sr = new StreamReader(f, System.Text.Encoding.Default))
                     {
                         _txtBoxTracingLogfile.Text = sr.ReadToEnd();
                     }
@@ -724,7 +724,7 @@ namespace com.mivenia.FastForward.Dialogs.Diagnose
                 if (File.Exists(_lblLogfileName.Text))
                 {
                     FileStream f = new FileStream(_lblLogfileName.Text, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-                    using (StreamReader sr = new StreamReader(f))
+                    using (StreamReader sr = new StreamReader(f, System.Text.Encoding.Default))
                     {
                         _txtBoxInfoLogFile.Text = sr.ReadToEnd();
                     }
@@ -743,7 +743,7 @@ namespace com.mivenia.FastForward.Dialogs.Diagnose
                 if (File.Exists(_lblLogfileName.Text))
                 {
                     FileStream f = new FileStream(_lblLogfileName.Text, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-                    using (StreamReader sr = new StreamReader(f))
+                    using (StreamReader sr = new StreamReader(f, System.Text.Encoding.Default))
                     {
                         _txtBoxErrorLogFile.Text = sr.ReadToEnd();
                     }
@@ -762,7 +762,7 @@ namespace com.mivenia.FastForward.Dialogs.Diagnose
                 if (File.Exists(_lblLogfileName.Text))
                 {
                     FileStream f = new FileStream(_lblLogfileName.Text, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-                    using (StreamReader sr = new StreamReader(f))
+                    using (StreamReader sr = new StreamReader(f, System.Text.Encoding.Default))
                     {
                         _txtBoxWarnLogFile.Text = sr.ReadToEnd();
                     }

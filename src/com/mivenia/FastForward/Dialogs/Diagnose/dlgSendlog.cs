@@ -130,7 +130,7 @@ namespace com.mivenia.FastForward.Dialogs.Diagnose
                 if (File.Exists(fileName))
                 {
                     FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-                    using (StreamReader sr = new StreamReader(fs)) {
+                    using (StreamReader sr = new StreamReader(fs, System.Text.Encoding.Default)) {
                         s = sr.ReadToEnd();
                     }
                 }
