@@ -37,7 +37,7 @@ namespace FastForward.Tests.App
 			return DiagnoseTests.Find<T>(parent, name);
 		}
 
-		/// <summary>The batch page with the kinds ticked, the e-mail and task end date filters set and sensitivity "Normal".</summary>
+		/// <summary>The batch page with the kinds ticked, future appointments only, the e-mail and task end date filters set and sensitivity "Normal".</summary>
 		private static WizardDialog Configure(Hauptdialog main)
 		{
 			WizardDialog wizard = Find<WizardDialog>(main, "dlgExportBatch");
@@ -47,6 +47,7 @@ namespace FastForward.Tests.App
 				Find<CheckBox>(objekte, "_chkObject_" + kind).Checked = true;
 			}
 			Form filter = Wizard.GoTo(wizard, "dlgFilter");
+			Find<CheckBox>(filter, "_chkTermineInDerZukunft").Checked = true;
 			Find<CheckBox>(filter, "_chkEmpfangsZeitraum").Checked = true;
 			Find<DateTimePicker>(filter, "_dtp_Empfang_von").Value = new DateTime(2024, 3, 1);
 			Find<DateTimePicker>(filter, "_dtp_Empfang_Bis").Value = new DateTime(2024, 4, 1);
@@ -124,7 +125,7 @@ namespace FastForward.Tests.App
 
 				Assert.Equal("Stapelverarbeitung nicht aktiv", Label(status, "Status"));
 				Assert.Equal("1", Label(status, "AnzahlLaeufe"));
-				Assert.Equal(new[] { "3", "0", "0", "4", "2", "1" }, new[] { "Termine", "Serientermine", "Kontakte", "Notizen", "Emails", "Aufgaben" }
+				Assert.Equal(new[] { "2", "0", "0", "4", "2", "1" }, new[] { "Termine", "Serientermine", "Kontakte", "Notizen", "Emails", "Aufgaben" }
 					.Select(kind => Label(status, "Exportierte" + kind)));
 				Assert.True(Find<Button>(status, "_btnStartProcess").Enabled);
 			}

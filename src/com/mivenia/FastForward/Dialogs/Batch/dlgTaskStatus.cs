@@ -273,6 +273,8 @@ namespace com.mivenia.FastForward.Dialogs.Batch
                     _oA.FilterTermindatum = false;
                     _logger.Info(" -- Termindatum ignorieren");
                 }
+                _oA.NurZukuenftigeTermine = _batchDtoService.Batch_Dto.Filter.Nur_zukuenftige_Termine;
+                _oA.NurZukuenftigeAufgaben = _batchDtoService.Batch_Dto.Filter.Nur_zukuenftige_Aufgaben;
 
                 // Aenderungsdatum
                 if (_batchDtoService.Batch_Dto.Filter.AenderungsZeitraum)
@@ -284,6 +286,7 @@ namespace com.mivenia.FastForward.Dialogs.Batch
                 }
                 else
                 {
+                    _oA.FilterAenderungsdatum = false;
                     _logger.Info(" -- Aenderungsdatum ignorieren");
                 }
 
