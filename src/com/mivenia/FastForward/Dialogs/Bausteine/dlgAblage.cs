@@ -143,6 +143,10 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             using (LogManager.GetTracer(_logger))
             {
                 _oA.StopRunningProcess();
+                // der Adapter bricht ohne Meldung ab: der Export endet hier
+                _oA.ExceptionImThread -= new ThrowException(_oA_ExceptionImThread);
+                _progressbarService.Visible = false;
+                _messageService.StatusbarMessageClear();
             }           
 
         }
