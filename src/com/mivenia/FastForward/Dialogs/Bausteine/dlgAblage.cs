@@ -450,8 +450,8 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             using (LogManager.GetTracer(_logger))
             {
                 this._oA.ExceptionImThread += new ThrowException(_oA_ExceptionImThread);
-                _messageService.StatusbarMessage("Es werden die Termine exportiert.");
-                _logger.Info("Der Termin-Export wird eröffnet.");
+                _messageService.StatusbarMessage("Es werden die Serientermine exportiert.");
+                _logger.Info("Der Serientermin-Export wird eröffnet.");
 
                 this._commonServices.SetAenderungszeitraum(this._serienTerminDtoService.Serientermin_Dto.Aenderungszeitraum, this._oA);
                 _logger.Info("Aenderungszeitraum: " + this._serienTerminDtoService.Serientermin_Dto.Aenderungszeitraum.AenderungsZeitraum.Value);
