@@ -220,7 +220,7 @@ namespace FastForward.Tests.App
 					Find<CheckBox>(page, "_chkTracing").Checked = false;
 					Assert.False(LogManager.IsTraceEnabled);
 
-					TreeView tree = Find<TreeView>(page, "treeView1");
+					TreeView tree = Find<TreeView>(page, "_treeClasses");
 					TreeNodeCollection nodes = tree.Nodes;
 					TreeNode node = null;
 					foreach (string part in cls.Split('.'))
@@ -232,7 +232,7 @@ namespace FastForward.Tests.App
 					Find<ComboBox>(page, "_cbLevels").SelectedItem = "DEBUG";
 
 					Assert.Equal("DEBUG", LogManager.GetLoggerLevel(cls));
-					Assert.StartsWith("DEBUG:", Find<TextBox>(page, "_lblInfoText").Text);
+					Assert.StartsWith("DEBUG:", Find<TextBox>(page, "_txtInfoText").Text);
 					Assert.Equal(5, node.ImageIndex);
 					Find<ComboBox>(page, "_cbLevels").SelectedItem = "WARN";
 					Assert.Equal(2, node.ImageIndex);
@@ -253,7 +253,7 @@ namespace FastForward.Tests.App
 			{
 				AssertItemsPerMail(1);
 				Find<TextBox>(page, "_txtEmpfaengerAdresse").Text = "team@example.org";
-				ComboBox items = Find<ComboBox>(page, "_cbAnzalElementeProMail");
+				ComboBox items = Find<ComboBox>(page, "_cbAnzahlElementeProMail");
 				items.Focus();
 
 				List<string> boxes = Boxes(() => items.SelectedItem = "25");

@@ -138,7 +138,7 @@ namespace FastForward.Tests.App
 				}
 				Form ablage = GoTo(wizard, "dlgAblage");
 				Choose(ablage, "In Ordner ablegen");
-				Find<CheckBox>(ablage, "_chckBoxXML").Checked = true;
+				Find<CheckBox>(ablage, "_chkBoxXML").Checked = true;
 
 				AssertRows(Finish(wizard), rows.Split('|'));
 				Assert.Equal(files.Split('|'), Files());

@@ -62,7 +62,7 @@ namespace com.mivenia.FastForward.Dialogs.Batch
         private System.Windows.Forms.Label _lblExportierteSerientermine_Wert;
         private System.Windows.Forms.Label _lblExportierteSerientermine;
         private System.Windows.Forms.Timer _timer_Export;
-        private System.Windows.Forms.LinkLabel _lblWebserviceUpdate;
+        private System.Windows.Forms.LinkLabel _lblExportBeenden;
         private System.Windows.Forms.Button _btnCancel;
         #endregion
 
@@ -73,7 +73,7 @@ namespace com.mivenia.FastForward.Dialogs.Batch
             {
                 // Fenstererstellung
                 InitializeComponent();
-                this.Load += new EventHandler(dlgTastStatus_Load);
+                this.Load += new EventHandler(dlgTaskStatus_Load);
 
                 // Databinding
                 _dto = new TaskStatus_Dto();
@@ -101,7 +101,7 @@ namespace com.mivenia.FastForward.Dialogs.Batch
             }
         }
 
-        private void dlgTastStatus_Load(object sender, EventArgs e)
+        private void dlgTaskStatus_Load(object sender, EventArgs e)
         {
             using (LogManager.GetTracer(_logger))
             {
@@ -559,7 +559,7 @@ namespace com.mivenia.FastForward.Dialogs.Batch
         #endregion
 
         #region Link label behaviour
-        private void _lblWebserviceUpdate_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        private void _lblExportBeenden_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             using (LogManager.GetTracer(_logger))
             {
@@ -586,7 +586,7 @@ namespace com.mivenia.FastForward.Dialogs.Batch
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(dlgTaskStatus));
             this.miveniaErrorProvider1 = new com.mivenia.framework.gui.databinding.MiveniaErrorProvider();
             this._groupStatus = new System.Windows.Forms.GroupBox();
-            this._lblWebserviceUpdate = new System.Windows.Forms.LinkLabel();
+            this._lblExportBeenden = new System.Windows.Forms.LinkLabel();
             this._lblExportierteNotizen_Wert = new System.Windows.Forms.Label();
             this.miveniaBindingSource1 = new com.mivenia.framework.gui.databinding.MiveniaBindingSource(this.components);
             this._lblExportierteNotizen = new System.Windows.Forms.Label();
@@ -618,7 +618,7 @@ namespace com.mivenia.FastForward.Dialogs.Batch
             // 
             // _groupStatus
             // 
-            this._groupStatus.Controls.Add(this._lblWebserviceUpdate);
+            this._groupStatus.Controls.Add(this._lblExportBeenden);
             this._groupStatus.Controls.Add(this._lblExportierteNotizen_Wert);
             this._groupStatus.Controls.Add(this._lblExportierteNotizen);
             this._groupStatus.Controls.Add(this._lblExportierteAufgaben_Wert);
@@ -642,17 +642,17 @@ namespace com.mivenia.FastForward.Dialogs.Batch
             this._groupStatus.TabStop = false;
             this._groupStatus.Text = "Status";
             // 
-            // _lblWebserviceUpdate
+            // _lblExportBeenden
             // 
-            this._lblWebserviceUpdate.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this._lblWebserviceUpdate.AutoSize = true;
-            this._lblWebserviceUpdate.Location = new System.Drawing.Point(6, 164);
-            this._lblWebserviceUpdate.Name = "_lblWebserviceUpdate";
-            this._lblWebserviceUpdate.Size = new System.Drawing.Size(106, 13);
-            this._lblWebserviceUpdate.TabIndex = 82;
-            this._lblWebserviceUpdate.TabStop = true;
-            this._lblWebserviceUpdate.Text = "Export beenden";
-            this._lblWebserviceUpdate.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this._lblWebserviceUpdate_LinkClicked);
+            this._lblExportBeenden.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this._lblExportBeenden.AutoSize = true;
+            this._lblExportBeenden.Location = new System.Drawing.Point(6, 164);
+            this._lblExportBeenden.Name = "_lblExportBeenden";
+            this._lblExportBeenden.Size = new System.Drawing.Size(106, 13);
+            this._lblExportBeenden.TabIndex = 82;
+            this._lblExportBeenden.TabStop = true;
+            this._lblExportBeenden.Text = "Export beenden";
+            this._lblExportBeenden.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this._lblExportBeenden_LinkClicked);
             // 
             // _lblExportierteNotizen_Wert
             // 

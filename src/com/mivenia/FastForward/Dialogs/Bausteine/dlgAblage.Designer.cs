@@ -31,7 +31,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             this._lblEmailSender = new System.Windows.Forms.Label();
             this._lblFolder = new System.Windows.Forms.Label();
             this._lblWebservice = new System.Windows.Forms.Label();
-            this._chckBoxXML = new System.Windows.Forms.CheckBox();
+            this._chkBoxXML = new System.Windows.Forms.CheckBox();
             this._chkBoxZipAttachment = new System.Windows.Forms.CheckBox();
             this._groupOptionen = new System.Windows.Forms.GroupBox();
             ((System.ComponentModel.ISupportInitialize)(this.miveniaBindingSource1)).BeginInit();
@@ -178,16 +178,16 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             this._lblWebservice.Text = "Webservice:";
             this._lblWebservice.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
-            // _chckBoxXML
+            // _chkBoxXML
             // 
-            this._chckBoxXML.AutoSize = true;
-            this._chckBoxXML.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.miveniaBindingSource1, "AlsXMLSpeichern", true));
-            this._chckBoxXML.Location = new System.Drawing.Point(19, 69);
-            this._chckBoxXML.Name = "_chckBoxXML";
-            this._chckBoxXML.Size = new System.Drawing.Size(115, 17);
-            this._chckBoxXML.TabIndex = 71;
-            this._chckBoxXML.Text = "Als XML speichern";
-            this._chckBoxXML.UseVisualStyleBackColor = true;
+            this._chkBoxXML.AutoSize = true;
+            this._chkBoxXML.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.miveniaBindingSource1, "AlsXMLSpeichern", true));
+            this._chkBoxXML.Location = new System.Drawing.Point(19, 69);
+            this._chkBoxXML.Name = "_chkBoxXML";
+            this._chkBoxXML.Size = new System.Drawing.Size(115, 17);
+            this._chkBoxXML.TabIndex = 71;
+            this._chkBoxXML.Text = "Als XML speichern";
+            this._chkBoxXML.UseVisualStyleBackColor = true;
             // 
             // _chkBoxZipAttachment
             // 
@@ -205,7 +205,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             // 
             this._groupOptionen.Controls.Add(this._chkBoxEmail);
             this._groupOptionen.Controls.Add(this._chkBoxZipAttachment);
-            this._groupOptionen.Controls.Add(this._chckBoxXML);
+            this._groupOptionen.Controls.Add(this._chkBoxXML);
             this._groupOptionen.Location = new System.Drawing.Point(12, 142);
             this._groupOptionen.Name = "_groupOptionen";
             this._groupOptionen.Size = new System.Drawing.Size(189, 100);
@@ -252,7 +252,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
         private System.Windows.Forms.LinkLabel _lblEmail_Setting_Receiver;
         private System.Windows.Forms.Label _lblEmailEmpfaenger;
         private System.Windows.Forms.Label _lblEmailSender;
-        private System.Windows.Forms.CheckBox _chckBoxXML;
+        private System.Windows.Forms.CheckBox _chkBoxXML;
         private System.Windows.Forms.CheckBox _chkBoxZipAttachment;
         private System.Windows.Forms.GroupBox _groupOptionen;
     }

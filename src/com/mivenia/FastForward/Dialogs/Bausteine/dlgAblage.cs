@@ -78,7 +78,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
 
                 _chkBoxEmail.Tag = new ControlInfo("Outlook_Emails");
                 _chkBoxZipAttachment.Tag = new ControlInfo("Zip_Attachment");
-                _chckBoxXML.Tag = new ControlInfo("XML_Speichern");
+                _chkBoxXML.Tag = new ControlInfo("XML_Speichern");
                 _enumRadioGroupAblage.Tags = new ControlInfo("DateiablageType");
 
                 _oA = this.GetService<IOutlookAdapter>();
@@ -360,7 +360,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
                 this._enumRadioGroupAblage.ChangeLanguage();
 
                 this._chkBoxEmail.Text = _resMgr.GetLabel("Per_Email_versenden");
-                this._chckBoxXML.Text = _resMgr.GetLabel("XML_Speichern");
+                this._chkBoxXML.Text = _resMgr.GetLabel("XML_Speichern");
                 this._chkBoxZipAttachment.Text = _resMgr.GetLabel("Zip_Attachment");
 
                 this._groupAktuelleEinstellungen.Text = _resMgr.GetLabel("Automatische_Custom_Einstellungen");

@@ -122,7 +122,7 @@ namespace com.mivenia.FastForward.Dialogs.Diagnose
             }
         }
 
-        private string ReadDebugFile(string fileName)
+        private string ReadLogFile(string fileName)
         {
             using (LogManager.GetTracer(_logger))
             {
@@ -146,13 +146,13 @@ namespace com.mivenia.FastForward.Dialogs.Diagnose
                     _txtPreview.Visible = true;
                     _txtPreview.Text = _dto.Nachricht +
                          Environment.NewLine + Environment.NewLine + "INFO:" + Environment.NewLine + "=====" +
-                                                            Environment.NewLine + ReadDebugFile(LogManager.InfoFile) + Environment.NewLine + Environment.NewLine +
+                                                            Environment.NewLine + ReadLogFile(LogManager.InfoFile) + Environment.NewLine + Environment.NewLine +
                         "WARNUNG:" + Environment.NewLine + "========" + 
-                                                            Environment.NewLine + ReadDebugFile(LogManager.WarningFile) + Environment.NewLine + Environment.NewLine +
+                                                            Environment.NewLine + ReadLogFile(LogManager.WarningFile) + Environment.NewLine + Environment.NewLine +
                         "ERROR:" + Environment.NewLine + "======" +
-                                                            Environment.NewLine + ReadDebugFile(LogManager.ErrorFile) + Environment.NewLine + Environment.NewLine +
+                                                            Environment.NewLine + ReadLogFile(LogManager.ErrorFile) + Environment.NewLine + Environment.NewLine +
                         "DEBUG:" + Environment.NewLine + "======" +
-                                                            Environment.NewLine + ReadDebugFile(LogManager.DebugFile) + Environment.NewLine + Environment.NewLine;
+                                                            Environment.NewLine + ReadLogFile(LogManager.DebugFile) + Environment.NewLine + Environment.NewLine;
                 }
                 else
                 {
@@ -177,7 +177,7 @@ namespace com.mivenia.FastForward.Dialogs.Diagnose
             }
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void _btnCancel_Click(object sender, EventArgs e)
         {
             using (LogManager.GetTracer(_logger))
             {
@@ -306,7 +306,7 @@ namespace com.mivenia.FastForward.Dialogs.Diagnose
             this._btnCancel.TabIndex = 3;
             this._btnCancel.Text = "Abbrechen";
             this._btnCancel.UseVisualStyleBackColor = true;
-            this._btnCancel.Click += new System.EventHandler(this.button1_Click);
+            this._btnCancel.Click += new System.EventHandler(this._btnCancel_Click);
             // 
             // _lbl_Infos
             // 

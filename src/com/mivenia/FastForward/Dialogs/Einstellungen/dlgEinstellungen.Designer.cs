@@ -49,7 +49,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             this._lblURL_Webservice = new System.Windows.Forms.Label();
             this._txtEmpfaengerAdresse = new System.Windows.Forms.TextBox();
             this._lblMailserver_Empfaenger = new System.Windows.Forms.Label();
-            this._cbAnzalElementeProMail = new System.Windows.Forms.ComboBox();
+            this._cbAnzahlElementeProMail = new System.Windows.Forms.ComboBox();
             this._lblAnzahlElementeProMail = new System.Windows.Forms.Label();
             this._enumSMTPAuthentication = new com.mivenia.framework.gui.databinding.EnumComboBox();
             this._lblMailserver_SMTP_AuthTyp = new System.Windows.Forms.Label();
@@ -129,13 +129,13 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             this._tabDiagnose = new System.Windows.Forms.TabPage();
             this._frameDiagnoseEinstellungen = new System.Windows.Forms.GroupBox();
             this._frameInfoDiagnoseLevel = new System.Windows.Forms.GroupBox();
-            this._lblInfoText = new System.Windows.Forms.TextBox();
+            this._txtInfoText = new System.Windows.Forms.TextBox();
             this._chkTracing = new System.Windows.Forms.CheckBox();
             this._frameKlassenstruktur = new System.Windows.Forms.GroupBox();
             this._frameDiagnoseLevel = new System.Windows.Forms.GroupBox();
             this._cbLevels = new System.Windows.Forms.ComboBox();
-            this._txtSelectedClass = new System.Windows.Forms.Label();
-            this.treeView1 = new System.Windows.Forms.TreeView();
+            this._lblSelectedClass = new System.Windows.Forms.Label();
+            this._treeClasses = new System.Windows.Forms.TreeView();
             this._lstImagesTree = new System.Windows.Forms.ImageList(this.components);
             this._folderBrowserDialog = new System.Windows.Forms.FolderBrowserDialog();
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
@@ -341,7 +341,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             // 
             this._txtWebserviceURL.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this._txtWebserviceURL.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "WebserviceURL", true));
+            this._txtWebserviceURL.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.miveniaBindingSource1, "WebserviceUrl", true));
             this._fastForwardErrorProvider.SetLabel(this._txtWebserviceURL, this._lblURL_Webservice);
             this._txtWebserviceURL.Location = new System.Drawing.Point(177, 48);
             this._txtWebserviceURL.Name = "_txtWebserviceURL";
@@ -380,24 +380,24 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             this._lblMailserver_Empfaenger.TabIndex = 0;
             this._lblMailserver_Empfaenger.Text = "Email-Empfängeradresse:";
             // 
-            // _cbAnzalElementeProMail
+            // _cbAnzahlElementeProMail
             // 
-            this._cbAnzalElementeProMail.DataBindings.Add(new System.Windows.Forms.Binding("SelectedItem", this.miveniaBindingSource1, "AnzahlElementeProEmail", true));
-            this._cbAnzalElementeProMail.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this._cbAnzalElementeProMail.FormattingEnabled = true;
-            this._cbAnzalElementeProMail.Items.AddRange(new object[] {
+            this._cbAnzahlElementeProMail.DataBindings.Add(new System.Windows.Forms.Binding("SelectedItem", this.miveniaBindingSource1, "AnzahlElementeProEmail", true));
+            this._cbAnzahlElementeProMail.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this._cbAnzahlElementeProMail.FormattingEnabled = true;
+            this._cbAnzahlElementeProMail.Items.AddRange(new object[] {
             "10",
             "25",
             "50",
             "100",
             "200",
             "1000"});
-            this._fastForwardErrorProvider.SetLabel(this._cbAnzalElementeProMail, this._lblAnzahlElementeProMail);
-            this._cbAnzalElementeProMail.Location = new System.Drawing.Point(177, 52);
-            this._cbAnzalElementeProMail.Name = "_cbAnzalElementeProMail";
-            this._cbAnzalElementeProMail.Size = new System.Drawing.Size(150, 21);
-            this._cbAnzalElementeProMail.TabIndex = 3;
-            this._cbAnzalElementeProMail.SelectedIndexChanged += new System.EventHandler(this._cbAnzalElementeProMail_SelectedIndexChanged);
+            this._fastForwardErrorProvider.SetLabel(this._cbAnzahlElementeProMail, this._lblAnzahlElementeProMail);
+            this._cbAnzahlElementeProMail.Location = new System.Drawing.Point(177, 52);
+            this._cbAnzahlElementeProMail.Name = "_cbAnzahlElementeProMail";
+            this._cbAnzahlElementeProMail.Size = new System.Drawing.Size(150, 21);
+            this._cbAnzahlElementeProMail.TabIndex = 3;
+            this._cbAnzahlElementeProMail.SelectedIndexChanged += new System.EventHandler(this._cbAnzahlElementeProMail_SelectedIndexChanged);
             // 
             // _lblAnzahlElementeProMail
             // 
@@ -829,7 +829,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             // 
             this._frameEmail.Controls.Add(this._lblMailserver_Empfaenger);
             this._frameEmail.Controls.Add(this._txtEmpfaengerAdresse);
-            this._frameEmail.Controls.Add(this._cbAnzalElementeProMail);
+            this._frameEmail.Controls.Add(this._cbAnzahlElementeProMail);
             this._frameEmail.Controls.Add(this._lblAnzahlElementeProMail);
             this._frameEmail.Location = new System.Drawing.Point(8, 74);
             this._frameEmail.Name = "_frameEmail";
@@ -1289,7 +1289,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             this._frameInfoDiagnoseLevel.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this._frameInfoDiagnoseLevel.Controls.Add(this._lblInfoText);
+            this._frameInfoDiagnoseLevel.Controls.Add(this._txtInfoText);
             this._frameInfoDiagnoseLevel.Location = new System.Drawing.Point(6, 331);
             this._frameInfoDiagnoseLevel.Name = "_frameInfoDiagnoseLevel";
             this._frameInfoDiagnoseLevel.Size = new System.Drawing.Size(183, 158);
@@ -1297,21 +1297,21 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             this._frameInfoDiagnoseLevel.TabStop = false;
             this._frameInfoDiagnoseLevel.Text = "optional: Level-Beschreibung";
             // 
-            // _lblInfoText
+            // _txtInfoText
             // 
-            this._lblInfoText.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            this._txtInfoText.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this._lblInfoText.BackColor = System.Drawing.SystemColors.Window;
-            this._lblInfoText.BorderStyle = System.Windows.Forms.BorderStyle.None;
-            this._lblInfoText.Location = new System.Drawing.Point(6, 19);
-            this._lblInfoText.Multiline = true;
-            this._lblInfoText.Name = "_lblInfoText";
-            this._lblInfoText.ReadOnly = true;
-            this._lblInfoText.Size = new System.Drawing.Size(171, 133);
-            this._lblInfoText.TabIndex = 0;
-            this._lblInfoText.TabStop = false;
-            this._lblInfoText.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
+            this._txtInfoText.BackColor = System.Drawing.SystemColors.Window;
+            this._txtInfoText.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this._txtInfoText.Location = new System.Drawing.Point(6, 19);
+            this._txtInfoText.Multiline = true;
+            this._txtInfoText.Name = "_txtInfoText";
+            this._txtInfoText.ReadOnly = true;
+            this._txtInfoText.Size = new System.Drawing.Size(171, 133);
+            this._txtInfoText.TabIndex = 0;
+            this._txtInfoText.TabStop = false;
+            this._txtInfoText.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             // 
             // _chkTracing
             // 
@@ -1330,7 +1330,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this._frameKlassenstruktur.Controls.Add(this._frameDiagnoseLevel);
-            this._frameKlassenstruktur.Controls.Add(this.treeView1);
+            this._frameKlassenstruktur.Controls.Add(this._treeClasses);
             this._frameKlassenstruktur.Location = new System.Drawing.Point(8, 8);
             this._frameKlassenstruktur.Name = "_frameKlassenstruktur";
             this._frameKlassenstruktur.Size = new System.Drawing.Size(495, 498);
@@ -1343,7 +1343,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             this._frameDiagnoseLevel.Anchor = (((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right));
             this._frameDiagnoseLevel.Controls.Add(this._cbLevels);
-            this._frameDiagnoseLevel.Controls.Add(this._txtSelectedClass);
+            this._frameDiagnoseLevel.Controls.Add(this._lblSelectedClass);
             this._frameDiagnoseLevel.Location = new System.Drawing.Point(6, 432);
             this._frameDiagnoseLevel.Name = "_frameDiagnoseLevel";
             this._frameDiagnoseLevel.Size = new System.Drawing.Size(483, 57);
@@ -1368,31 +1368,31 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
             this._cbLevels.TabIndex = 1;
             this._cbLevels.SelectedIndexChanged += new System.EventHandler(this._cbLevels_SelectedIndexChanged);
             // 
-            // _txtSelectedClass
+            // _lblSelectedClass
             // 
-            this._txtSelectedClass.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this._txtSelectedClass.AutoSize = true;
-            this._txtSelectedClass.Location = new System.Drawing.Point(135, 29);
-            this._txtSelectedClass.Name = "_txtSelectedClass";
-            this._txtSelectedClass.Size = new System.Drawing.Size(74, 13);
-            this._txtSelectedClass.TabIndex = 12;
-            this._txtSelectedClass.Text = "SelectedClass";
+            this._lblSelectedClass.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this._lblSelectedClass.AutoSize = true;
+            this._lblSelectedClass.Location = new System.Drawing.Point(135, 29);
+            this._lblSelectedClass.Name = "_lblSelectedClass";
+            this._lblSelectedClass.Size = new System.Drawing.Size(74, 13);
+            this._lblSelectedClass.TabIndex = 12;
+            this._lblSelectedClass.Text = "SelectedClass";
             // 
-            // treeView1
+            // _treeClasses
             // 
-            this.treeView1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            this._treeClasses.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.treeView1.BorderStyle = System.Windows.Forms.BorderStyle.None;
-            this.treeView1.ImageIndex = 0;
-            this.treeView1.ImageList = this._lstImagesTree;
-            this.treeView1.Location = new System.Drawing.Point(6, 19);
-            this.treeView1.Name = "treeView1";
-            this.treeView1.SelectedImageIndex = 0;
-            this.treeView1.ShowNodeToolTips = true;
-            this.treeView1.Size = new System.Drawing.Size(483, 404);
-            this.treeView1.TabIndex = 1;
-            this.treeView1.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeView1_AfterSelect);
+            this._treeClasses.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this._treeClasses.ImageIndex = 0;
+            this._treeClasses.ImageList = this._lstImagesTree;
+            this._treeClasses.Location = new System.Drawing.Point(6, 19);
+            this._treeClasses.Name = "_treeClasses";
+            this._treeClasses.SelectedImageIndex = 0;
+            this._treeClasses.ShowNodeToolTips = true;
+            this._treeClasses.Size = new System.Drawing.Size(483, 404);
+            this._treeClasses.TabIndex = 1;
+            this._treeClasses.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this._treeClasses_AfterSelect);
             // 
             // _lstImagesTree
             // 

@@ -16,7 +16,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
 	/// </summary>
 	public partial class dlgEinstellungen : CheckDirtyDialog
 	{
-		private void _cbAnzalElementeProMail_SelectedIndexChanged(object sender, System.EventArgs e)
+		private void _cbAnzahlElementeProMail_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			using (LogManager.GetTracer(_logger))
 			{
@@ -172,8 +172,8 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
 		{
 			using (LogManager.GetTracer(_logger))
 			{
-				string emailAdressOutlook = outlookAdapter.MailSenderName;
-				_messageService.ShowWarningBox_Plain("Warnung", "(Derzeitiger Outlook Nutzer: " + emailAdressOutlook + ")");
+				string outlookSender = outlookAdapter.MailSenderName;
+				_messageService.ShowWarningBox_Plain("Warnung", "(Derzeitiger Outlook Nutzer: " + outlookSender + ")");
 			}
 		}
 	}

@@ -177,18 +177,18 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
       {
         if (_cbLevels.SelectedItem != null)
         {
-          LogManager.ConfigureLogger(_txtSelectedClass.Text, _cbLevels.SelectedItem.ToString());
-          DecorateNamespaceTree(treeView1.Nodes);
-          _lblInfoText.Text = GetInfoString(_cbLevels.SelectedItem.ToString().ToUpper());
+          LogManager.ConfigureLogger(_lblSelectedClass.Text, _cbLevels.SelectedItem.ToString());
+          DecorateNamespaceTree(_treeClasses.Nodes);
+          _txtInfoText.Text = GetInfoString(_cbLevels.SelectedItem.ToString().ToUpper());
         }
       }
     }
 
-    private void _txtSelectedClass_TextChanged(object sender, EventArgs e)
+    private void _lblSelectedClass_TextChanged(object sender, EventArgs e)
     {
       using (LogManager.GetTracer(_logger))
       {
-        _cbLevels.Text = LogManager.GetLoggerLevel(_txtSelectedClass.Text);
+        _cbLevels.Text = LogManager.GetLoggerLevel(_lblSelectedClass.Text);
       }
     }
 
@@ -214,11 +214,11 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
       }
     }
 
-    private void treeView1_AfterSelect(object sender, TreeViewEventArgs e)
+    private void _treeClasses_AfterSelect(object sender, TreeViewEventArgs e)
     {
       using (LogManager.GetTracer(_logger))
       {
-        this._txtSelectedClass.Text = TreeNodePath(treeView1.SelectedNode);
+        this._lblSelectedClass.Text = TreeNodePath(_treeClasses.SelectedNode);
       }
     }
     private string GetInfoString(string level)

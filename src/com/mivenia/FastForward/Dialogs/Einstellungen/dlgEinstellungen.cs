@@ -32,7 +32,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
 		private TabControl _tabSettings;
 		private TabPage _tabAblage;
 		private GroupBox _frameDateisystem;
-		private ComboBox _cbAnzalElementeProMail;
+		private ComboBox _cbAnzahlElementeProMail;
 		private Label _lblAnzahlElementeProMail;
 		private PictureBox _btnSelectFolder;
 		private Label _lblXMLExportVerzeichnis;
@@ -77,13 +77,13 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
 		private TabPage _tabDiagnose;
 		private CheckBox _chkTracing;
 		private ComboBox _cbLevels;
-		private TreeView treeView1;
+		private TreeView _treeClasses;
 		private ImageList _lstImagesTree;
-		private Label _txtSelectedClass;
+		private Label _lblSelectedClass;
 		private GroupBox _frameDiagnoseEinstellungen;
 		private GroupBox _frameKlassenstruktur;
 		private GroupBox _frameInfoDiagnoseLevel;
-		private TextBox _lblInfoText;
+		private TextBox _txtInfoText;
 		private GroupBox _frameDiagnoseLevel;
 		private TabPage _tabServices;
 		private GroupBox _frameUpdates;
@@ -166,9 +166,9 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
 				_tabMailserver.Enter+= new EventHandler(_tabMailserver_Enter);
 				_tabMessages.Enter	+= new EventHandler(_tabMessages_Enter);
 				_tabDiagnose.Enter	+= new EventHandler(_tabDiagnose_Enter);
-				_tabServices.Enter  += new EventHandler(_tabUpdates_Enter);
+				_tabServices.Enter  += new EventHandler(_tabServices_Enter);
 
-				_txtSelectedClass.TextChanged += new EventHandler(_txtSelectedClass_TextChanged);
+				_lblSelectedClass.TextChanged += new EventHandler(_lblSelectedClass_TextChanged);
 
 			}
 		}
@@ -196,7 +196,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
 					_txtXMLExportVerzeichnis.Tag			= new ControlInfo("string_xmlexportvalue"			);
 					_txtEmailSender.Tag						= new ControlInfo("string_emailsendervalue"			);
 					_txtEmpfaengerAdresse.Tag				= new ControlInfo("string_emailreceivervalue"		);
-					_cbAnzalElementeProMail.Tag				= new ControlInfo("string_amountsendmails"			);
+					_cbAnzahlElementeProMail.Tag				= new ControlInfo("string_amountsendmails"			);
 					_txtWebserviceProfil.Tag				= new ControlInfo("string_webserviceprofilvalue"	);
 					_txtWebserviceURL.Tag					= new ControlInfo("string_webserviceurlvalue"		);
 					_txtWebserviceKennung.Tag				= new ControlInfo("string_webserviceusernamevalue"	);
@@ -240,10 +240,10 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
 
 					foreach (string s in classes)
 					{
-						AddToNamespaceTree(s, treeView1.Nodes);
+						AddToNamespaceTree(s, _treeClasses.Nodes);
 					}
 
-					DecorateNamespaceTree(treeView1.Nodes);
+					DecorateNamespaceTree(_treeClasses.Nodes);
 
 					_chkTracing.Checked = LogManager.IsTraceEnabled;
 
@@ -269,7 +269,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
 
 		#region Reaction to TabPageChange
 
-		private void _tabUpdates_Enter(object sender, EventArgs e)
+		private void _tabServices_Enter(object sender, EventArgs e)
 		{
 			using (LogManager.GetTracer(_logger))
 			{

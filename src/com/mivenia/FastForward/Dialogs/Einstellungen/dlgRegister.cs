@@ -47,7 +47,6 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
 
         private com.mivenia.framework.common.web.WebserviceAdapter _webservice;
         private ISettings _settings;
-        private IEinstellungenDTOService _einstellungen;
 
         #endregion
         #region ctor
@@ -83,16 +82,15 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
 
                 _service = DialogManager.Instanz.GetRootService<IEinstellungenDTOService>();
                 _settings = DialogManager.Instanz.GetRootService<ISettings>();
-                _einstellungen = DialogManager.Instanz.GetRootService<IEinstellungenDTOService>();
                 InitWebserviceAdapter();
 
                 _btnRefresh.Visible = GetService<IFastForwardCommonFunctionsService>().IsTemporaryLicense();
                 SetTooltip(_btnRefresh, "KONTAKT_REFRESH_LICENSE_KEY");
 
-                _dto.Licensekey = _einstellungen.TO_Einstellungen.Lizenznehmer_Key;
-                _dto.Vorname = _einstellungen.TO_Einstellungen.Lizenznehmer_Vorname;
-                _dto.Name = _einstellungen.TO_Einstellungen.Lizenznehmer_Name;
-                _dto.EmailVerificationCode = _einstellungen.TO_Einstellungen.Lizenznehmer_EmailverificationCode;
+                _dto.Licensekey = _service.TO_Einstellungen.Lizenznehmer_Key;
+                _dto.Vorname = _service.TO_Einstellungen.Lizenznehmer_Vorname;
+                _dto.Name = _service.TO_Einstellungen.Lizenznehmer_Name;
+                _dto.EmailVerificationCode = _service.TO_Einstellungen.Lizenznehmer_EmailverificationCode;
 
                 // Register-Dialog übergeben
                 BindData(_dto);
