@@ -72,7 +72,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             this._lblWebserviceURL.TabIndex = 66;
             this._lblWebserviceURL.TabStop = true;
             this._lblWebserviceURL.Text = "http://";
-            this._lblWebserviceURL.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this._lblWebservice_LinkClicked);
+            this._lblWebserviceURL.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this._lblWebserviceURL_LinkClicked);
             // 
             // _lblFolderSetting
             // 
@@ -83,7 +83,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             this._lblFolderSetting.TabIndex = 67;
             this._lblFolderSetting.TabStop = true;
             this._lblFolderSetting.Text = "Ordner";
-            this._lblFolderSetting.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this._lblFolder_LinkClicked);
+            this._lblFolderSetting.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this._lblFolderSetting_LinkClicked);
             // 
             // _lblEmail_Setting_Sender
             // 
@@ -95,7 +95,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             this._lblEmail_Setting_Sender.TabIndex = 68;
             this._lblEmail_Setting_Sender.TabStop = true;
             this._lblEmail_Setting_Sender.Text = "-";
-            this._lblEmail_Setting_Sender.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this._lblEmail_LinkClicked);
+            this._lblEmail_Setting_Sender.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this._lblEmail_Setting_Sender_LinkClicked);
             // 
             // _enumRadioGroupAblage
             // 

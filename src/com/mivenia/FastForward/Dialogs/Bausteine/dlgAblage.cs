@@ -825,7 +825,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
         
         #endregion
 
-        private void _lblWebservice_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        private void _lblWebserviceURL_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             using (LogManager.GetTracer(_logger))
             {
@@ -833,7 +833,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             }
         }
 
-        private void _lblFolder_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        private void _lblFolderSetting_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             using (LogManager.GetTracer(_logger))
             {
@@ -841,7 +841,7 @@ namespace com.mivenia.FastForward.Dialogs.Bausteine
             }
         }
 
-        private void _lblEmail_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        private void _lblEmail_Setting_Sender_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             using (LogManager.GetTracer(_logger))
             {
