@@ -141,6 +141,8 @@ namespace FastForward.Tests.App
 				Find<CheckBox>(ablage, "_chkBoxXML").Checked = true;
 
 				AssertRows(Finish(wizard), rows.Split('|'));
+				Application.DoEvents();
+				Assert.Equal("Synchronisiert:  " + rows.Split('|').Length, Find<StatusStrip>(main, "_statusStrip").Items["_lblStatus"].Text);
 				Assert.Equal(files.Split('|'), Files());
 				Assert.True(File.Exists(_timestamp));
 

@@ -283,8 +283,9 @@ namespace com.mivenia.FastForward.Adapters
                     }
 
                     _logger.Info(method + ": " + anzahl + " exportiert, " + fehler + " fehlgeschlagen.");
-                    Melde(delegate { if (Verarbeitungsergebnis != null) Verarbeitungsergebnis(anzahl, fehler); });
+                    // die Tabelle zuerst: wer sie annimmt, leert die Statuszeile, in der das Ergebnis stehen bleibt
                     Melde(delegate { if (ErgebnistabelleErstellt != null) ErgebnistabelleErstellt(dt, method); });
+                    Melde(delegate { if (Verarbeitungsergebnis != null) Verarbeitungsergebnis(anzahl, fehler); });
                     return true;
                 }
                 catch (System.Exception ex)
