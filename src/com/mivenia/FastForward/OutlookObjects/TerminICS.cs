@@ -22,6 +22,7 @@ namespace com.mivenia.FastForward.OutlookObjects
         public string WriteICS(string pathDestination, string prodId)
         {
             string filename = Io.UniqueFilename(pathDestination, _Thema, ".ics");
+            string regel = Wiederholungsregel();
             StringBuilder ics = new StringBuilder();
             ics.Append("BEGIN:VCALENDAR\r\nVERSION:2.0\r\nPRODID:" + prodId + "\r\nMETHOD:PUBLISH\r\nBEGIN:VEVENT\r\n");
             ics.Append("UID:" + _Beginn.Ticks + "-" + _LetzteAenderung.Ticks + "@" + prodId + "\r\n");
@@ -31,7 +32,7 @@ namespace com.mivenia.FastForward.OutlookObjects
                 ics.Append("DTSTART;VALUE=DATE:" + _Beginn.ToString("yyyyMMdd") + "\r\n");
                 ics.Append("DTEND;VALUE=DATE:" + _Ende.ToString("yyyyMMdd") + "\r\n");
             }
-            else if (Wiederholungsregel().Length > 0)
+            else if (regel.Length > 0)
             {
                 // Ortszeit: eine Serie behält ihre Uhrzeit über die Sommerzeit hinweg
                 ics.Append("DTSTART:" + _Beginn.ToString(IcsOrtszeit) + "\r\n");
@@ -65,7 +66,7 @@ namespace com.mivenia.FastForward.OutlookObjects
             }
             ics.Append("PRIORITY:" + Converter.ConvertWichtigkeit(_Wichtigkeit) + "\r\n");
             ics.Append("CLASS:" + (_Vertraulichkeit == Vertraulichkeit.Privat || _Vertraulichkeit == Vertraulichkeit.Persoenlich ? "PRIVATE" : _Vertraulichkeit == Vertraulichkeit.Vertraulich ? "CONFIDENTIAL" : "PUBLIC") + "\r\n");
-            ics.Append(Wiederholungsregel());
+            ics.Append(regel);
             ics.Append("END:VEVENT\r\nEND:VCALENDAR\r\n");
 
             try
