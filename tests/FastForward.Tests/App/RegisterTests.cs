@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using com.mivenia.FastForward.Dialogs.Main;
@@ -27,6 +28,8 @@ namespace FastForward.Tests.App
 				// the licence service refuses: it is reported, no verification mail, no code that matches
 				Assert.Contains(DiagnoseTests.Boxes(DiagnoseTests.Find<Button>(page, "_btnGetEmailVerificationCode").PerformClick),
 					t => t.StartsWith("Webservice nicht erreichbar: "));
+				// the progress box the click opened is closed with the report
+				Assert.DoesNotContain(Application.OpenForms.OfType<dlgProgressMessage>(), f => f.Visible);
 				TextBox code = DiagnoseTests.Find<TextBox>(page, "_txtEmailVerificationCode");
 				code.Text = "7311-4t4b1d5";
 				Assert.Equal("Der Bestätigungscode ist nicht gültig.", ((IControlInfo)code.Tag).ErrorText);

@@ -560,6 +560,7 @@ namespace com.mivenia.FastForward.Dialogs.Einstellungen
                 }
                 catch (Exception e2)
                 {
+                    _messageService.HideProgressBox();
                     _messageService.ShowErrorBox_Plain("Webservice nicht erreichbar", e2.Message);
                 }
             }
